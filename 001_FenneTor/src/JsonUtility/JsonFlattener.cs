@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using Windows.ApplicationModel.Background;
+
+namespace FenneTor.JsonUtility
+{
+    public sealed class JsonFlattener
+    {
+        /// <summary>
+        /// Flattens jObj into result and returns the same dictionary. Nested objects are walked
+        /// recursively, so their keys merge flat with no parent prefix.
+        /// </summary>
+        public static IDictionary<string, Windows.Data.Json.IJsonValue> ObjectToJson(Windows.Data.Json.JsonObject jObj, IDictionary<string, Windows.Data.Json.IJsonValue> result)
+        {
+            foreach (var temp in jObj.Keys)
+            {
+                if (jObj[temp].ValueType == Windows.Data.Json.JsonValueType.Object)
+                {
+                    ObjectToJson(jObj[temp].GetObject(), result);
+                }
+                else if (jObj[temp].ValueType == Windows.Data.Json.JsonValueType.Array)
+                {
+                    // First value wins: a key already present, from an earlier or outer object, is
+                    // kept and later duplicates are skipped.
+                    if (!result.ContainsKey(temp))
+                    {
+                        result.Add(temp, jObj[temp]);
+                    }
+                }
+                else if(jObj[temp].ValueType != Windows.Data.Json.JsonValueType.Null)
+                {
+                    if (!result.ContainsKey(temp))
+                    {
+                        result.Add(temp, jObj[temp]);
+                    }
+                }
+            }
+            return result;
+        }
+    }
+}

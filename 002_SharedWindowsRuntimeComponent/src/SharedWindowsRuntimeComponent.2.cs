@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Logger;
+using Windows.Networking.Connectivity;
+
+#pragma warning disable 108 // new keyword hiding
+#pragma warning disable 114 // new keyword hiding
+namespace SharedWindowsRuntimeComponent
+{
+    [global::Windows.Foundation.Metadata.MarshalingBehavior(global::Windows.Foundation.Metadata.MarshalingType.Agile)]
+    [global::Windows.Foundation.Metadata.Threading(global::Windows.Foundation.Metadata.ThreadingModel.Both)]
+    [global::Windows.Foundation.Metadata.Version(16777216u)]
+    [global::Windows.Foundation.Metadata.Activatable(16777216u)]
+    internal sealed class AppNetworkUsageManager2 : global::SharedWindowsRuntimeComponent.IAppNetworkUsageManagerClass
+    {
+        public global::Windows.Foundation.IAsyncOperation<global::System.Collections.Generic.IList<global::SharedWindowsRuntimeComponent.AppNetworkUsageModel>> GetCurrentAppNetworkUage(string _duration)
+        {
+            // The work runs on a thread-pool task and is wrapped as an IAsyncOperation so Windows
+            // Runtime callers can await it. Any exception is logged and swallowed, so callers get
+            // a list rather than an error.
+            return global::System.WindowsRuntimeSystemExtensions.AsAsyncOperation(global::System.Threading.Tasks.Task.Run<global::System.Collections.Generic.IList<global::SharedWindowsRuntimeComponent.AppNetworkUsageModel>>(async () =>
+            {
+                List<AppNetworkUsageModel> appData = null;
+                try
+                {
+                    appData = new List<AppNetworkUsageModel>();
+                    // This writes the instance fields. Concurrent calls on one instance share the
+                    // same window values.
+                    timeDiff = UtilitiesImpl.ConvertStringToTimeSpan(_duration);
+                    currentTime = DateTime.Now;
+                    IReadOnlyList<ConnectionProfile> connectionProfiles = NetworkInformation.GetConnectionProfiles();
+                    foreach (ConnectionProfile profile in connectionProfiles)
+                    {             
+                        // Bluetooth tethering profiles are skipped here, so their traffic never
+                        // appears in per-app results.
+                        if (profile.ProfileName.Contains("Bluetooth Network Connection"))
+                        {
+                            continue;
+                        }
+                        // Only WLAN and WWAN profiles are examined, so usage on any other profile
+                        // kind is dropped from the per-app list.
+                        if (profile.IsWlanConnectionProfile)
+                        {
+                            IReadOnlyList<AttributedNetworkUsage> attributedNetworkUsage = await profile.GetAttributedNetworkUsageAsync(currentTime.Subtract(timeDiff), currentTime, default(NetworkUsageStates));
+                            foreach (var nw in attributedNetworkUsage)
+                            {
+                                // A substring match on the package family name keeps only records
+                                // attributed to this app.
+                                if (nw.AttributionId.Contains(Windows.ApplicationModel.Package.Current.Id.FamilyName))
+                                {
+                                    AppNetworkUsageModel logAppData = new AppNetworkUsageModel();
+                                    logAppData.AppName = nw.AttributionName;
+
+
+                                    logAppData.connectionType = Convert.ToString(NetworkKind.wifi);
+                                    logAppData.receivedBytes = (long)nw.BytesReceived;
+                                    logAppData.sentBytes = (long)nw.BytesSent;
+                                    appData.Add(logAppData);
+                                }
+                            }
+                        }
+                        else if (profile.IsWwanConnectionProfile)
+                        {
+                            IReadOnlyList<AttributedNetworkUsage> attributedNetworkUsage = await profile.GetAttributedNetworkUsageAsync(currentTime.Subtract(timeDiff), currentTime, default(NetworkUsageStates));
+                            foreach (var nw in attributedNetworkUsage)
+                            {
+                                if (nw.AttributionId.Contains(Windows.ApplicationModel.Package.Current.Id.FamilyName))
+                                {
+                                    AppNetworkUsageModel logAppData = new AppNetworkUsageModel();
+                                    logAppData.AppName = nw.AttributionName;
+                                    logAppData.connectionType = Convert.ToString(NetworkKind.sim);
+                                    logAppData.receivedBytes = (long)nw.BytesReceived;
+                                    logAppData.sentBytes = (long)nw.BytesSent;
+                                    appData.Add(logAppData);
+                                }
+                            }
+                        }
+                    }
+                    // Grouping keeps only the first record per connection type and does not add
+                    // the rest. For example, two wifi records of 100 and 50 received bytes yield a
+                    // single wifi record of 100.
+                    if(appData != null && appData.Count>0)
+                    {
+                        IEnumerable<IGrouping<string, AppNetworkUsageModel>> resultGroup = appData.GroupBy(item => item.connectionType);
+                        appData = resultGroup.Select(group => group.First()).ToList();
+                    }
+                   
+                }
+                catch (Exception e)
+                {
+                    Logs.WriteLine(Logger.PriorityEnum.Fatal.GetHashCode(), "Exception in AppNetworkUsageManager.GetCurrentAppNetworkUage(): " + e.Message);
+                }
+                // The list is created before any call that can throw, so a failure partway returns
+                // the records gathered so far. If the duration cannot be parsed, the list comes
+                // back empty.
+                return appData;
+            }));
+        }
+
+        /// <summary>
+        /// Only the profile currently used for internet access is described. Any failure yields an
+        /// empty string.
+        /// </summary>
+        public string GetConncetionProfiles()
+        {
+            string connectionData = string.Empty;
+            try
+            {
+                ConnectionProfile connectionProfile = NetworkInformation.GetInternetConnectionProfile();
+                connectionData = GetConnectionProfile(connectionProfile);
+            }
+
+            catch (Exception e)
+            {
+                Logs.WriteLine(Logger.PriorityEnum.Fatal.GetHashCode(), "Couldn't get Profile information. Exception" + e);
+            }
+
+            return connectionData;
+        }
+
+        /// <summary>
+        /// A null profile is reported as having no internet access. Every path ends with a newline,
+        /// so an unmatched level yields only that newline.
+        /// </summary>
+        public string GetConnectionProfile(ConnectionProfile connectionProfile)
+        {
+            StringBuilder profileData = new StringBuilder();
+            if (connectionProfile != null)
+            {
+                NetworkConnectivityLevel connectivity =
+                    connectionProfile.GetNetworkConnectivityLevel();
+
+                switch (connectivity)
+                {
+                    case NetworkConnectivityLevel.None:
+                        profileData.Append("Connectivity Level: None");
+                        break;
+                    case NetworkConnectivityLevel.LocalAccess:
+                        profileData.Append("Connectivity Level: Local Access");
+                        break;
+                    case NetworkConnectivityLevel.ConstrainedInternetAccess:
+                        profileData.Append(
+                            "Connectivity Level: Constrained Internet Access");
+                        break;
+                    case NetworkConnectivityLevel.InternetAccess:
+                        profileData.Append(
+                            "Connectivity Level: Internet Access");
+                        break;
+                }
+            }
+            else
+            {
+                profileData.Append(
+                    "Connectivity Level: No Internet Access");
+            }
+
+            profileData.AppendLine();
+
+            return profileData.ToString();
+        }
+
+        /// <summary>
+        /// Unlike the per-app query, this keeps Bluetooth profiles and labels them, and it labels
+        /// every non-WWAN profile as wifi.
+        /// </summary>
+        public global::Windows.Foundation.IAsyncOperation<global::System.Collections.Generic.IList<global::SharedWindowsRuntimeComponent.DeviceNetworkUsageModel>> GetDeviceNetworkUsageData(string _duration)
+        {
+            return global::System.WindowsRuntimeSystemExtensions.AsAsyncOperation(global::System.Threading.Tasks.Task.Run(async () =>
+            {
+                IList<DeviceNetworkUsageModel> deviceNetworkData = new List<DeviceNetworkUsageModel>();
+                try
+                {
+                    // Only the window length comes from the duration. The end time is the
+                    // currentTime field, which this method never updates, so the window ends at
+                    // the time the instance was created or at the last per-app query on it.
+                    timeDiff = UtilitiesImpl.ConvertStringToTimeSpan(_duration);
+                    IReadOnlyList<ConnectionProfile> connectionProfiles = NetworkInformation.GetConnectionProfiles();
+                    if (connectionProfiles == null)
+                    {
+                        localDataUsage = "Not connected to Internet\n";
+                    }
+                    else
+                    {
+                        DeviceNetworkUsageModel deviceNetwork = null;
+                        foreach (ConnectionProfile profile in connectionProfiles)
+                        {
+
+                            deviceNetwork = new DeviceNetworkUsageModel();
+                            // With Total granularity the loop below takes the byte counts of the
+                            // last returned entry, and the earlier entries are overwritten.
+                            IReadOnlyList<NetworkUsage> networkUsage = await profile.GetNetworkUsageAsync(currentTime.Subtract(timeDiff), currentTime, DataUsageGranularity.Total, default(NetworkUsageStates));
+                            if (profile.IsWwanConnectionProfile)
+                            {
+                                // For mobile broadband the provider is the access point name; for
+                                // the other profile kinds it is the profile name.
+                                deviceNetwork.provider = profile.WwanConnectionProfileDetails.AccessPointName;
+                                deviceNetwork.connectionType = Convert.ToString(NetworkKind.sim);
+                            }
+                            else
+                            {
+                                deviceNetwork.provider = profile.ProfileName;
+                                if (profile.ProfileName.Contains("Bluetooth Network Connection"))
+                                {
+                                    deviceNetwork.connectionType = Convert.ToString(NetworkKind.bluetooth);
+                                }
+                                else
+                                {
+                                    deviceNetwork.connectionType = Convert.ToString(NetworkKind.wifi);
+                                }
+                            }
+                            foreach (NetworkUsage nw in networkUsage)
+                            {
+                                // Convert.ToInt64 throws OverflowException for a count above
+                                // long.MaxValue, and that exception ends the whole loop through
+                                // the catch.
+                                deviceNetwork.sentBytes = Convert.ToInt64(nw.BytesSent);
+                                deviceNetwork.receivedBytes = Convert.ToInt64(nw.BytesReceived);
+                            }
+                            deviceNetworkData.Add(deviceNetwork);
+                        }
+                        deviceNetwork = null;
+                    }
+
+                }
+                catch (Exception e)
+                {
+                    Logs.WriteLine(Logger.PriorityEnum.Fatal.GetHashCode(), "Exception in AppNetworkUsageManager.GetDeviceNetworkUsageData(): " + e.Message);
+                }
+                return deviceNetworkData;
+            }));
+        }
+
+        /// <summary>
+        /// This method serializes the per-app list as JSON. On failure it returns an empty string,
+        /// not a JSON array.
+        /// </summary>
+        public global::Windows.Foundation.IAsyncOperation<string> GetAppNetworkJsonData(string _duration)
+        {
+            global::System.String _jsonNetworkUsageData = string.Empty;
+
+            return global::System.WindowsRuntimeSystemExtensions.AsAsyncOperation(global::System.Threading.Tasks.Task.Run(async () =>
+            {
+                try
+                {
+                    // A new instance is used, so its window fields are independent of this one's.
+                    IList<AppNetworkUsageModel> uwwpAppNetworkData = await new SharedWindowsRuntimeComponent.AppNetworkUsageManager2().GetCurrentAppNetworkUage(_duration);
+                    _jsonNetworkUsageData = Newtonsoft.Json.JsonConvert.SerializeObject(uwwpAppNetworkData);
+                }
+                catch (Exception e)
+                {
+                    Logs.WriteLine(Logger.PriorityEnum.Fatal.GetHashCode(), "Exception in AppNetworkUsageManager.GetAppNetworkJsonData(): " + e.Message);
+                }
+                return _jsonNetworkUsageData;
+            }));
+        }
+
+        public global::Windows.Foundation.IAsyncOperation<string> GetDeviceNetworkJsonData(string _duration)
+        {
+            global::System.String _jsonNetworkUsageData = string.Empty;
+
+            return global::System.WindowsRuntimeSystemExtensions.AsAsyncOperation(global::System.Threading.Tasks.Task.Run(async () =>
+            {
+                try
+                {
+                    // The fresh instance's currentTime is its construction time, which is close to
+                    // now. This gives the device window a current end point.
+                    IList<DeviceNetworkUsageModel> uwwpAppNetworkData = await new SharedWindowsRuntimeComponent.AppNetworkUsageManager2().GetDeviceNetworkUsageData(_duration);
+                    if(uwwpAppNetworkData != null && uwwpAppNetworkData.Count > 0)
+                    {
+                        // Profiles that share a provider name are collapsed, and the first one's
+                        // counts are kept, not the sum.
+                        uwwpAppNetworkData = uwwpAppNetworkData.GroupBy(customer => customer.provider).Select(group => group.First()).ToList();
+                    }                   
+                    _jsonNetworkUsageData = Newtonsoft.Json.JsonConvert.SerializeObject(uwwpAppNetworkData);
+                }
+                catch (Exception e)
+                {
+                    Logs.WriteLine(Logger.PriorityEnum.Fatal.GetHashCode(), " Exception in RecordSharedData DEVICE_NETWORK_USAGE: " + e.Message);
+                }
+                return _jsonNetworkUsageData;
+            }));
+        }
+
+        /// <summary>
+        /// These fields are initialised when the instance is created and are updated by the usage
+        /// queries above, so the results depend on which calls came before.
+        /// </summary>
+        private DateTime currentTime = DateTime.Now;
+        private TimeSpan timeDiff;
+        private string localDataUsage = string.Empty;
+    }
+}
+#pragma warning disable 108 // new keyword hiding
+#pragma warning disable 114 // new keyword hiding
+namespace SharedWindowsRuntimeComponent
+{
+    [global::Windows.Foundation.Metadata.MarshalingBehavior(global::Windows.Foundation.Metadata.MarshalingType.Agile)]
+    [global::Windows.Foundation.Metadata.Threading(global::Windows.Foundation.Metadata.ThreadingModel.Both)]
+    [global::Windows.Foundation.Metadata.Version(16777216u)]
+    [global::Windows.Foundation.Metadata.Activatable(16777216u)]
+    internal sealed class RamUsageManager : global::SharedWindowsRuntimeComponent.IAppRAMUsageManagerClass
+    {
+        /// <summary>
+        /// The formatted text comes from UtilitiesImpl.SizeSuffix applied to the raw byte count.
+        /// </summary>
+        public string GetMemoryUsage()
+        {
+            return Convert.ToString(UtilitiesImpl.SizeSuffix(GetRamMemoryEventData()));
+        }
+
+        public long GetRamMemoryEventData()
+        {
+            long memoryUsage = 0;
+            // AppMemoryUsage is an unsigned byte count. It is cast to long so that it fits the
+            // signed return type.
+            memoryUsage = (long)global::Windows.System.MemoryManager.AppMemoryUsage;
+            return memoryUsage;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace UnityEngine.Internal.Types {
+    using System;
+    
+    
+    /// <summary>
+    /// Factory for BsonObjectIdConverter instances built from a native handle.
+    /// </summary>
+    public sealed class BsonObjectIdConverterFactory : UnityEngine.Internal.ActivatorBase {
+        
+        public override object CreateInstance(nuint argument0) {
+            return new Newtonsoft.Json.Converters.BsonObjectIdConverter(argument0);
+        }
+        
+        /// <summary>
+        /// Passes both the handle and the argument block on to the constructor.
+        /// </summary>
+        public override unsafe object CreateInstanceAndInvokeDefaultConstructor(nuint argument0, long* argument1) {
+            return new Newtonsoft.Json.Converters.BsonObjectIdConverter(argument0, argument1);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace UnityEngine.Internal.Types {
+    /// <summary>
+    /// Adds no overrides, so every activation follows the ActivatorBase behavior.
+    /// </summary>
+    public sealed class EmptyActivator01 : UnityEngine.Internal.ActivatorBase {
+        
+        public EmptyActivator01() : 
+                base() {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace UnityEngine.Internal.Types {
+    /// <summary>
+    /// Adds no overrides, so every activation follows the ActivatorBase behavior.
+    /// </summary>
+    public sealed class EmptyActivator06 : UnityEngine.Internal.ActivatorBase {
+        
+        public EmptyActivator06() : 
+                base() {
+        }
+    }
+}

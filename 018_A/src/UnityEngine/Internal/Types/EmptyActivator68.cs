@@ -1,0 +1,11 @@
+namespace UnityEngine.Internal.Types {
+    /// <summary>
+    /// Adds no overrides, so every activation follows the ActivatorBase behavior.
+    /// </summary>
+    public sealed class EmptyActivator68 : UnityEngine.Internal.ActivatorBase {
+        
+        public EmptyActivator68() : 
+                base() {
+        }
+    }
+}

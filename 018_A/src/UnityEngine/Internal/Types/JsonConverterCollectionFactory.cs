@@ -1,0 +1,25 @@
+namespace UnityEngine.Internal.Types {
+    using System;
+    
+    
+    /// <summary>
+    /// Factory for JsonConverterCollection instances built from a native handle.
+    /// </summary>
+    public sealed class JsonConverterCollectionFactory : UnityEngine.Internal.ActivatorBase {
+        
+        public JsonConverterCollectionFactory() : 
+                base() {
+        }
+        
+        public override object CreateInstance(nuint argument0) {
+            return new Newtonsoft.Json.JsonConverterCollection(argument0);
+        }
+        
+        /// <summary>
+        /// Passes both the handle and the argument block on to the constructor.
+        /// </summary>
+        public override unsafe object CreateInstanceAndInvokeDefaultConstructor(nuint argument0, long* argument1) {
+            return new Newtonsoft.Json.JsonConverterCollection(argument0, argument1);
+        }
+    }
+}
