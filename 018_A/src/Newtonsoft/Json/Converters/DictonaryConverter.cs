@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Utilities;
 
 namespace Newtonsoft.Json.Converters
 {
@@ -51,9 +51,10 @@ namespace Newtonsoft.Json.Converters
             // A JSON null is returned as null only when the target type can hold it.
             if (reader.TokenType == JsonToken.Null)
             {
-                if (!ReflectionUtils.IsNullable(objectType))
+                if (objectType.IsValueType && Nullable.GetUnderlyingType(objectType) == null)
                 {
-                    throw JsonSerializationException.Create(reader, "Cannot convert null value to {0}.".FormatWith(CultureInfo.InvariantCulture, objectType));
+                    IJsonLineInfo lineInfo = reader as IJsonLineInfo;
+                    throw new JsonSerializationException(string.Format(CultureInfo.InvariantCulture, "Cannot convert null value to {0}.", objectType), reader.Path, lineInfo?.LineNumber ?? 0, lineInfo?.LinePosition ?? 0, null);
                 }
 
                 return null;
@@ -109,7 +110,8 @@ namespace Newtonsoft.Json.Converters
         /// </returns>
         public override bool CanConvert(Type objectType)
         {
-            return CollectionUtils.IsDictionaryType(objectType);
+            return typeof(IDictionary).IsAssignableFrom(objectType) || objectType.GetInterfaces().Concat(new[] { objectType }).Any(i => i.IsGenericType
+                && (i.GetGenericTypeDefinition() == typeof(IDictionary<,>) || i.GetGenericTypeDefinition() == typeof(IReadOnlyDictionary<,>)));
         }
     }
 }
