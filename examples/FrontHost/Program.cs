@@ -34,6 +34,7 @@ namespace FrontHost
             IFrontPlugin plugin = CreatePlugin(Assembly.LoadFrom(args[0]));
             host.Show("plugin started: " + plugin.GetType().FullName);
             Run(host, Console.In);
+            host.Scales.ForEach(scale => scale.Stop());
             plugin.Dispose();
             host.Show("plugin disposed");
             return 0;
@@ -82,6 +83,8 @@ namespace FrontHost
             }
         }
 
+        private static Dictionary<string, string> Pairs(string[] words) => words.Select(w => w.Split(new[] { '=' }, 2)).ToDictionary(p => p[0], p => p[1]);
+
         private static decimal Number(string text) => decimal.Parse(text, CultureInfo.InvariantCulture);
 
         private static Order Find(InMemoryHost host, string number) => host.FindOrder(int.Parse(number));
@@ -128,6 +131,25 @@ namespace FrontHost
             {
                 host.ChangeCulture(CultureInfo.GetCultureInfo(a[0]), CultureInfo.GetCultureInfo(a.Length > 1 ? a[1] : a[0]));
                 host.Show($"culture changed to {a[0]}; the plug-in's thread culture is now {CultureInfo.DefaultThreadCurrentCulture}");
+            },
+            // scale-create SETTING=VALUE...: a scale from the factory's default settings, e.g. ComPortSetting=/dev/pts/3
+            ["scale-create"] = (host, a) => host.CreateScale(Pairs(a)),
+            ["scale-start"] = (host, a) => { host.Scales.Last().Start(); host.ShowScale(host.Scales.Last()); },
+            // scale-setup [SETTING=VALUE...]
+            ["scale-setup"] = (host, a) => { host.Scales.Last().Setup(host.ScaleSettings(Pairs(a))); host.ShowScale(host.Scales.Last()); },
+            ["scale-stop"] = (host, a) => { host.Scales.Last().Stop(); host.ShowScale(host.Scales.Last()); },
+            ["scale-info"] = (host, a) => host.ShowScale(host.Scales.Last()),
+            ["scale-weigh"] = (host, a) => host.Show("weight: " + (host.Scales.Last().MeasureWeight()?.Weight?.ToString(CultureInfo.InvariantCulture) ?? "none")),
+            ["scale-remove"] = (host, a) => { host.Scales.Last().RemoveDevice(); host.Scales.RemoveAt(host.Scales.Count - 1); },
+            // company VAT-ID: the company lookup
+            ["company"] = (host, a) =>
+            {
+                var found = host.FindCompany(a[0]);
+                if (!found.Any())
+                    host.Show("no company with VAT id " + a[0]);
+                foreach (var c in found)
+                    host.Show($"company: {c.Company}; VAT id {c.TaxId}; fiscal code {c.FiscalCode}; recipient code {c.RecipientCode}; {c.Email}; "
+                        + $"{c.Street} {c.Building}, {c.Postcode} {c.City}, {c.Region}, {c.Country}");
             },
         };
     }

@@ -299,18 +299,31 @@ namespace Brarovo.Front.Api.StandIn
             }
         }
 
-        /// <summary>Creates a scale with a factory's default settings, the named settings set to the values given.</summary>
+        /// <summary>Creates a scale with the factory's default settings, the named settings set to the values given.</summary>
         public IScale CreateScale(IDictionary<string, string> settingValues)
         {
             var factory = scaleFactories.FirstOrDefault() ?? throw new InvalidOperationException("no scale factory registered");
-            var settings = factory.DefaultDeviceSettings;
-            foreach (var setting in settings.Settings.OfType<DeviceStringSetting>())
-                if (settingValues.TryGetValue(setting.Name, out var value))
-                    setting.Value = value;
-            var scale = factory.Create(Guid.NewGuid(), settings);
+            var scale = factory.Create(Guid.NewGuid(), ScaleSettings(settingValues));
             Scales.Add(scale);
             Show($"scale created: {factory.Description}");
             return scale;
+        }
+
+        /// <summary>The factory's default device settings, the named settings set to the values given.</summary>
+        public DeviceSettings ScaleSettings(IDictionary<string, string> settingValues)
+        {
+            var settings = scaleFactories.First().DefaultDeviceSettings;
+            foreach (var setting in settings.Settings.OfType<DeviceStringSetting>())
+                if (settingValues.TryGetValue(setting.Name, out var value))
+                    setting.Value = value;
+            return settings;
+        }
+
+        public void ShowScale(IScale scale)
+        {
+            var info = scale.GetDeviceInfo();
+            Show($"scale {scale.DeviceName}: {info.State} ({info.Comment}); "
+                + string.Join(", ", info.Settings.Settings.OfType<DeviceStringSetting>().Select(x => x.Name + "=" + x.Value)));
         }
 
         public PaymentType FindPaymentType(string name) => PaymentTypes.FirstOrDefault(t => t.Name == name) ?? throw new ArgumentException("no payment type " + name);
