@@ -31,7 +31,16 @@ namespace FrontHost
             foreach (var pair in args.Skip(1).Select(a => a.Split(new[] { '=' }, 2)))
                 values[pair[0]] = pair[1];
             var host = new InMemoryHost(ReadSettings(values), Console.Out, Console.Error, Console.In);
-            IFrontPlugin plugin = CreatePlugin(Assembly.LoadFrom(args[0]));
+            IFrontPlugin plugin;
+            try
+            {
+                plugin = CreatePlugin(Assembly.LoadFrom(args[0]));
+            }
+            catch (TargetInvocationException e)
+            {
+                host.Show("plugin failed to start: " + e.InnerException.Message);
+                return 1;
+            }
             host.Show("plugin started: " + plugin.GetType().FullName);
             Run(host, Console.In);
             host.Scales.ForEach(scale => scale.Stop());
@@ -54,10 +63,23 @@ namespace FrontHost
             return settings;
         }
 
-        /// <summary>Creates the plug-in class as the host does: the public class that implements IFrontPlugin, through its parameterless constructor.</summary>
+        /// <summary>
+        /// Creates the plug-in class as the host does: the public class that implements IFrontPlugin,
+        /// through its parameterless constructor. Types that cannot load here (WPF windows under Mono)
+        /// are passed over.
+        /// </summary>
         public static IFrontPlugin CreatePlugin(Assembly assembly)
         {
-            Type type = assembly.GetExportedTypes().Single(t => typeof(IFrontPlugin).IsAssignableFrom(t) && !t.IsAbstract);
+            Type[] types;
+            try
+            {
+                types = assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                types = e.Types.Where(t => t != null).ToArray();
+            }
+            Type type = types.Single(t => t.IsPublic && typeof(IFrontPlugin).IsAssignableFrom(t) && !t.IsAbstract);
             return (IFrontPlugin)Activator.CreateInstance(type);
         }
 
@@ -132,6 +154,24 @@ namespace FrontHost
                 host.ChangeCulture(CultureInfo.GetCultureInfo(a[0]), CultureInfo.GetCultureInfo(a.Length > 1 ? a[1] : a[0]));
                 host.Show($"culture changed to {a[0]}; the plug-in's thread culture is now {CultureInfo.DefaultThreadCurrentCulture}");
             },
+            // paytype NAME SYSTEM-KEY: a payment type served by that payment system
+            ["paytype"] = (host, a) => host.PaymentTypes.Add(new PaymentType { Name = a[0], PaymentSystemKey = a[1] }),
+            // pay NUMBER TYPE SUM: pays through the payment system that serves the type
+            ["pay"] = (host, a) => host.Pay(Find(host, a[0]), a[1], Number(a[2])),
+            // refund NUMBER / cancel NUMBER: returns, or cancels as an emergency, the order's last payment
+            ["refund"] = (host, a) => { var o = Find(host, a[0]); host.ReturnPayment(o, o.PaymentItems.Last()); },
+            ["cancel"] = (host, a) => { var o = Find(host, a[0]); host.ReturnPayment(o, o.PaymentItems.Last(), emergency: true); },
+            // refund-without-order TYPE SUM
+            ["refund-without-order"] = (host, a) => host.ReturnPaymentWithoutOrder(a[0], Number(a[1])),
+            // menu [CAPTION]: clicks the plug-in's menu button, or lists the buttons
+            ["menu"] = (host, a) =>
+            {
+                if (a.Length == 0)
+                    host.Show("menu: " + string.Join("; ", host.MenuButtons));
+                else
+                    host.ClickMenuButton(string.Join(" ", a));
+            },
+            ["close-session"] = (host, a) => host.CloseCafeSession(),
             // scale-create SETTING=VALUE...: a scale from the factory's default settings, e.g. ComPortSetting=/dev/pts/3
             ["scale-create"] = (host, a) => host.CreateScale(Pairs(a)),
             ["scale-start"] = (host, a) => { host.Scales.Last().Start(); host.ShowScale(host.Scales.Last()); },

@@ -20,11 +20,14 @@ namespace FrontPlugins.Tests
                 UseShellExecute = false,
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
+                RedirectStandardError = true,
                 WorkingDirectory = Root,
             };
             foreach (var pair in environment ?? new Dictionary<string, string>())
                 start.EnvironmentVariables[pair.Key] = pair.Value;
             Process = Process.Start(start);
+            Process.ErrorDataReceived += (sender, e) => { };
+            Process.BeginErrorReadLine();
         }
 
         public Process Process { get; }
@@ -58,6 +61,24 @@ namespace FrontPlugins.Tests
             throw new TimeoutException($"nothing listens on {address}:{port}");
         }
 
+        /// <summary>Starts a stand-in server of stubs/ (net10.0) on 127.0.0.1 and waits until it listens.</summary>
+        public static StandInProcess Server(string name, int port, string arguments = "")
+        {
+            var probe = new TcpListener(IPAddress.Loopback, port);
+            probe.Start(); // fails while another program holds the port
+            probe.Stop();
+            var server = new StandInProcess("dotnet", $"stubs/{name}/bin/Debug/net10.0/{name}.dll --port {port} {arguments}");
+            WaitForPort(IPAddress.Loopback, port);
+            return server;
+        }
+
+        /// <summary>What the stand-in printed until it was stopped.</summary>
+        public string StopAndRead()
+        {
+            Stop();
+            return Process.StandardOutput.ReadToEnd();
+        }
+
         /// <summary>Runs a program to its end with the given input and returns its standard output.</summary>
         public static string Run(string program, string arguments, string input, IDictionary<string, string> environment = null)
         {
@@ -74,10 +95,16 @@ namespace FrontPlugins.Tests
         private static string FindRoot(string directory)
             => File.Exists(System.IO.Path.Combine(directory, "All.sln")) ? directory : FindRoot(Directory.GetParent(directory).FullName);
 
-        public void Dispose()
+        private void Stop()
         {
             if (!Process.HasExited)
                 Process.Kill();
+            Process.WaitForExit();
+        }
+
+        public void Dispose()
+        {
+            Stop();
             Process.Dispose();
         }
     }
