@@ -78,7 +78,7 @@ namespace Brarovo.Front.Api.Zabbix
                 PluginContext.Log.Info("Initializing Zabbix Plugin");
                 // An existing agent config file is taken to mean the agent is already installed,
                 // so only the service is started. Otherwise a full install runs.
-                if (File.Exists(@"C:\ProgramData\iiko\Zabbix\zabbix_agentd.conf"))
+                if (File.Exists(InstallClass.ConfigPath))
                 {
                     PluginContext.Log.Info("Используем старый конфиг.");
                     using (var zabbix = new System.ServiceProcess.ServiceController("Zabbix Agent"))

@@ -19,12 +19,14 @@ namespace FrontPlugins.Tests
         private readonly StringWriter output = new StringWriter();
         private readonly StringWriter log = new StringWriter();
 
-        public HostSession(Type pluginType, string script, params string[] settings)
+        /// <param name="before">host actions done before the plug-in starts</param>
+        public HostSession(Type pluginType, string script, string[] settings = null, string before = "")
         {
             var values = new Dictionary<string, string> { ["DepartmentCode"] = "123", ["CashRegisterNumber"] = "3", ["Culture"] = "en-US" };
-            foreach (var pair in settings.Select(s => s.Split('=')))
+            foreach (var pair in (settings ?? new string[0]).Select(s => s.Split('=')))
                 values[pair[0]] = pair[1];
             Host = new InMemoryHost(FrontHost.Program.ReadSettings(values), output, log, new StringReader(script));
+            FrontHost.Program.Run(Host, new StringReader(before));
             Plugin = FrontHost.Program.CreatePlugin(pluginType.Assembly);
             FrontHost.Program.Run(Host, Host.Input);
         }

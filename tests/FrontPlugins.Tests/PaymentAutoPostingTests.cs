@@ -50,7 +50,7 @@ namespace FrontPlugins.Tests
         [Fact]
         public void OtherThanMainTerminalWarnsAndAsksForShutdown()
         {
-            using (var s = new HostSession(typeof(PaymentAutoPostingPlugin), "", "IsMainTerminal=false"))
+            using (var s = new HostSession(typeof(PaymentAutoPostingPlugin), "", new[] { "IsMainTerminal=false" }))
             {
                 Assert.Contains("[warning] Payment auto posting: The plugin could be started only on the main terminal", s.Host.Shown);
                 Assert.Single(s.Host.ShutdownRequests);
