@@ -82,6 +82,8 @@ namespace FenneTor
         {
             return Task.Run(async () =>
             {
+                // A server address given in Pictures\DA_settings.txt takes effect before registering.
+                await Commons.ChangeDAServerURL();
                 var response = await new EventUploadManager().RegisterDeviceAsync();
                 // A null response counts as failure and is still returned to the caller, so
                 // callers must check for null.

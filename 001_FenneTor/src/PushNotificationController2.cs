@@ -1,4 +1,5 @@
 using System;
+using Windows.Foundation;
 using System.Threading.Tasks;
 using Windows.Networking.PushNotifications;
 using Logger;

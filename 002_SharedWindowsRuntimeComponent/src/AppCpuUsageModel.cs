@@ -3,7 +3,9 @@ namespace SharedWindowsRuntimeComponent
     /// <summary>
     /// Model type for per-app CPU usage data.
     /// </summary>
-    internal sealed class AppCpuUsageModel : IAppCPUUsageModelClass
+    public sealed class AppCpuUsageModel : IAppCPUUsageModelClass
     {
+        public System.TimeSpan UserTime { get; set; }
+        public System.TimeSpan KernelTime { get; set; }
     }
 }

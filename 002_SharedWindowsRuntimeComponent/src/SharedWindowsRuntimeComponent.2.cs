@@ -13,7 +13,7 @@ namespace SharedWindowsRuntimeComponent
     [global::Windows.Foundation.Metadata.Threading(global::Windows.Foundation.Metadata.ThreadingModel.Both)]
     [global::Windows.Foundation.Metadata.Version(16777216u)]
     [global::Windows.Foundation.Metadata.Activatable(16777216u)]
-    internal sealed class AppNetworkUsageManager2 : global::SharedWindowsRuntimeComponent.IAppNetworkUsageManagerClass
+    public sealed class AppNetworkUsageManager2 : global::SharedWindowsRuntimeComponent.IAppNetworkUsageManagerClass
     {
         public global::Windows.Foundation.IAsyncOperation<global::System.Collections.Generic.IList<global::SharedWindowsRuntimeComponent.AppNetworkUsageModel>> GetCurrentAppNetworkUage(string _duration)
         {
@@ -300,7 +300,7 @@ namespace SharedWindowsRuntimeComponent
     [global::Windows.Foundation.Metadata.Threading(global::Windows.Foundation.Metadata.ThreadingModel.Both)]
     [global::Windows.Foundation.Metadata.Version(16777216u)]
     [global::Windows.Foundation.Metadata.Activatable(16777216u)]
-    internal sealed class RamUsageManager : global::SharedWindowsRuntimeComponent.IAppRAMUsageManagerClass
+    public sealed class RamUsageManager : global::SharedWindowsRuntimeComponent.IAppRAMUsageManagerClass
     {
         /// <summary>
         /// The formatted text comes from UtilitiesImpl.SizeSuffix applied to the raw byte count.

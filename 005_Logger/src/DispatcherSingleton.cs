@@ -12,13 +12,13 @@ namespace Logger
     [Static(typeof(IDispatcherxStatic), 16777216u)]
     [Threading(ThreadingModel.Both)]
     [Version(16777216u)]
-    internal sealed class DispatcherSingleton : IDispatcherxClass
+    internal sealed class Dispatcherx : IDispatcherxClass
     {
         /// <summary>
         /// The first call must come from a thread that owns a CoreWindow; otherwise this returns
         /// null and a later call will try again.
         /// </summary>
-        public static DispatcherSingleton Current
+        public static Dispatcherx Current
         {
             get
             {
@@ -33,7 +33,7 @@ namespace Logger
                             var dispatcher = window.Dispatcher;
                             if (dispatcher is not null)
                             {
-                                _current = new DispatcherSingleton(dispatcher);
+                                _current = new Dispatcherx(dispatcher);
                             }
                         }
                     }
@@ -62,12 +62,12 @@ namespace Logger
             }
         }
 
-        private DispatcherSingleton(CoreDispatcher dispatcher)
+        private Dispatcherx(CoreDispatcher dispatcher)
         {
             _dispatcher = dispatcher;
         }
 
-        private static DispatcherSingleton _current;
+        private static Dispatcherx _current;
 
         private static object _instanceSynch = new object();
 

@@ -10,9 +10,9 @@ namespace Logger
     [Activatable(16777216u)]
     [Threading(ThreadingModel.Both)]
     [Version(16777216u)]
-    internal sealed class LogFileConstants : ILogFileConstantClass
+    public sealed class LogFileConstant : ILogFileConstantClass
     {
-        public LogFileConstants()
+        public LogFileConstant()
         {
         }
 

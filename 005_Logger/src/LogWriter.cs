@@ -10,25 +10,25 @@ namespace Logger
     using System.Runtime.InteropServices;
     #pragma warning disable
 
-    internal sealed class LogWriter : ILogsClass
+    public sealed class Logs : ILogsClass
     {
         // object to lock
         private static object _lockInstance = new object();
 
         // log file name, constants
-        private string _fileNameOld = LogFileConstants.LOG_OLD_FILE_NAME;
+        private string _fileNameOld = LogFileConstant.LOG_OLD_FILE_NAME;
 
-        private string _logFolderName = LogFileConstants.LOG_FOLDER_NAME;
+        private string _logFolderName = LogFileConstant.LOG_FOLDER_NAME;
 
-        private string _CABlogFolderName = LogFileConstants.EXTRACTED_CAB_FOLDER_NAME;
+        private string _CABlogFolderName = LogFileConstant.EXTRACTED_CAB_FOLDER_NAME;
 
-        private string _fileName = LogFileConstants.LOG_FILE_NAME;
+        private string _fileName = LogFileConstant.LOG_FILE_NAME;
 
-        private string _etwFolderName = LogFileConstants.ETW_FOLDER_NAME;
+        private string _etwFolderName = LogFileConstant.ETW_FOLDER_NAME;
 
-        private string STRING_NEWLINE = LogFileConstants.NEW_LINE;
+        private string STRING_NEWLINE = LogFileConstant.NEW_LINE;
 
-        private string _daLogFolder = LogFileConstants.DA_LOG_FOLDER_NAME;
+        private string _daLogFolder = LogFileConstant.DA_LOG_FOLDER_NAME;
 
         // Pictures library folder
         private StorageFolder _pictureLibrary = DAKnownFolderUtil.KnownFolderProvider.PicturesLibrary;
@@ -62,21 +62,21 @@ namespace Logger
         /// <summary>
         /// Singleton instance
         /// </summary>
-        private static LogWriter _instance;
+        private static Logs _instance;
 
         /// <summary>
         /// Method to return the singleton instance
         /// </summary>
         /// <returns></returns>
-        public static LogWriter Instance()
+        public static Logs Instance()
         {
             // The create-log setting is read again on every call, so turning it on or off affects
             // the next write without making a new instance.
-            IsLogCreate = Convert.ToBoolean(ApplicationData.Current.LocalSettings.Values[LogFileConstants.CREATE_LOG_FILE]);
+            IsLogCreate = Convert.ToBoolean(ApplicationData.Current.LocalSettings.Values[LogFileConstant.CREATE_LOG_FILE]);
 
             if (_instance == null)
             {
-                _instance = new LogWriter();
+                _instance = new Logs();
             }
 
             return _instance;
@@ -85,7 +85,7 @@ namespace Logger
         /// <summary>
         /// Private constructor  - Singleton class
         /// </summary>
-        private LogWriter()
+        private Logs()
         {
             // Fire-and-forget: the constructor returns before the folders and file exist, so the
             // first writes may find the file still null and build it themselves.
@@ -142,11 +142,11 @@ namespace Logger
 
             try
             {
-                if (DispatcherSingleton.Current != null)
+                if (Dispatcherx.Current != null)
                 {
                     // HasAccess is true only on the dispatcher's thread; if the dispatcher is
                     // missing or throws, the entry is tagged as background.
-                    isUiThread = DispatcherSingleton.Current.HasAccess;
+                    isUiThread = Dispatcherx.Current.HasAccess;
                 }
                 else
                 {
@@ -203,7 +203,7 @@ namespace Logger
                         _sb.Append(": ");
                         _sb.Append(TimeStampString());
                         _sb.Append(": ");
-                        _sb.Append(LogFileConstants.DA_BUILD_VERSION);
+                        _sb.Append(LogFileConstant.DA_BUILD_VERSION);
                         _sb.Append(": ");
                         _sb.Append(ThreadStampString());
                         _sb.Append(_message);
@@ -457,7 +457,7 @@ namespace Logger
             }
             catch (Exception ex)
             {
-                LogWriter.WriteLine((int)LogKind.Exception, ex.Message);
+                Logs.WriteLine((int)LogKind.Exception, ex.Message);
             }
         }
 
@@ -471,7 +471,7 @@ namespace Logger
                 string _filePath = string.Empty;
                 // For a backup name "Backup.txt" and epoch 1700000000 this gives
                 // "Backup_1700000000.txt". A fractional epoch adds its decimal digits to the name.
-                string _logBackFileName = LogFileConstants.LOG_BACKUP_FILE_NAME.Replace(".txt", "") + "_" + _currentEpochTime + ".txt";
+                string _logBackFileName = LogFileConstant.LOG_BACKUP_FILE_NAME.Replace(".txt", "") + "_" + _currentEpochTime + ".txt";
 
                 try
                 {
@@ -482,20 +482,20 @@ namespace Logger
 
                     // Throws FileNotFoundException when the folder is missing; the catch below
                     // handles it and returns an empty path.
-                    StorageFolder _logFolder = await _createDALogFolder.GetFolderAsync(LogFileConstants.LOG_FOLDER_NAME);
+                    StorageFolder _logFolder = await _createDALogFolder.GetFolderAsync(LogFileConstant.LOG_FOLDER_NAME);
 
                     if (null != _logFolder)
                     {
                         // Only checks that the file exists. The size test and the copy use the
                         // cached _storageFile.
-                        StorageFile _logFile = await _logFolder.GetFileAsync(LogFileConstants.LOG_FILE_NAME);
+                        StorageFile _logFile = await _logFolder.GetFileAsync(LogFileConstant.LOG_FILE_NAME);
 
                         if (null != _logFile)
                         {
                             var size = await _storageFile.GetBasicPropertiesAsync();
                             // Backup happens only past the size limit; otherwise the returned path
                             // stays empty.
-                            if (size.Size > LogFileConstants.LOG_FILE_SIZE)
+                            if (size.Size > LogFileConstant.LOG_FILE_SIZE)
                             {
                                 var task = _storageFile.CopyAsync(_logFolder, _logBackFileName);
                                 // One event serves both the copy and the delete, so it is reset
@@ -528,7 +528,7 @@ namespace Logger
 
                                 // Logged after the new file exists, so this entry is the first
                                 // line of the restarted log.
-                                LogWriter.WriteLine((int)LogKind.Normal, "New Backup File created " + _logBackFileName + "\n Is Backup File Path: " + _filePath);
+                                Logs.WriteLine((int)LogKind.Normal, "New Backup File created " + _logBackFileName + "\n Is Backup File Path: " + _filePath);
                             }
                         }
                     }
@@ -537,11 +537,11 @@ namespace Logger
                 }
                 catch (System.IO.FileNotFoundException fnfEx)
                 {
-                    LogWriter.WriteLine((int)LogKind.Exception, "FileNotFoundException in Logs.CreateBackupFile() ex : " + fnfEx);
+                    Logs.WriteLine((int)LogKind.Exception, "FileNotFoundException in Logs.CreateBackupFile() ex : " + fnfEx);
                 }
                 catch (Exception ex)
                 {
-                    LogWriter.WriteLine((int)LogKind.Exception, "Exception in Logs.CreateBackupFile() ex : " + ex);
+                    Logs.WriteLine((int)LogKind.Exception, "Exception in Logs.CreateBackupFile() ex : " + ex);
                 }
 
                 return _filePath;

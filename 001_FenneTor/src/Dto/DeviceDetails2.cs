@@ -80,7 +80,7 @@ namespace FenneTor.Dto
 				{
 					// The modem model is read only when this marker file exists in the Pictures
 					// library; a missing file throws and yields MODEL_NAME instead.
-					var storageFile = await DAKnownFolderUtil.DAKnownFolders.PicturesLibrary.GetFileAsync("Mivalin.txt");
+					var storageFile = await Logger.DAKnownFolderUtil.DAKnownFolders.PicturesLibrary.GetFileAsync("Mivalin.txt");
 
 					// Check File Exists
 					if (storageFile.DisplayName == "Mivalin" && string.Equals(storageFile.FileType, ".txt"))

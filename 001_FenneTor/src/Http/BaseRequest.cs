@@ -5,7 +5,7 @@ using Windows.Foundation.Collections;
 namespace FenneTor.Http
 {
     /// <summary>
-    /// DataContract means only members marked DataMember get serialized; none exist yet.
+    /// DataContract means only members marked DataMember get serialized.
     /// </summary>
     [DataContract]
     sealed class BaseRequest
@@ -13,5 +13,8 @@ namespace FenneTor.Http
         public BaseRequest()
         {
         }
+
+        [DataMember]
+        public object data { get; set; }
     }
 }

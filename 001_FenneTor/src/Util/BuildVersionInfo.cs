@@ -1,7 +1,7 @@
 namespace FenneTor.Util
 {
     /// <summary>
-    /// Empty holder; its constructor takes no arguments and sets nothing.
+    /// A version in four parts; its constructor takes no arguments and sets nothing.
     /// </summary>
     internal sealed class BuildVersionInfo
     {
@@ -10,5 +10,10 @@ namespace FenneTor.Util
         {
 
         }
+
+        public int MajorVersion { get; set; }
+        public int MinorVersion { get; set; }
+        public int BuildNumber { get; set; }
+        public int Revision { get; set; }
     }
 }

@@ -23,33 +23,34 @@ using Windows.UI.Notifications;
 using Windows.UI.Popups;
 using Windows.Web.Http;
 using Windows.Web.Http.Filters;
+using NotificationPriority = FenneTor.BuildQuality;
 
 namespace FenneTor.Util
 {
     internal sealed class Commons : ICommonClass
     {
-        private const string BGTimeTriggeredTaskEntryPoint = "FenneTor.DABackgroundTask";
+        private const string BGTimeTriggeredTaskEntryPoint = "FenneTor.HeartbeatBackgroundTask";
         private const string BGTimeTriggeredTaskName = "DABackgroundTask";
 
-        private const string BGUserAwayTriggeredTaskEntryPoint = "FenneTor.UserAwayTask";
+        private const string BGUserAwayTriggeredTaskEntryPoint = "FenneTor.ScreenOffTimeTask";
         private const string BGUserAwayTriggeredTaskName = "UserAwayTask";
 
-        private const string BGUserPresentTriggeredTaskEntryPoint = "FenneTor.UserPresentTask";
+        private const string BGUserPresentTriggeredTaskEntryPoint = "FenneTor.UserPresentTask2";
         private const string BGUserPresentTriggeredTaskName = "UserPresentTask";
 
-        private const string BGPowerStateTriggeredTaskEntryPoint = "FenneTor.PowerStateChangeStatus";
+        private const string BGPowerStateTriggeredTaskEntryPoint = "FenneTor.PowerStateChangeTask";
         private const string BGPowerStateTriggeredTaskName = "PowerStateChangeStatus";
 
-        private const string Background60MinsTaskEntryPoint = "FenneTor.Background60MinsTask";
+        private const string Background60MinsTaskEntryPoint = "FenneTor.Background60MinsTask2";
         private const string Background60MinsTaskName = "Background60MinsTask";
 
-        private const string Background30MinsTaskEntryPoint = "FenneTor.Background30MinsTask";
+        private const string Background30MinsTaskEntryPoint = "FenneTor.Background30MinsTask2";
         private const string Background30MinsTaskName = "Background30MinsTask";
 
-        private const string Background24HrsTaskEntryPoint = "FenneTor.Background24HrsTask";
+        private const string Background24HrsTaskEntryPoint = "FenneTor.Background24HrsTask2";
         private const string Background24HrsTaskkName = "Background24HrsTask";
 
-        private const string PushNotificationTaskEntryPoint = "FenneTor.PushNotificationTask";
+        private const string PushNotificationTaskEntryPoint = "FenneTor.PushNotificationTask2";
         private const string PushNotificationTaskName = "PushNotificationTask";
 
         /// <summary>

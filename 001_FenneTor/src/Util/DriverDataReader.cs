@@ -66,7 +66,7 @@ namespace FenneTor.Util
                                         
                                         foreach (var thirdPartyEvent in thirdPartyEvents)
                                         {
-                                            GeneralEvent genDataEvent = new GeneralEvent(thirdPartyEvent.EventName, thirdPartyEvent.EventData, thirdPartyEvent.Timestamp, thirdPartyEvent.PackageName, message: thirdPartyEvent.Message, appVersion: thirdPartyEvent.AppVersion);
+                                            GeneralEvent genDataEvent = new GeneralEvent(thirdPartyEvent.EventName, thirdPartyEvent.EventData, thirdPartyEvent.Timestamp, thirdPartyEvent.PackageName, null, null, null, thirdPartyEvent.Message, thirdPartyEvent.AppVersion);
                                             await genDataEvent.RecordEvent();
                                         }
 

@@ -15,6 +15,7 @@ using Windows.UI.Notifications;
 using Windows.Data.Xml.Dom;
 using Logger;
 using System.Net.NetworkInformation;
+using NotificationPriority = FenneTor.BuildQuality;
 
 namespace FenneTor.Util
 {

@@ -12,7 +12,7 @@ using Windows.Storage;
 
 namespace FenneTor.Util
 {
-    internal sealed partial class OperationStatus2 : IOperationStatusClass
+    public sealed partial class OperationStatus2 : IOperationStatusClass
     {
         /// <summary>
         /// Result pairing a status code, normally OK or FAILED, with a message describing the

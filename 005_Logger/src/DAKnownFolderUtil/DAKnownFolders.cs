@@ -38,7 +38,7 @@ namespace Logger.DAKnownFolderUtil
                 }
                 catch (Exception ex)
                 {
-                    LogWriter.WriteLine(LogKind.Exception.GetHashCode(), "Exception in DAKnownFolders.SetDAKnownFolderPaths ex : " + ex);
+                    Logs.WriteLine(LogKind.Exception.GetHashCode(), "Exception in DAKnownFolders.SetDAKnownFolderPaths ex : " + ex);
                 }
             }).AsAsyncAction();
         }

@@ -1,9 +1,10 @@
 namespace FenneTor.Dto.Device
 {
     /// <summary>
-    /// Device health type with no members of its own.
+    /// The device health the server is sent.
     /// </summary>
     internal sealed class DeviceHealth : IDeviceHealthClass
     {
+        public DeviceHealthDto HealthData { get; set; }
     }
 }

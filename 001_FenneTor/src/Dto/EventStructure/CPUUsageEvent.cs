@@ -17,7 +17,7 @@ namespace FenneTor.Dto.EventStructure
         {
             get
             {
-                SharedWindowsRuntimeComponent.AppCPUUsageManager _appCPUUsageManager = new SharedWindowsRuntimeComponent.AppCPUUsageManager();
+                SharedWindowsRuntimeComponent.AppCpuUsageManager _appCPUUsageManager = new SharedWindowsRuntimeComponent.AppCpuUsageManager();
                 return _appCPUUsageManager.GetJsonAppCpuUsage();
             }
         }

@@ -27,8 +27,7 @@ namespace FenneTor.Dto.EventStructure
             get
             {
                 DeviceDetails2 _deviceInfoManager = new DeviceDetails2();
-                // A null Guid? turns into an empty string via ToString rather than throwing.
-                Guid? _devID = _deviceInfoManager.GetDeviceId();
+                string _devID = _deviceInfoManager.GetDeviceId();
                 return _devID.ToString();
             }
         }

@@ -23,7 +23,7 @@ namespace FenneTor.Dto.EventStructure
         {
             get
             {
-                SharedWindowsRuntimeComponent.AppRAMUsageManager _appRamUsageManager = new SharedWindowsRuntimeComponent.AppRAMUsageManager();
+                SharedWindowsRuntimeComponent.RamUsageManager _appRamUsageManager = new SharedWindowsRuntimeComponent.RamUsageManager();
                 return Convert.ToString(_appRamUsageManager.GetRamMemoryEventData());
             }
         }

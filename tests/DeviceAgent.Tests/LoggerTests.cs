@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Linq;
+using Logger;
+using Xunit;
+
+namespace DeviceAgent.Tests
+{
+    public class LoggerTests
+    {
+        private static string LogFile => Path.Combine(Device.LogFolder, "LogFile.txt");
+
+        private static string Read(string file) => File.Exists(file) ? File.ReadAllText(file) : "";
+
+        [Fact]
+        public void WriteLineWritesOnlyWhileLoggingIsOn()
+        {
+            Device.Set("Is_Create_LogFile", false);
+            Logs.WriteLine(PriorityEnum.High.GetHashCode(), "while off");
+            Assert.DoesNotContain("while off", Read(LogFile));
+
+            Device.Set("Is_Create_LogFile", true);
+            Logs.WriteLine(PriorityEnum.High.GetHashCode(), "while on");
+            Assert.Contains($"\r\n{PriorityEnum.High.GetHashCode()}: ", Read(LogFile));
+            Assert.Contains(": V.2.0.0.45:  Bg: ", Read(LogFile));
+            Assert.Contains("while on\r\n", Read(LogFile));
+        }
+
+        [Fact]
+        public void FolderCopyBackupAndDeleteDoWhatTheySay()
+        {
+            Device.Set("Is_Create_LogFile", true);
+            Assert.True(Logs.Instance().CreateDALogFolder().AsTask().Result);
+            string daLog = Path.GetDirectoryName(Device.LogFolder);
+            Assert.Equal(new[] { "ETWLog", "ExtractedCAB", "Logs" }, Directory.GetDirectories(daLog).Select(Path.GetFileName).OrderBy(n => n));
+
+            Logs.WriteLine(1, "to be copied");
+            string copy = Logs.Instance().GetCopiedLogFile().AsTask().Result;
+            Assert.Matches(@"LogFile_\d+\.txt$", copy);
+            Assert.Contains("to be copied", File.ReadAllText(copy));
+            Assert.False(File.Exists(LogFile));
+
+            Logs.WriteLine(1, "small");
+            Assert.Equal("", Logs.Instance().CreateBackupFile(1).AsTask().Result); // under the size limit
+            File.AppendAllText(LogFile, new string('x', 512001));
+            string backup = Logs.Instance().CreateBackupFile(1700000000).AsTask().Result;
+            Assert.EndsWith("LogFile_Backup_1700000000.txt", backup);
+            Assert.Contains("small", File.ReadAllText(backup));
+            Assert.StartsWith("\r\n2: ", File.ReadAllText(LogFile)); // the restarted log names the backup first
+            Assert.Contains("New Backup File created LogFile_Backup_1700000000.txt", File.ReadAllText(LogFile));
+
+            Logs.Instance().DeleteLogFile(Windows.Storage.StorageFile.GetFileFromPathAsync(copy).AsTask().Result);
+            Device.Eventually(() => !File.Exists(copy));
+
+            Logs.WriteLine(1, "copied again");
+            Logs.Instance().CopyLogFile();
+            Assert.False(File.Exists(LogFile));
+            Assert.Contains(Directory.GetFiles(Device.LogFolder, "LogFile_*.txt"), f => File.ReadAllText(f).Contains("copied again"));
+        }
+    }
+}
