@@ -98,6 +98,8 @@ namespace Windows.Networking
         public string DisplayName { get; }
         public string CanonicalName { get; }
         public Connectivity.IPInformation IPInformation { get; }
+
+        public override string ToString() => DisplayName;
     }
 }
 

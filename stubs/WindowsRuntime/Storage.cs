@@ -80,6 +80,10 @@ namespace Windows.Storage
         public string Name => IOPath.GetFileName(Path);
         internal string RealPath => Path;
 
+        /// <summary>As the Windows Runtime reports a missing item, its HRESULT in the message.</summary>
+        internal static FileNotFoundException NotFound(string path)
+            => new FileNotFoundException("The system cannot find the file specified. (Exception from HRESULT: 0x80070002)", path);
+
         protected static IAsyncOperation<T> Run<T>(Func<T> work) => Task.Run(work).AsAsyncOperation();
         protected static IAsyncAction Run(Action work) => Task.Run(work).AsAsyncAction();
     }
@@ -92,7 +96,7 @@ namespace Windows.Storage
         public static IAsyncOperation<StorageFolder> GetFolderFromPathAsync(string path) => Run(() => Existing(path));
 
         internal static StorageFolder Existing(string path)
-            => Directory.Exists(DeviceRoot.Map(path)) ? new StorageFolder(path) : throw new FileNotFoundException("no folder " + path, path);
+            => Directory.Exists(DeviceRoot.Map(path)) ? new StorageFolder(path) : throw NotFound(path);
 
         /// <summary>A folder the device always has, made on first use.</summary>
         internal static StorageFolder Known(string path)
@@ -180,7 +184,7 @@ namespace Windows.Storage
         public static IAsyncOperation<StorageFile> GetFileFromPathAsync(string path) => Run(() => Existing(path));
 
         internal static StorageFile Existing(string path)
-            => File.Exists(DeviceRoot.Map(path)) ? new StorageFile(path) : throw new FileNotFoundException("no file " + path, path);
+            => File.Exists(DeviceRoot.Map(path)) ? new StorageFile(path) : throw NotFound(path);
 
         public IAsyncOperation<StorageFile> CopyAsync(IStorageFolder destinationFolder) => CopyAsync(destinationFolder, Name);
 

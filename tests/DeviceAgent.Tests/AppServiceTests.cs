@@ -19,6 +19,8 @@ namespace DeviceAgent.Tests
             var server = new TcpListener(IPAddress.Loopback, 0);
             server.Start();
             Device.Set("DA_SERVER_URL", "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+            Device.Set("IS_DEVICE_REGISTERED", false); // as on a device that has not run it yet
+            Device.Set("INIT_DATABASE", false);
             var attempt = System.Threading.Tasks.Task.Run(() =>
             {
                 using (var client = server.AcceptTcpClient())

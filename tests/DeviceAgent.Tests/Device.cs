@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using FenneTor.Database;
@@ -21,7 +22,14 @@ namespace DeviceAgent.Tests
         {
             string root = Path.Combine(Path.GetTempPath(), "device-agent-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("WINRT_ROOT", root);
+            // the agent's process trusts the certificate the stand-in server makes at start; TLS reads
+            // the native environment, which Environment.SetEnvironmentVariable leaves alone
+            Environment.SetEnvironmentVariable("SSL_CERT_FILE", Path.Combine(root, "analytics.pem"));
+            setenv("SSL_CERT_FILE", Path.Combine(root, "analytics.pem"), 1);
         }
+
+        [DllImport("libc")]
+        private static extern int setenv(string name, string value, int overwrite);
 
         public static string Root => DeviceRoot.Path;
 
@@ -39,6 +47,17 @@ namespace DeviceAgent.Tests
             for (int i = 0; i < seconds * 10 && !condition(); i++)
                 Thread.Sleep(100);
             Assert.True(condition());
+        }
+
+        /// <summary>Runs the app's registered task of that name as its trigger would, as DeviceHost does.</summary>
+        public static void Run(string taskName, object triggerDetails = null)
+        {
+            if (Windows.ApplicationModel.Background.BackgroundTaskRegistration.AllTasks.Count == 0)
+                DeviceHost.Program.Service(new Windows.Foundation.Collections.ValueSet(), new[] { "Register=alltask" }).Wait();
+            Eventually(() => Windows.ApplicationModel.Background.BackgroundTaskRegistration.AllTasks.Count == 8);
+            var registration = Windows.ApplicationModel.Background.BackgroundTaskRegistration.AllTasks.Values
+                .Cast<Windows.ApplicationModel.Background.BackgroundTaskRegistration>().Single(t => t.Name == taskName);
+            Windows.ApplicationModel.Background.BackgroundTaskRunner.RunAsync(registration, triggerDetails).Wait();
         }
 
         public static List<Events> StoredEvents() => new DatabaseController().GetAllEvents().GetAwaiter().GetResult();

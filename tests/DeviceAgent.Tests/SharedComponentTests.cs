@@ -47,9 +47,10 @@ namespace DeviceAgent.Tests
         [Fact]
         public void RecordSharedDataFillsTheFiguresAndSendsThemToTheAgent()
         {
+            int before = Device.StoredEvents().Count(e => e.eventName == "APP_RAM_USAGE_EVENT");
             SharedDataRecorder.RecordSharedData(new SharedDataModel2 { EventName = "APP_RAM_USAGE_EVENT", EventData = "", ProcessId = "42" });
-            Device.Eventually(() => Device.StoredEvents().Any(e => e.eventName == "APP_RAM_USAGE_EVENT"));
-            var stored = Device.StoredEvents().First(e => e.eventName == "APP_RAM_USAGE_EVENT");
+            Device.Eventually(() => Device.StoredEvents().Count(e => e.eventName == "APP_RAM_USAGE_EVENT") > before);
+            var stored = Device.StoredEvents().Last(e => e.eventName == "APP_RAM_USAGE_EVENT");
             Assert.True(long.Parse(stored.eventData) > 1_000_000);
             Assert.Equal(("FenneTor", "2.0.0.45"), (stored.packageName, stored.appVersion));
 
