@@ -81,6 +81,7 @@ app.MapPost("/api/device/v1/syncdevice", async (HttpRequest request) =>
     if (device == null)
         return Json(Message("device not registered"), 404);
     device["sync"] = data.DeepClone();
+    device["syncs"] = ((int?)device["syncs"] ?? 0) + 1;
     return Json(Message("synced"));
 });
 

@@ -62,6 +62,9 @@ namespace DeviceAgent.Tests
 
         public static JsonNode[] Events(string name) => State()["events"].AsArray().Where(e => (string)e["eventName"] == name).ToArray();
 
+        /// <summary>How many times the device has synced with the server.</summary>
+        public static int Syncs() => State()["devices"].AsArray().Sum(d => (int?)d["device"]["syncs"] ?? 0);
+
         /// <summary>Points the agent at the server, and registers the device there unless it is already.</summary>
         public static void Use()
         {

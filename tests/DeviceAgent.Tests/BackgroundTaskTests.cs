@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using FenneTor.Database;
 using Windows;
 using Xunit;
 
@@ -93,6 +94,67 @@ namespace DeviceAgent.Tests
             Assert.Equal("Charging", Device.Setting("PowerStatus"));
             Assert.Equal(before + 1, AnalyticsServer.Events("BATTERY_LIFETIME_EVENT").Length);
             new DeviceState().Save();
+        }
+        [Fact]
+        public void SixtyMinuteTaskBacksTheLogUpRecordsItAndRenewsThePushChannelWhenDue()
+        {
+            Device.RegisterTasks();
+            Device.Set("Is_Create_LogFile", true);
+            Logger.Logs.WriteLine(1, "before the backup");
+            File.AppendAllText(Path.Combine(Device.LogFolder, "LogFile.txt"), new string('x', 512001));
+            Device.Set("UpdateTime", DateTime.Now.AddHours(-1).ToString());
+            Device.Set("PushNotificationUri", "https://127.0.0.1/wns/?token=old");
+
+            Device.Run("Background60MinsTask");
+            var report = new DatabaseController().GetLogEvents(5).GetAwaiter().GetResult().Last(e => e.eventName == "WIN_DA_DEBUG_REPORT_EVENT");
+            Assert.Matches(@"LogFile_Backup_\d+\.txt$", report.logUrl);
+            Assert.Contains("before the backup", File.ReadAllText(report.logUrl));
+            Assert.Equal("https://127.0.0.1/wns/?token=old", Device.Setting("PushNotificationUri")); // renewed only after two days
+
+            Device.Set("UpdateTime", DateTime.Now.AddDays(-3).ToString());
+            Device.Run("Background60MinsTask");
+            Assert.StartsWith("https://127.0.0.1/wns/?token=", (string)Device.Setting("PushNotificationUri"));
+            Assert.NotEqual("https://127.0.0.1/wns/?token=old", Device.Setting("PushNotificationUri"));
+            Assert.InRange(Convert.ToDateTime(Device.Setting("UpdateTime")), DateTime.Now.AddMinutes(-1), DateTime.Now);
+        }
+        [Fact]
+        public void ThirtyMinuteTaskSendsNetworkUsageDailyReadsDriverDataInTurnsSyncsAndUpdatesTheTile()
+        {
+            Device.RegisterTasks();
+            AnalyticsServer.Use();
+            // the storage tile, as the app's settings would have chosen it
+            var db = new SQLite.SQLiteConnection(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, "Job.db"));
+            db.CreateTable<LiveTileTable>();
+            db.InsertOrReplace(new LiveTileTable { LiveTileID = (int)FenneTor.Enum.LiveTileEnum.STORAGE, LiveTileChecked = true });
+            Device.Set("NetworkUploadUpdateTime", "");
+            Device.Set("OemNativeForCabAndIniCall", true);
+            string oem = Device.Real(@"C:\Data\SharedData\OEM\Public\IXVEVO\DA");
+            Directory.CreateDirectory(oem);
+            File.WriteAllText(Path.Combine(oem, "driver.json"), "[{\"EventName\":\"DRIVER_EVENT\",\"EventData\":\"42\",\"Timestamp\":\"1\",\"PackageName\":\"Driver\",\"Message\":\"m\",\"AppVersion\":\"3\"}");
+            int syncs = AnalyticsServer.Syncs();
+
+            Device.Run("Background30MinsTask");
+            var names = Device.StoredEvents().Select(e => e.eventName).ToList();
+            Assert.Contains("DEVICE_NETWORK_USAGE_EVENT", names);
+            Assert.Contains("APP_NETWORK_USAGE_EVENT", names);
+            Assert.DoesNotContain("DRIVER_EVENT", names); // this run asked the native service for crash logs
+            Assert.Equal(syncs + 1, AnalyticsServer.Syncs());
+            Assert.Contains("Available Internal Storage: ", File.ReadAllText(Path.Combine(Device.Root, "shell.log")));
+
+            Device.Run("Background30MinsTask");
+            names = Device.StoredEvents().Select(e => e.eventName).ToList();
+            Assert.Equal("42", Device.StoredEvents().Single(e => e.eventName == "DRIVER_EVENT").eventData);
+            Assert.False(File.Exists(Path.Combine(oem, "driver.json")));
+            Assert.Single(names, "DEVICE_NETWORK_USAGE_EVENT"); // once in 24 hours
+        }
+
+        [Fact]
+        public void DailyTaskStoresTheBuildRatingsFromTheServer()
+        {
+            AnalyticsServer.Use();
+            Device.Run("Background24HrsTask");
+            var ratings = new DatabaseController().GetBuildRatingList().GetAwaiter().GetResult();
+            Assert.Equal(new[] { ("Camera", 3.8), ("Overall Build Experience", 4.2) }, ratings.Select(r => (r.featureName, r.avgBuildRating)).OrderBy(r => r));
         }
     }
 }

@@ -52,12 +52,18 @@ namespace DeviceAgent.Tests
         /// <summary>Runs the app's registered task of that name as its trigger would, as DeviceHost does.</summary>
         public static void Run(string taskName, object triggerDetails = null)
         {
-            if (Windows.ApplicationModel.Background.BackgroundTaskRegistration.AllTasks.Count == 0)
-                DeviceHost.Program.Service(new Windows.Foundation.Collections.ValueSet(), new[] { "Register=alltask" }).Wait();
-            Eventually(() => Windows.ApplicationModel.Background.BackgroundTaskRegistration.AllTasks.Count == 8);
+            RegisterTasks();
             var registration = Windows.ApplicationModel.Background.BackgroundTaskRegistration.AllTasks.Values
                 .Cast<Windows.ApplicationModel.Background.BackgroundTaskRegistration>().Single(t => t.Name == taskName);
             Windows.ApplicationModel.Background.BackgroundTaskRunner.RunAsync(registration, triggerDetails).Wait();
+        }
+
+        /// <summary>Has the app register its tasks, as its first start does, unless it has.</summary>
+        public static void RegisterTasks()
+        {
+            if (Windows.ApplicationModel.Background.BackgroundTaskRegistration.AllTasks.Count == 0)
+                DeviceHost.Program.Service(new Windows.Foundation.Collections.ValueSet(), new[] { "Register=alltask" }).Wait();
+            Eventually(() => Windows.ApplicationModel.Background.BackgroundTaskRegistration.AllTasks.Count == 8);
         }
 
         public static List<Events> StoredEvents() => new DatabaseController().GetAllEvents().GetAwaiter().GetResult();
