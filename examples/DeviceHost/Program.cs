@@ -24,7 +24,11 @@ namespace DeviceHost
   run NAME                runs the registered task NAME as its time or system trigger would
   push PAYLOAD            a raw push notification with PAYLOAD, to the task of the push trigger
   device [KEY=VALUE ...]  sets what the device reports (BatteryPercent=55 PluggedIn=true ...), prints it
-  shell                   what the device has shown (toasts, tiles)";
+  shell                   what the device has shown (toasts, tiles)
+  bugreport CHOICE TAG MESSAGE DATA
+                          a bug report as the app's page makes it: traces CHOICE (1 power, 2 cellular,
+                          3 app performance), stops, reports with the attachment TAG; prints free space
+  config                  the settings the app reads from Pictures\Configure.xml";
 
         public static async Task<int> Main(string[] args)
         {
@@ -63,6 +67,19 @@ namespace DeviceHost
                     string log = System.IO.Path.Combine(DeviceRoot.Path, "shell.log");
                     Console.Write(System.IO.File.Exists(log) ? System.IO.File.ReadAllText(log) : "");
                     return 0;
+                case "bugreport" when args.Length == 5:
+                    var (freeMegabytes, reported) = await BugReport(args[1], args[2], args[3], args[4]);
+                    Console.WriteLine($"free space: {freeMegabytes} MB; reported: {reported}");
+                    return 0;
+                case "config":
+                    var configuration = new FenneTor.ConfigurationLoader();
+                    var file = await configuration.IfXMLFileIsPresent();
+                    if (file == null)
+                        Console.WriteLine("no Configure.xml");
+                    else
+                        foreach (var pair in await configuration.GettingXMLStorageFile(file))
+                            Console.WriteLine($"{pair.Key} = {pair.Value}");
+                    return 0;
                 default:
                     Console.Error.WriteLine(Usage);
                     return 2;
@@ -81,6 +98,15 @@ namespace DeviceHost
                     throw new InvalidOperationException("app service: " + status);
                 return await connection.SendMessageAsync(message);
             }
+        }
+
+        /// <summary>Traces, stops and reports, in one process as the app's bug report page does.</summary>
+        public static async Task<(double FreeMegabytes, bool Reported)> BugReport(string choice, string tag, string message, string data)
+        {
+            FenneTor.Etw.BugReportManager2.startTracing(choice);
+            await FenneTor.Etw.BugReportManager2.stopTracing(message, data);
+            double free = await FenneTor.Etw.BugReportManager2.GetFreeSpace();
+            return (free, await FenneTor.Etw.BugReportManager2.ReportTracing(message, data, true, tag));
         }
 
         private static BackgroundTaskRegistration Registration(Func<BackgroundTaskRegistration, bool> match)

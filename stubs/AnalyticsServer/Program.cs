@@ -5,7 +5,7 @@
 // address). The API is plain HTTP on --port; the file store is HTTPS on --tls-port with a certificate
 // made at start, whose PEM is written to --cert-file for the agent's process to trust (SSL_CERT_FILE).
 // Upload and download grants are signed with a key made at start. GET /standin/state shows what it
-// keeps. Both listen on 127.0.0.1 only.
+// keeps; POST /standin/jobs adds jobs to hand out. Both listen on 127.0.0.1 only.
 // usage: dotnet AnalyticsServer.dll --port 8090 --tls-port 8443 --cert-file analytics.pem --data sample
 using System;
 using System.Collections.Concurrent;
@@ -155,10 +155,10 @@ app.MapGet("/files/{name}", (HttpRequest request, string name) =>
     return Granted(request) ? Results.File(File.ReadAllBytes(file), "application/octet-stream") : Results.StatusCode(403);
 });
 
-// The jobs given at start that this device has not yet reported done.
+// The jobs given that this device has not yet reported on.
 app.MapGet("/api/jobs/v1/{deviceId}", (string deviceId) =>
 {
-    var done = jobResults.Where(r => (string)r["deviceSerialNo"] == deviceId && (string)r["status"] != "new").Select(r => (int)r["jobId"]).ToHashSet();
+    var done = jobResults.Where(r => (string)r["deviceSerialNo"] == deviceId).Select(r => (int)r["jobId"]).ToHashSet();
     return Json(new JsonObject { ["data"] = new JsonArray(jobs.Where(j => !done.Contains((int)j["jobId"])).Select(j => j.DeepClone()).ToArray()) });
 });
 
@@ -175,6 +175,15 @@ app.MapPut("/api/jobs/v1/", async (HttpRequest request) =>
         jobResults.Enqueue(kept);
     }
     return Json(Message("job results kept"));
+});
+
+// More jobs to hand out, as an operator would set them: a JSON array like jobs.json.
+app.MapPost("/standin/jobs", async (HttpRequest request) =>
+{
+    var added = JsonNode.Parse((await new StreamReader(request.Body).ReadToEndAsync()).Replace("{store}", store)).AsArray();
+    foreach (var job in added.ToList())
+        jobs.Add(job.DeepClone());
+    return Json(Message($"{added.Count} jobs added"));
 });
 
 app.MapGet("/standin/state", () => Json(new JsonObject

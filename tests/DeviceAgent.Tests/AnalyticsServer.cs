@@ -24,7 +24,7 @@ namespace DeviceAgent.Tests
         private static string Start()
         {
             int port = FreePort(), tlsPort = FreePort();
-            string root = FindRoot(AppContext.BaseDirectory);
+            string root = Root;
             var server = Process.Start(new ProcessStartInfo("dotnet",
                 $"{root}/stubs/AnalyticsServer/bin/Debug/net10.0/AnalyticsServer.dll --port {port} --tls-port {tlsPort} --cert-file {Environment.GetEnvironmentVariable("SSL_CERT_FILE")} --data {root}/stubs/AnalyticsServer/sample")
             { RedirectStandardOutput = true, RedirectStandardError = true });
@@ -38,6 +38,8 @@ namespace DeviceAgent.Tests
                 Thread.Sleep(100);
             return "http://127.0.0.1:" + port;
         }
+
+        public static string Root => FindRoot(AppContext.BaseDirectory);
 
         private static string FindRoot(string directory)
             => File.Exists(Path.Combine(directory, "All.sln")) ? directory : FindRoot(Directory.GetParent(directory).FullName);
@@ -61,6 +63,10 @@ namespace DeviceAgent.Tests
         public static JsonObject State() => (JsonObject)JsonNode.Parse(new HttpClient().GetStringAsync(Url + "/standin/state").Result);
 
         public static JsonNode[] Events(string name) => State()["events"].AsArray().Where(e => (string)e["eventName"] == name).ToArray();
+
+        /// <summary>Gives the server more jobs to hand out.</summary>
+        public static void AddJobs(params string[] jobs)
+            => new HttpClient().PostAsync(Url + "/standin/jobs", new StringContent("[" + string.Join(",", jobs) + "]")).Result.EnsureSuccessStatusCode();
 
         /// <summary>How many times the device has synced with the server.</summary>
         public static int Syncs() => State()["devices"].AsArray().Sum(d => (int?)d["device"]["syncs"] ?? 0);

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using FenneTor.Database;
+using Windows.Networking.PushNotifications;
+using Windows.Storage;
+using Xunit;
+
+namespace DeviceAgent.Tests
+{
+    /// <summary>Jobs the server hands out when a push notification comes, and the bug report the app's page makes.</summary>
+    public class ServerJobTests
+    {
+        private static System.Text.Json.Nodes.JsonNode Result(int jobId) => AnalyticsServer.State()["jobResults"].AsArray().LastOrDefault(r => (int)r["jobId"] == jobId);
+
+        private static string Job(int id, string type, string subType, string more = "")
+            => $"{{\"jobId\":{id},\"priority\":1,\"status\":\"new\",\"request\":{{\"commandType\":\"{type}\",\"commandSubType\":\"{subType}\"{more}}}}}";
+
+        [Fact]
+        public void APushWithTextRunsEachNewJobReportsItAndDeletesIt()
+        {
+            Device.RegisterTasks();
+            AnalyticsServer.Use();
+            Device.Set("Is_Create_LogFile", true);
+            AnalyticsServer.AddJobs(Job(101, "command", "disable-da"), Job(102, "command", "disable-logging"),
+                Job(103, "command", "survey-template", ",\"filePath\":\"https://{store}/files/RateBuild.json\",\"featureName\":\"Camera\""),
+                Job(104, "command", "get-ipAddress"), Job(105, "command", "status-devicePortal"), Job(106, "command", "get-location"),
+                Job(107, "notification", "Rate the new build"), Job(108, "command", "reregisteration"));
+
+            Device.Run("PushNotificationTask", new RawNotification("<wns>jobs</wns>"));
+            Assert.All(Enumerable.Range(101, 8), id => Assert.NotNull(Result(id)));
+            Assert.All(new[] { 101, 102, 103, 107, 108 }, id => Assert.Equal(("COMPLETED", "SUCCESS"), ((string)Result(id)["status"], (string)Result(id)["response"]["status"])));
+            Assert.Equal(false, Device.Setting("IS_SYNC_ALLOWED"));
+            Assert.Equal(false, Device.Setting("Is_Create_LogFile"));
+            Assert.Equal(File.ReadAllText(Path.Combine(StandInData, "files", "RateBuild.json")), File.ReadAllText(Path.Combine(ApplicationData.Current.LocalFolder.Path, "RateBuildJson.txt")));
+            Assert.Equal("Camera", Device.Setting("FeatureName"));
+            Assert.NotEmpty((string)Result(104)["response"]["data"]["ipAddress"]);
+            Assert.Equal("false", (string)Result(105)["response"]["data"]["devicePortalStatus"]); // nothing answers at https://127.0.0.1
+            Assert.Equal("47.6062", (string)Result(106)["response"]["data"]["latitude"]);
+            Assert.Contains("Rate the new build", File.ReadAllText(Path.Combine(Device.Root, "shell.log")));
+            var db = new SQLite.SQLiteConnection(Path.Combine(ApplicationData.Current.LocalFolder.Path, "Job.db"));
+            Assert.Contains(db.Table<Notifications>().ToList(), n => n.message == "Rate the new build" && n.isRead == "false");
+            Assert.Empty(new DatabaseController().GetJobAsync(DatabaseController.JOB_STATUS_NEW).Result);
+            Assert.Equal(false, Device.Setting("IS_DEVICE_REGISTERED"));
+
+            // an empty payload does nothing; the next push registers the device again before it fetches
+            AnalyticsServer.AddJobs(Job(109, "command", "enable-da"), Job(110, "command", "enable-logging"));
+            Device.Run("PushNotificationTask", new RawNotification("<wns></wns>"));
+            Assert.Null(Result(109));
+            string authKey = (string)Device.Setting("AUTH_ID");
+            Device.Run("PushNotificationTask", new RawNotification("<wns>jobs</wns>"));
+            Assert.Equal(true, Device.Setting("IS_SYNC_ALLOWED"));
+            Assert.Equal(true, Device.Setting("Is_Create_LogFile"));
+            Assert.Equal(true, Device.Setting("IS_DEVICE_REGISTERED"));
+            Assert.NotEqual(authKey, Device.Setting("AUTH_ID"));
+            Assert.Equal("SUCCESS", (string)Result(110)["response"]["status"]);
+        }
+
+        [Fact]
+        public void ABugReportZipsTheTracesUploadsThemAndSendsTheEvent()
+        {
+            AnalyticsServer.Use();
+            var (free, reported) = DeviceHost.Program.BugReport("12", "Attach ETW logs", "screen froze", "after a call").Result;
+            Assert.True(reported);
+            Assert.True(free > 195);
+            var report = AnalyticsServer.Events("BUG_REPORT_EVENT").Last();
+            Assert.Equal(("screen froze", "after a call"), ((string)report["message"], (string)report["eventData"]));
+            string zip = ((string)report["logFile"]).Split("/logs/").Last();
+            Assert.Matches(@"/ETWLogFiles_\d+\.zip$", "/" + zip.Split('/').Last());
+            string uploaded = (string)AnalyticsServer.State()["uploads"]["logs/" + zip];
+            Assert.Contains("PowerManagement_", uploaded);
+            Assert.Contains("Cellular_", uploaded);
+            Assert.DoesNotContain("AppPerformance_", uploaded);
+            Assert.Empty(Directory.GetDirectories(ApplicationData.Current.LocalFolder.Path, "ETWLogFiles_*"));
+
+            // with no logs attached the event goes alone
+            Assert.False(DeviceHost.Program.BugReport("0", "Attach no logs", "no logs", "d").Result.Reported);
+            Assert.True(string.IsNullOrEmpty((string)AnalyticsServer.Events("BUG_REPORT_EVENT").Last()["logFile"]));
+        }
+
+        [Fact]
+        public void TheConfigurationIsReadFromConfigureXmlWhenThereIsOne()
+        {
+            var loader = new FenneTor.ConfigurationLoader();
+            string file = Path.Combine(Device.Real(@"C:\Data\Users\Public\Pictures"), "Configure.xml");
+            File.Delete(file);
+            Assert.Null(loader.IfXMLFileIsPresent().AsTask().Result);
+            File.WriteAllText(file, "<Configuration><DA_Sync>false</DA_Sync><Upload_Over_Wifi>true</Upload_Over_Wifi><DA_Sync>true</DA_Sync></Configuration>");
+            var settings = loader.GettingXMLStorageFile(loader.IfXMLFileIsPresent().AsTask().Result).AsTask().Result;
+            Assert.Equal(new[] { ("DA_Sync", "false"), ("Upload_Over_Wifi", "true") }, settings.Select(p => (p.Key, p.Value)).OrderBy(p => p));
+        }
+
+        private static string StandInData => Path.Combine(AnalyticsServer.Root, "stubs", "AnalyticsServer", "sample");
+    }
+}
