@@ -66,6 +66,6 @@ namespace System.IO
     public static class WindowsRuntimeStorageExtensions
     {
         public static Task<Stream> OpenStreamForReadAsync(this IStorageFile file)
-            => Task.FromResult<Stream>(File.OpenRead(((StorageFile)file).RealPath));
+            => Task.FromResult<Stream>(File.OpenRead(file.Path));
     }
 }

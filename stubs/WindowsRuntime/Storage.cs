@@ -78,7 +78,6 @@ namespace Windows.Storage
         /// <summary>The real path of the item.</summary>
         public string Path { get; }
         public string Name => IOPath.GetFileName(Path);
-        internal string RealPath => Path;
 
         /// <summary>As the Windows Runtime reports a missing item, its HRESULT in the message.</summary>
         internal static FileNotFoundException NotFound(string path)
@@ -105,14 +104,15 @@ namespace Windows.Storage
             return new StorageFolder(path);
         }
 
-        private string Child(string name) => IOPath.Combine(Path, name);
+        /// <summary>The real path of an item in this folder; a name with backslashes is mapped too.</summary>
+        internal string Child(string name) => DeviceRoot.Map(IOPath.Combine(Path, name));
 
         public IAsyncOperation<StorageFolder> CreateFolderAsync(string desiredName) => CreateFolderAsync(desiredName, CreationCollisionOption.FailIfExists);
 
         public IAsyncOperation<StorageFolder> CreateFolderAsync(string desiredName, CreationCollisionOption options) => Run(() =>
         {
             string path = Create(desiredName, options, Directory.Exists, p => Directory.Delete(p, true));
-            Directory.CreateDirectory(DeviceRoot.Map(path));
+            Directory.CreateDirectory(path);
             return new StorageFolder(path);
         });
 
@@ -121,8 +121,8 @@ namespace Windows.Storage
         public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName, CreationCollisionOption options) => Run(() =>
         {
             string path = Create(desiredName, options, File.Exists, File.Delete);
-            if (!File.Exists(DeviceRoot.Map(path)))
-                File.WriteAllBytes(DeviceRoot.Map(path), new byte[0]);
+            if (!File.Exists(path))
+                File.WriteAllBytes(path, new byte[0]);
             return new StorageFile(path);
         });
 
@@ -130,14 +130,14 @@ namespace Windows.Storage
         private string Create(string name, CreationCollisionOption options, Func<string, bool> exists, Action<string> delete)
         {
             string path = Child(name);
-            if (!exists(DeviceRoot.Map(path)))
+            if (!exists(path))
                 return path;
             switch (options)
             {
                 case CreationCollisionOption.OpenIfExists:
                     return path;
                 case CreationCollisionOption.ReplaceExisting:
-                    delete(DeviceRoot.Map(path));
+                    delete(path);
                     return path;
                 case CreationCollisionOption.GenerateUniqueName:
                     return UniqueName(name, exists);
@@ -152,7 +152,7 @@ namespace Windows.Storage
             for (int i = 2; ; i++)
             {
                 string path = Child($"{stem} ({i}){extension}");
-                if (!exists(DeviceRoot.Map(path)))
+                if (!exists(path))
                     return path;
             }
         }
@@ -162,17 +162,17 @@ namespace Windows.Storage
         public IAsyncOperation<StorageFile> GetFileAsync(string name) => Run(() => StorageFile.Existing(Child(name)));
 
         public IAsyncOperation<IReadOnlyList<StorageFile>> GetFilesAsync()
-            => Run<IReadOnlyList<StorageFile>>(() => Directory.GetFiles(RealPath).OrderBy(f => f).Select(f => new StorageFile(Child(IOPath.GetFileName(f)))).ToList());
+            => Run<IReadOnlyList<StorageFile>>(() => Directory.GetFiles(Path).OrderBy(f => f).Select(f => new StorageFile(Child(IOPath.GetFileName(f)))).ToList());
 
         public IAsyncOperation<IReadOnlyList<StorageFolder>> GetFoldersAsync()
-            => Run<IReadOnlyList<StorageFolder>>(() => Directory.GetDirectories(RealPath).OrderBy(f => f).Select(f => new StorageFolder(Child(IOPath.GetFileName(f)))).ToList());
+            => Run<IReadOnlyList<StorageFolder>>(() => Directory.GetDirectories(Path).OrderBy(f => f).Select(f => new StorageFolder(Child(IOPath.GetFileName(f)))).ToList());
 
         /// <summary>The file or folder of that name, or null.</summary>
         public IAsyncOperation<IStorageItem> TryGetItemAsync(string name) => Run<IStorageItem>(() =>
-            File.Exists(DeviceRoot.Map(Child(name))) ? new StorageFile(Child(name))
-            : Directory.Exists(DeviceRoot.Map(Child(name))) ? new StorageFolder(Child(name)) : null);
+            File.Exists(Child(name)) ? new StorageFile(Child(name))
+            : Directory.Exists(Child(name)) ? new StorageFolder(Child(name)) : null);
 
-        public IAsyncAction DeleteAsync() => Run(() => Directory.Delete(RealPath, true));
+        public IAsyncAction DeleteAsync() => Run(() => Directory.Delete(Path, true));
 
         public StorageItemContentProperties Properties => new StorageItemContentProperties(this);
     }
@@ -193,43 +193,41 @@ namespace Windows.Storage
         public IAsyncOperation<StorageFile> CopyAsync(IStorageFolder destinationFolder, string desiredNewName, NameCollisionOption option) => Run(() =>
         {
             var folder = (StorageFolder)destinationFolder;
-            string path = IOPath.Combine(folder.Path, desiredNewName);
-            if (option == NameCollisionOption.GenerateUniqueName && File.Exists(DeviceRoot.Map(path)))
+            string path = folder.Child(desiredNewName);
+            if (option == NameCollisionOption.GenerateUniqueName && File.Exists(path))
                 path = folder.UniqueName(desiredNewName, File.Exists);
-            File.Copy(RealPath, DeviceRoot.Map(path), option == NameCollisionOption.ReplaceExisting);
+            File.Copy(Path, path, option == NameCollisionOption.ReplaceExisting);
             return new StorageFile(path);
         });
 
-        public IAsyncAction DeleteAsync() => Run(() => File.Delete(RealPath));
+        public IAsyncAction DeleteAsync() => Run(() => File.Delete(Path));
 
         public string DisplayName => IOPath.GetFileNameWithoutExtension(Path);
         public string FileType => IOPath.GetExtension(Path);
 
-        public IAsyncOperation<BasicProperties> GetBasicPropertiesAsync() => Run(() => new BasicProperties(new FileInfo(RealPath)));
+        public IAsyncOperation<BasicProperties> GetBasicPropertiesAsync() => Run(() => new BasicProperties(new FileInfo(Path)));
 
         public IAsyncOperation<StorageFolder> GetParentAsync() => Run(() => new StorageFolder(IOPath.GetDirectoryName(Path)));
     }
 
     public static class FileIO
     {
-        private static string Real(IStorageFile file) => ((StorageFile)file).RealPath;
-
         private static Encoding Of(UnicodeEncoding encoding)
             => encoding == UnicodeEncoding.Utf16LE ? Encoding.Unicode : encoding == UnicodeEncoding.Utf16BE ? Encoding.BigEndianUnicode : new UTF8Encoding(false);
 
         public static IAsyncAction AppendTextAsync(IStorageFile file, string contents) => AppendTextAsync(file, contents, UnicodeEncoding.Utf8);
 
         public static IAsyncAction AppendTextAsync(IStorageFile file, string contents, UnicodeEncoding encoding)
-            => Task.Run(() => File.AppendAllText(Real(file), contents, Of(encoding))).AsAsyncAction();
+            => Task.Run(() => File.AppendAllText(file.Path, contents, Of(encoding))).AsAsyncAction();
 
         public static IAsyncAction WriteTextAsync(IStorageFile file, string contents)
-            => Task.Run(() => File.WriteAllText(Real(file), contents, Of(UnicodeEncoding.Utf8))).AsAsyncAction();
+            => Task.Run(() => File.WriteAllText(file.Path, contents, Of(UnicodeEncoding.Utf8))).AsAsyncAction();
 
-        public static IAsyncOperation<string> ReadTextAsync(IStorageFile file) => Task.Run(() => File.ReadAllText(Real(file))).AsAsyncOperation();
+        public static IAsyncOperation<string> ReadTextAsync(IStorageFile file) => Task.Run(() => File.ReadAllText(file.Path)).AsAsyncOperation();
 
-        public static IAsyncOperation<IBuffer> ReadBufferAsync(IStorageFile file) => Task.Run<IBuffer>(() => new Streams.Buffer(File.ReadAllBytes(Real(file)))).AsAsyncOperation();
+        public static IAsyncOperation<IBuffer> ReadBufferAsync(IStorageFile file) => Task.Run<IBuffer>(() => new Streams.Buffer(File.ReadAllBytes(file.Path))).AsAsyncOperation();
 
-        public static IAsyncAction WriteBytesAsync(IStorageFile file, byte[] buffer) => Task.Run(() => File.WriteAllBytes(Real(file), buffer)).AsAsyncAction();
+        public static IAsyncAction WriteBytesAsync(IStorageFile file, byte[] buffer) => Task.Run(() => File.WriteAllBytes(file.Path, buffer)).AsAsyncAction();
     }
 
     public static class KnownFolders

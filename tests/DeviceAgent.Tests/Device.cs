@@ -24,8 +24,9 @@ namespace DeviceAgent.Tests
             Environment.SetEnvironmentVariable("WINRT_ROOT", root);
             // the agent's process trusts the certificate the stand-in server makes at start; TLS reads
             // the native environment, which Environment.SetEnvironmentVariable leaves alone
-            Environment.SetEnvironmentVariable("SSL_CERT_FILE", Path.Combine(root, "analytics.pem"));
-            setenv("SSL_CERT_FILE", Path.Combine(root, "analytics.pem"), 1);
+            string certificate = Path.Combine(root, "analytics.pem");
+            Environment.SetEnvironmentVariable("SSL_CERT_FILE", certificate);
+            setenv("SSL_CERT_FILE", certificate, 1);
         }
 
         [DllImport("libc")]
