@@ -9,7 +9,7 @@ using Windows.Foundation;
 
 namespace SharedWindowsRuntimeComponent
 {    
-    internal sealed class AppUsageTracker : IAppUsageClass
+    public sealed class AppUsageTracker : IAppUsageClass
     {
         /// <summary>
         /// Records the launch event first, then stamps the session start time, which is set only

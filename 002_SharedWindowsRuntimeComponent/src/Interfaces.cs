@@ -22,7 +22,7 @@ namespace SharedWindowsRuntimeComponent
     {
     }
 
-    internal interface IAppUsageClass
+    public interface IAppUsageClass
     {
     }
 

@@ -27,7 +27,12 @@ namespace DeviceHost
   shell                   what the device has shown (toasts, tiles)
   bugreport CHOICE TAG MESSAGE DATA
                           a bug report as the app's page makes it: traces CHOICE (1 power, 2 cellular,
-                          3 app performance), stops, reports with the attachment TAG; prints free space
+                          3 app performance), stops, reports with the attachment TAG, counts the bug;
+                          prints free space
+  ratebuild RATING MESSAGE FILE
+                          rates the build as the app's page does: RATING for the feature the survey job
+                          saved, with MESSAGE and the attachment FILE ("" for none); an empty RATING sends nothing
+  sendlog                 sends the agent's log now, as the app's page does, then the stored log events
   config                  the settings the app reads from Pictures\Configure.xml";
 
         public static async Task<int> Main(string[] args)
@@ -71,6 +76,17 @@ namespace DeviceHost
                     var (freeMegabytes, reported) = await BugReport(args[1], args[2], args[3], args[4]);
                     Console.WriteLine($"free space: {freeMegabytes} MB; reported: {reported}");
                     return 0;
+                case "ratebuild" when args.Length == 4:
+                    Console.WriteLine($"feature: {ApplicationData.Current.LocalSettings.Values["FeatureName"]}");
+                    await FenneTor.BackgroundTaskController.RecordRateBuildEvent(args[1], args[2], args[3]);
+                    Console.WriteLine("rating done");
+                    return 0;
+                case "sendlog":
+                    await Logger.Logs.Instance().CreateDALogFolder(); // the log the app opened at its start
+                    bool sent = await FenneTor.Background24HrsTask2.GetCopiedLogFile();
+                    await FenneTor.BackgroundTaskController.PokeLogEvents();
+                    Console.WriteLine($"log sent: {sent}");
+                    return 0;
                 case "config":
                     var configuration = new FenneTor.ConfigurationLoader();
                     var file = await configuration.IfXMLFileIsPresent();
@@ -106,7 +122,10 @@ namespace DeviceHost
             FenneTor.Etw.BugReportManager2.startTracing(choice);
             await FenneTor.Etw.BugReportManager2.stopTracing(message, data);
             double free = await FenneTor.Etw.BugReportManager2.GetFreeSpace();
-            return (free, await FenneTor.Etw.BugReportManager2.ReportTracing(message, data, true, tag));
+            bool reported = await FenneTor.Etw.BugReportManager2.ReportTracing(message, data, true, tag);
+            if (reported)
+                FenneTor.Util.Commons.AddBugCount();
+            return (free, reported);
         }
 
         private static BackgroundTaskRegistration Registration(Func<BackgroundTaskRegistration, bool> match)

@@ -14,10 +14,10 @@ namespace OEMNativeServiceClientRuntime
         private static readonly string CrashFolder = DeviceRoot.Map(@"C:\Data\SharedData\OEM\Public\CrashDumps");
         private static readonly string LogFolder = DeviceRoot.Map(@"C:\Data\Users\Public\Pictures\DALog\Logs");
 
-        /// <summary>Copies the .ini files newer than the time (epoch milliseconds); returns how many.</summary>
+        /// <summary>Copies the .ini files newer than the time (epoch seconds, as the agent stores it); returns how many.</summary>
         public int Getcopycrashlog(double since, out uint count) => (int)(count = Copy("*.ini", since));
 
-        /// <summary>Copies the .cab files newer than the time (epoch milliseconds); 0 means no error.</summary>
+        /// <summary>Copies the .cab files newer than the time (epoch seconds, as the agent stores it); 0 means no error.</summary>
         public int ExtractingCABFiles(double since, out uint count)
         {
             count = Copy("*.cab", since);
@@ -38,7 +38,7 @@ namespace OEMNativeServiceClientRuntime
                 return 0;
             Directory.CreateDirectory(LogFolder);
             var files = Directory.GetFiles(CrashFolder, pattern)
-                .Where(f => new DateTimeOffset(File.GetLastWriteTimeUtc(f)).ToUnixTimeMilliseconds() > since).ToList();
+                .Where(f => new DateTimeOffset(File.GetLastWriteTimeUtc(f)).ToUnixTimeSeconds() > since).ToList();
             files.ForEach(f => File.Copy(f, Path.Combine(LogFolder, Path.GetFileName(f)), true));
             return (uint)files.Count;
         }

@@ -1,12 +1,13 @@
 // Stand-in for Windows.ApplicationModel: the app packages installed on the device, read from their
 // manifests (*.appxmanifest beside the running program), the current package, and app service
 // connections routed in-process to the background task that the providing package's manifest
-// declares for the service; the user's accounts are the stand-in device's.
+// declares for the service, which runs as that package (its own Package.Current and app data); the user's accounts are the stand-in device's.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Windows.ApplicationModel.AppService;
@@ -19,6 +20,7 @@ namespace Windows.ApplicationModel
     public sealed class Package
     {
         private static readonly Lazy<Package> current = new Lazy<Package>(() => Installed.FirstOrDefault() ?? new Package(null));
+        private static readonly AsyncLocal<Package> running = new AsyncLocal<Package>();
 
         private Package(XElement manifest)
         {
@@ -35,8 +37,12 @@ namespace Windows.ApplicationModel
         internal static IReadOnlyList<Package> Installed { get; } = Directory.GetFiles(AppContext.BaseDirectory, "*.appxmanifest")
             .OrderBy(f => f).Select(f => new Package(XDocument.Load(f).Root)).ToList();
 
-        /// <summary>The running app's package: the first installed one, else one named after the program.</summary>
-        public static Package Current => current.Value;
+        /// <summary>The running app's package: the first installed one, else one named after the program;
+        /// in another package's app service, that package.</summary>
+        public static Package Current => running.Value ?? current.Value;
+
+        /// <summary>Makes this the current package for the calling flow and the work it starts.</summary>
+        internal void Enter() => running.Value = this;
 
         public PackageId Id { get; }
         public string DisplayName { get; }
@@ -89,6 +95,7 @@ namespace Windows.ApplicationModel.AppService
     public sealed class AppServiceConnection : IDisposable
     {
         private AppServiceConnection provider;
+        private Package package;
 
         public string AppServiceName { get; set; }
         public string PackageFamilyName { get; set; }
@@ -101,15 +108,16 @@ namespace Windows.ApplicationModel.AppService
         /// <summary>Starts the background task the installed package declares for the service, and hands it its side of the connection.</summary>
         public IAsyncOperation<AppServiceConnectionStatus> OpenAsync() => Task.Run(() =>
         {
-            string entryPoint = Package.Installed
-                .Select(p => p.EntryPoint("windows.appService", e => e.Descendants().Any(s => s.Name.LocalName == "AppService" && (string)s.Attribute("Name") == AppServiceName)))
-                .FirstOrDefault(e => e != null);
+            var (package, entryPoint) = Package.Installed
+                .Select(p => (p, p.EntryPoint("windows.appService", e => e.Descendants().Any(s => s.Name.LocalName == "AppService" && (string)s.Attribute("Name") == AppServiceName))))
+                .FirstOrDefault(e => e.Item2 != null);
             if (entryPoint == null)
                 return AppServiceConnectionStatus.AppNotInstalled;
             var task = Package.CreateTask(entryPoint);
             if (task == null)
                 return AppServiceConnectionStatus.AppUnavailable;
-            provider = new AppServiceConnection { AppServiceName = AppServiceName, PackageFamilyName = PackageFamilyName };
+            provider = new AppServiceConnection { AppServiceName = AppServiceName, PackageFamilyName = PackageFamilyName, package = package };
+            package.Enter();
             task.Run(new BackgroundTaskInstance(new AppServiceTriggerDetails(provider, AppServiceName)));
             return AppServiceConnectionStatus.Success;
         }).AsAsyncOperation();
@@ -119,6 +127,7 @@ namespace Windows.ApplicationModel.AppService
             if (provider?.RequestReceived == null)
                 return new AppServiceResponse(AppServiceResponseStatus.Failure, new ValueSet());
             var args = new AppServiceRequestReceivedEventArgs(new AppServiceRequest(message));
+            provider.package.Enter();
             provider.RequestReceived(provider, args);
             return await args.Response;
         }).AsAsyncOperation();

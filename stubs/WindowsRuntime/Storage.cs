@@ -240,7 +240,7 @@ namespace Windows.Storage
 
     public sealed class ApplicationData
     {
-        private static readonly Lazy<ApplicationData> current = new Lazy<ApplicationData>(() => new ApplicationData());
+        private static readonly global::System.Collections.Concurrent.ConcurrentDictionary<string, ApplicationData> current = new global::System.Collections.Concurrent.ConcurrentDictionary<string, ApplicationData>();
 
         private ApplicationData()
         {
@@ -250,7 +250,8 @@ namespace Windows.Storage
             LocalSettings = new ApplicationDataContainer(DeviceRoot.Map(folder + @"\Settings\settings.json"));
         }
 
-        public static ApplicationData Current => current.Value;
+        /// <summary>The current package's app data.</summary>
+        public static ApplicationData Current => current.GetOrAdd(Package.Current.Id.FamilyName, _ => new ApplicationData());
         public ApplicationDataContainer LocalSettings { get; }
         public StorageFolder LocalFolder { get; }
         public StorageFolder TemporaryFolder { get; }

@@ -35,8 +35,8 @@ namespace DeviceAgent.Tests
             File.WriteAllText(Path.Combine(Device.LogFolder, "WindowsPhone8MoAppCrash_Maps_20261213.ini"), "crash metadata");
             File.WriteAllText(Path.Combine(Device.LogFolder, "dump.cab"), "crash dump");
             Device.Run("DABackgroundTask");
-            var crash = AnalyticsServer.Events("CRASH_OCCURENCE_EVENT").Single();
-            Assert.Equal(("Maps", "APPLICATION"), ((string)crash["packageName"], (string)crash["eventData"]));
+            var crash = AnalyticsServer.Events("CRASH_OCCURENCE_EVENT").Single(e => (string)e["packageName"] == "Maps");
+            Assert.Equal("APPLICATION", (string)crash["eventData"]);
             Assert.Single(AnalyticsServer.Events("CRASH_DEBUG_INFO_EVENT"));
             Assert.Contains("crash dump", AnalyticsServer.State()["uploads"].AsObject().Select(u => (string)u.Value));
 
@@ -146,6 +146,27 @@ namespace DeviceAgent.Tests
             Assert.Equal("42", Device.StoredEvents().Single(e => e.eventName == "DRIVER_EVENT").eventData);
             Assert.False(File.Exists(Path.Combine(oem, "driver.json")));
             Assert.Single(names, "DEVICE_NETWORK_USAGE_EVENT"); // once in 24 hours
+        }
+
+        [Fact]
+        public void TheNativeServiceCopiesACrashFileOnceSoItIsReportedOnce()
+        {
+            Device.RegisterTasks();
+            AnalyticsServer.Use();
+            string crashes = Device.Real(@"C:\Data\SharedData\OEM\Public\CrashDumps");
+            Directory.CreateDirectory(crashes);
+            string crash = Path.Combine(crashes, "WindowsPhone8MoAppCrash_Camera_20261213.ini");
+            File.WriteAllText(crash, "crash metadata");
+            File.SetLastWriteTimeUtc(crash, DateTime.UtcNow.AddHours(-1));
+            Device.Set("LastCopyCrashLogTime", ""); // no copy yet: the first asks for all
+            for (int turn = 0; turn < 2; turn++)
+            {
+                Device.Set("OemNativeForCabAndIniCall", true);
+                Device.Run("Background30MinsTask");
+                Device.Set("IsSendEvent", "False"); // the heartbeat's crash-report turn
+                Device.Run("DABackgroundTask");
+            }
+            Assert.Single(AnalyticsServer.Events("CRASH_OCCURENCE_EVENT"), e => (string)e["packageName"] == "Camera");
         }
 
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DeviceAgent.Tests
 {
-    /// <summary>Jobs the server hands out when a push notification comes, and the bug report the app's page makes.</summary>
+    /// <summary>Jobs the server hands out when a push notification comes, and the bug report, build rating and log the app's page sends.</summary>
     public class ServerJobTests
     {
         private static System.Text.Json.Nodes.JsonNode Result(int jobId) => AnalyticsServer.State()["jobResults"].AsArray().LastOrDefault(r => (int)r["jobId"] == jobId);
@@ -60,8 +60,11 @@ namespace DeviceAgent.Tests
         public void ABugReportZipsTheTracesUploadsThemAndSendsTheEvent()
         {
             AnalyticsServer.Use();
+            int bugs = Convert.ToInt32(Device.Setting("bug_report"));
             var (free, reported) = DeviceHost.Program.BugReport("12", "Attach ETW logs", "screen froze", "after a call").Result;
             Assert.True(reported);
+            Assert.Equal(bugs + 1, Convert.ToInt32(Device.Setting("bug_report"))); // the tile's "Bugs Reported"
+
             Assert.True(free > 195);
             var report = AnalyticsServer.Events("BUG_REPORT_EVENT").Last();
             Assert.Equal(("screen froze", "after a call"), ((string)report["message"], (string)report["eventData"]));
@@ -76,6 +79,29 @@ namespace DeviceAgent.Tests
             // with no logs attached the event goes alone
             Assert.False(DeviceHost.Program.BugReport("0", "Attach no logs", "no logs", "d").Result.Reported);
             Assert.True(string.IsNullOrEmpty((string)AnalyticsServer.Events("BUG_REPORT_EVENT").Last()["logFile"]));
+            Assert.Equal(bugs + 1, Convert.ToInt32(Device.Setting("bug_report")));
+        }
+
+        [Fact]
+        public void ThePageRatesTheBuildAndSendsTheLogNow()
+        {
+            AnalyticsServer.Use();
+            DeviceHost.Program.Main(new[] { "ratebuild", "", "no rating", "" }).Wait();
+            Assert.Empty(AnalyticsServer.Events("RATE_BUILD_EVENT"));
+            DeviceHost.Program.Main(new[] { "ratebuild", "4", "Camera is fine", "" }).Wait();
+            var rating = AnalyticsServer.Events("RATE_BUILD_EVENT").Single();
+            Assert.Equal(("4", "Camera is fine"), ((string)rating["eventData"], (string)rating["message"]));
+
+            // the log now, and a log event that waited in the database
+            string backup = Path.Combine(Device.LogFolder, "LogFile_Backup_1.txt");
+            File.WriteAllText(backup, "backed up");
+            new DatabaseController().InsertEventsAsync(new() { new Events { eventName = "WIN_DA_DEBUG_REPORT_EVENT", eventData = "", logUrl = backup, timeStamp = "1" } }).Wait();
+            Device.Set("Is_Create_LogFile", true);
+            Logger.Logs.WriteLine(1, "sent now");
+            DeviceHost.Program.Main(new[] { "sendlog" }).Wait();
+            var uploads = AnalyticsServer.State()["uploads"].AsObject().Select(u => (string)u.Value).ToList();
+            Assert.Contains(uploads, u => u.Contains("sent now"));
+            Assert.Contains("backed up", uploads);
         }
 
         [Fact]

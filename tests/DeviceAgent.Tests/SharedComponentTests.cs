@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Newtonsoft.Json.Linq;
 using SharedWindowsRuntimeComponent;
 using Windows;
@@ -62,17 +61,14 @@ namespace DeviceAgent.Tests
         [Fact]
         public void AppUsageTrackerRecordsTheLaunchAndSendsTheSessionTime()
         {
-            var tracker = typeof(SharedDataRecorder).Assembly.GetType("SharedWindowsRuntimeComponent.AppUsageTracker");
-            object Call(string method) => tracker.GetMethod(method).Invoke(null, null);
-
-            Call("RegisterLaunchEvent");
+            AppUsageTracker.RegisterLaunchEvent();
             Device.Eventually(() => Device.StoredEvents().Any(e => e.eventName == "APP_LAUNCH_EVENT") && Device.Setting("appStartTime") != null);
 
             Device.Set("appStartTime", Convert.ToString(double.Parse((string)Device.Setting("appStartTime")) - 60000));
-            Call("RecordAppSessionTime");
+            AppUsageTracker.RecordAppSessionTime();
             Assert.InRange(double.Parse((string)Device.Setting("totalAppSessionTime")), 60000, 70000);
 
-            ((Windows.Foundation.IAsyncAction)Call("SendAppUsage")).AsTask().Wait();
+            AppUsageTracker.SendAppUsage().AsTask().Wait();
             var usage = Device.StoredEvents().Single(e => e.eventName == "APP_USAGE_EVENT");
             Assert.InRange(double.Parse(usage.eventData), 60000, 70000);
             Assert.Equal(0, Device.Setting("totalAppSessionTime"));
