@@ -16,14 +16,18 @@ namespace ThirdPartyApp
         public static async Task Main()
         {
             Console.WriteLine($"device root: {DeviceRoot.Path}; app: {Package.Current.DisplayName}");
+            var settings = ApplicationData.Current.LocalSettings.Values;
+            object started = settings["appStartTime"];
             AppUsageTracker.RegisterLaunchEvent();
+            while (Equals(settings["appStartTime"], started)) // stamped once the agent has the launch
+                await Task.Delay(100);
             Console.WriteLine("launch recorded: APP_LAUNCH_EVENT");
             SharedDataRecorder.RecordSharedData(new SharedDataModel2 { EventName = "FEATURE_USED_EVENT", EventData = "search", ProcessId = Environment.ProcessId.ToString() });
             Console.WriteLine("event sent: FEATURE_USED_EVENT search");
 
             await Task.Delay(2000); // the app in use
             AppUsageTracker.RecordAppSessionTime();
-            Console.WriteLine($"session time: {ApplicationData.Current.LocalSettings.Values["totalAppSessionTime"]} ms");
+            Console.WriteLine($"session time: {settings["totalAppSessionTime"]} ms");
             await AppUsageTracker.SendAppUsage();
             Console.WriteLine("usage sent: APP_USAGE_EVENT");
         }
