@@ -1,7 +1,8 @@
 // Stand-in for Windows.ApplicationModel: the app packages installed on the device, read from their
 // manifests (*.appxmanifest beside the running program), the current package, and app service
 // connections routed in-process to the background task that the providing package's manifest
-// declares for the service, which runs as that package (its own Package.Current and app data); the user's accounts are the stand-in device's.
+// declares for the service, which runs as that package (its own Package.Current and app data); the
+// user's accounts are the stand-in device's.
 using System;
 using System.Collections.Generic;
 using System.IO;
