@@ -7,6 +7,7 @@ using System;
 using IOFile = System.IO.File;
 using IOPath = System.IO.Path;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -240,7 +241,7 @@ namespace Windows.Storage
 
     public sealed class ApplicationData
     {
-        private static readonly global::System.Collections.Concurrent.ConcurrentDictionary<string, ApplicationData> current = new global::System.Collections.Concurrent.ConcurrentDictionary<string, ApplicationData>();
+        private static readonly ConcurrentDictionary<string, ApplicationData> current = new ConcurrentDictionary<string, ApplicationData>();
 
         private ApplicationData()
         {

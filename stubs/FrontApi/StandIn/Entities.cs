@@ -19,11 +19,11 @@ namespace Brarovo.Front.Api.StandIn
         public decimal Price { get; set; }
     }
 
-    public class ModifierItem : IOrderModifierItem
+    /// <summary>What an order's product and modifier lines share: a product, its amount and their sums.</summary>
+    public abstract class OrderItem
     {
         public Guid Id { get; } = Guid.NewGuid();
         public IProduct Product { get; set; }
-        public IProductGroup ProductGroup { get; set; }
         public decimal Amount { get; set; }
         public decimal Price => Product.Price;
         public decimal Cost => Price * Amount;
@@ -32,16 +32,13 @@ namespace Brarovo.Front.Api.StandIn
         public bool Deleted { get; set; }
     }
 
-    public class ProductItem : IOrderProductItem
+    public class ModifierItem : OrderItem, IOrderModifierItem
     {
-        public Guid Id { get; } = Guid.NewGuid();
-        public IProduct Product { get; set; }
-        public decimal Amount { get; set; }
-        public decimal Price => Product.Price;
-        public decimal Cost => Price * Amount;
-        public decimal Discount { get; set; }
-        public decimal ResultSum => Cost - Discount;
-        public bool Deleted { get; set; }
+        public IProductGroup ProductGroup { get; set; }
+    }
+
+    public class ProductItem : OrderItem, IOrderProductItem
+    {
         public OrderItemStatus Status => OrderItemStatus.Added;
         public DateTime? PrintTime { get; set; }
         public DateTime? CookingStartTime { get; set; }
