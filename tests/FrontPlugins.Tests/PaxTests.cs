@@ -22,8 +22,9 @@ namespace FrontPlugins.Tests
         /// <summary>Pairs as the menu job does, typing the terminal's address, its id and the pair code.</summary>
         private static InMemoryHost Connect(int port, string tid, string pairCode)
         {
-            // as the plug-in's constructor does: any terminal certificate is accepted
-            System.Net.ServicePointManager.ServerCertificateValidationCallback = (a, b, c, d) => true;
+            // as the plug-in's constructor does: the terminal's own certificate is accepted
+            System.Net.ServicePointManager.ServerCertificateValidationCallback = (a, b, c, d) => d == System.Net.Security.SslPolicyErrors.None
+                || string.Equals((a as System.Net.HttpWebRequest)?.RequestUri.Authority, (string)Settings["server"], System.StringComparison.OrdinalIgnoreCase);
             var host = new InMemoryHost(new HostSettings(), new StringWriter(), new StringWriter(), new StringReader($"127.0.0.1:{port}\n{tid}\n{pairCode}\n"));
             PaxPlugin.Connect(host);
             return host;
@@ -47,6 +48,8 @@ namespace FrontPlugins.Tests
                 Assert.Equal((1, 1234, 1, 200), (report.saleCount, report.saleAmount, report.refundCount, report.refundAmount));
                 Assert.Equal(0, Pax.Report("ZReport").saleCount);
             }
+            Assert.Null(Pax.Report("ZReport")); // the terminal is gone
+
         }
 
         [Fact]

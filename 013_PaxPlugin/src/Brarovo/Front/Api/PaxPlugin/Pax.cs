@@ -58,7 +58,9 @@ namespace Brarovo.Front.Api.PaxPlugin
 		{
 			string url = $"https://{Properties.Settings.Default.server}/POSitiveWebLink/1.0.0/rest/reports";
 			var query = $"tid={Properties.Settings.Default.terminal}&reportType={report}&disablePrinting={"false"}";
-			return JsonConvert.DeserializeObject<Report>(Get(url, query));
+			var result = Get(url, query);
+			if(string.IsNullOrEmpty(result)) return null;
+			return JsonConvert.DeserializeObject<Report>(result);
 		}
 
 		private static string Get(string url, string query, bool auth = true)
@@ -85,6 +87,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 					var text = new StreamReader(s).ReadToEnd();
 					PluginContext.Log.Info(text);
 				}
+				ex.Response?.Close();
 				return null;
 			}
 			catch(Exception ex)
@@ -120,6 +123,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 						var text = new StreamReader(s).ReadToEnd();
 						PluginContext.Log.Info(text);
 					}
+					ex.Response?.Close();
 				}
 				catch(Exception ex)
 				{
@@ -153,6 +157,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 					var text = new StreamReader(s).ReadToEnd();
 					PluginContext.Log.Info(text);
 				}
+				ex.Response?.Close();
 				return null;
 			}
 			catch(Exception ex)

@@ -66,11 +66,12 @@ namespace Brarovo.Front.Api.PaxPlugin
 				var uti = Pax.Transaction(null, sum, "SALE") ?? throw new PaymentActionFailedException("Error", false);
 
 				WaitWindow wait_window = null;
-				bool cancel = false;
+				bool cancel = false, finished = false;
 				Task.Run(() =>
 				{
 					Application.Current.Dispatcher.Invoke(() =>
 					{
+						if(finished) return;
 						wait_window?.Close();
 						wait_window = new WaitWindow("Please wait");
 						wait_window.Closing += (object o, System.ComponentModel.CancelEventArgs e) =>
@@ -94,6 +95,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 				if(!cancel)
 					Application.Current.Dispatcher.Invoke(() =>
 					{
+						finished = true;
 						wait_window?.Close();
 					});
 
@@ -107,6 +109,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 							state.transaction = transactionId;
 							state.uti = uti;
 							Storage.AddData(state);
+							Storage.Save();
 							return;
 						}
 					}
@@ -140,7 +143,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 
 		public void ReturnPayment(decimal sum, Guid? orderId, Guid paymentTypeId, Guid transactionId, IPointOfSale pointOfSale, IUser cashier, IReceiptPrinter printer, IViewManager viewManager, IPaymentDataContext context)
 		{
-			Refund(null, viewManager, sum);
+			Refund(orderId == null ? null : Storage.GetData(orderId.Value, transactionId)?.uti, viewManager, sum);
 		}
 
 		public void ReturnPaymentWithoutOrder(decimal sum, Guid? orderId, Guid paymentTypeId, IPointOfSale pointOfSale, IUser cashier, IReceiptPrinter printer, IViewManager viewManager)

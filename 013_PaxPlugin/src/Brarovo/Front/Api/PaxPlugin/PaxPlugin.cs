@@ -34,7 +34,8 @@ namespace Brarovo.Front.Api.PaxPlugin
 		public PaxPlugin()
 		{
 			InitializeUiDispatcher();
-			System.Net.ServicePointManager.ServerCertificateValidationCallback = (a, b, c, d) => true;
+			System.Net.ServicePointManager.ServerCertificateValidationCallback = (a, b, c, d) => d == System.Net.Security.SslPolicyErrors.None
+				|| string.Equals((a as System.Net.HttpWebRequest)?.RequestUri.Authority, Properties.Settings.Default.server, StringComparison.OrdinalIgnoreCase);
 			subscriptions = new Stack<IDisposable>();
 			//регистрируем платежную систему при инициализации плагина
 			paymentSystem = new PaxPaymentProcessor();
@@ -58,26 +59,32 @@ namespace Brarovo.Front.Api.PaxPlugin
 					if(Properties.Settings.Default.print_z_report)
 					{
 						var report = Pax.Report("ZReport");
-						var s = Info.PadSpaces("", "Z REPORT") + "\r\n";
-						var e = Info.PadSpaces("", "REPORT COMPLETE") + "\r\n";
-						doc.Add(new XElement("left", s));
-						doc.Add(new XElement("np"));
-						doc.Add(new XElement("np"));
-						doc.Add(new XElement("np"));
-						doc.Add(new XElement("left", Info.PadSpaces($"SALE:       x {report.saleCount}", $"{(decimal)report.saleAmount / 100:N2}") ?? ""));
-						doc.Add(new XElement("left", Info.PadSpaces($"REFUND:     x {report.refundCount}", $"{(decimal)report.refundAmount / 100:N2}") ?? ""));
-						doc.Add(new XElement("left", Info.PadSpaces($"COMPLETION: x {report.completionCount}", $"{(decimal)report.completionAmount / 100:N2}") ?? ""));
-						doc.Add(new XElement("left", Info.PadSpaces($"NET TOTAL:  x {report.saleCount + report.refundCount + report.completionCount}", $"{(decimal)(report.saleAmount - report.refundAmount + report.completionAmount) / 100:N2}") ?? ""));
-						doc.Add(new XElement("left", "\r\nInclusive Of\r\n"));
-						doc.Add(new XElement("left", Info.PadSpaces($"CASHBACK:   x {report.cashbackCount}", $"{(decimal)report.cashbackAmount / 100:N2}") ?? ""));
-						doc.Add(new XElement("left", Info.PadSpaces($"GRATUITY:   x {report.gratuityCount}", $"{(decimal)report.gratuityAmount / 100:N2}") ?? ""));
-						doc.Add(new XElement("np"));
-						doc.Add(new XElement("np"));
-						doc.Add(new XElement("np"));
-						doc.Add(new XElement("left", e));
-						ctx.Item1.Print(new ReceiptSlip() { Doc = doc });
+						if(report == null)
+							PluginContext.Operations.AddErrorMessage("Cannot get the Z report", "Pax");
+						else
+						{
+							var s = Info.PadSpaces("", "Z REPORT") + "\r\n";
+							var e = Info.PadSpaces("", "REPORT COMPLETE") + "\r\n";
+							doc.Add(new XElement("left", s));
+							doc.Add(new XElement("np"));
+							doc.Add(new XElement("np"));
+							doc.Add(new XElement("np"));
+							doc.Add(new XElement("left", Info.PadSpaces($"SALE:       x {report.saleCount}", $"{(decimal)report.saleAmount / 100:N2}") ?? ""));
+							doc.Add(new XElement("left", Info.PadSpaces($"REFUND:     x {report.refundCount}", $"{(decimal)report.refundAmount / 100:N2}") ?? ""));
+							doc.Add(new XElement("left", Info.PadSpaces($"COMPLETION: x {report.completionCount}", $"{(decimal)report.completionAmount / 100:N2}") ?? ""));
+							doc.Add(new XElement("left", Info.PadSpaces($"NET TOTAL:  x {report.saleCount + report.refundCount + report.completionCount}", $"{(decimal)(report.saleAmount - report.refundAmount + report.completionAmount) / 100:N2}") ?? ""));
+							doc.Add(new XElement("left", "\r\nInclusive Of\r\n"));
+							doc.Add(new XElement("left", Info.PadSpaces($"CASHBACK:   x {report.cashbackCount}", $"{(decimal)report.cashbackAmount / 100:N2}") ?? ""));
+							doc.Add(new XElement("left", Info.PadSpaces($"GRATUITY:   x {report.gratuityCount}", $"{(decimal)report.gratuityAmount / 100:N2}") ?? ""));
+							doc.Add(new XElement("np"));
+							doc.Add(new XElement("np"));
+							doc.Add(new XElement("np"));
+							doc.Add(new XElement("left", e));
+							ctx.Item1.Print(new ReceiptSlip() { Doc = doc });
+						}
 					}
 					Storage.RemoveAllata();
+					Storage.Save();
 				}));
 
 			}
