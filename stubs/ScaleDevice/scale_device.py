@@ -1,12 +1,13 @@
 #!/usr/bin/env python3
 """Stand-in for an Eagle serial scale: a pseudo-terminal that answers each "$" with a weight line
-("ST,GS   1.250kg"). It prints the port to give the scale plug-in, and the LD_PRELOAD line under which
-Mono's SerialPort can open a pseudo-terminal (ptyshim.c, built here with gcc when missing). A number
+("ST,GS   1.250kg"), in two pieces as a slow serial line delivers it, the second 0.3 s later. It
+prints the port to give the scale plug-in, and the LD_PRELOAD line under which Mono's SerialPort
+can open a pseudo-terminal (ptyshim.c, built here with gcc when missing). A number
 typed on standard input becomes the weight it reports.
 
 usage: python3 stubs/ScaleDevice/scale_device.py [WEIGHT]
 """
-import os, pty, select, subprocess, sys, termios, tty
+import os, pty, select, subprocess, sys, termios, time, tty
 
 here = os.path.dirname(os.path.abspath(__file__))
 shim = os.path.join(here, "ptyshim.so")
@@ -32,4 +33,7 @@ while True:
         data = os.read(master, 1024)
         for _ in range(data.count(b"$")):
             print("received $, answering " + weight, flush=True)
-            os.write(master, ("ST,GS   %skg\r\n" % weight).encode())
+            line = ("ST,GS   %skg\r\n" % weight).encode()
+            os.write(master, line[:-5])
+            time.sleep(0.3)
+            os.write(master, line[-5:])

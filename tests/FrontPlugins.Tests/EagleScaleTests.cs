@@ -9,15 +9,17 @@ namespace FrontPlugins.Tests
     /// </summary>
     public class EagleScaleTests
     {
-        private static string RunWithDevice(string weight, string script)
+        private static string RunWithDevice(string weight, string script, string secondWeight = "2.500")
         {
             using (var device = new StandInProcess("python3", "stubs/ScaleDevice/scale_device.py " + weight))
+            using (var second = new StandInProcess("python3", "stubs/ScaleDevice/scale_device.py " + secondWeight))
             {
                 string port = device.Process.StandardOutput.ReadLine().Substring("port: ".Length);
                 string preload = device.Process.StandardOutput.ReadLine().Substring("LD_PRELOAD=".Length);
+                string secondPort = second.Process.StandardOutput.ReadLine().Substring("port: ".Length);
                 return StandInProcess.Run("mono",
                     "examples/FrontHost/bin/Debug/net48/FrontHost.exe 010_BrarovoFrontApiEagleScalePlugin/bin/Debug/net48/Brarovo.Front.Api.EagleScalePlugin.dll",
-                    script.Replace("PORT", port), new Dictionary<string, string> { ["LD_PRELOAD"] = preload });
+                    script.Replace("PORT2", secondPort).Replace("PORT", port), new Dictionary<string, string> { ["LD_PRELOAD"] = preload });
             }
         }
 
@@ -39,6 +41,15 @@ namespace FrontPlugins.Tests
         {
             string output = RunWithDevice("0.000", "scale-create ComPortSetting=PORT\nscale-start\nscale-weigh\n");
             Assert.Contains("[warning] MAS: The scale gave no weight\nweight: 0.000\n", output);
+        }
+
+        [Fact]
+        public void TwoScalesEachReadTheirOwnPort()
+        {
+            // the second scale is weighed, stopped and removed; the first is weighed on its own port
+            string output = RunWithDevice("1.250", "scale-create ComPortSetting=PORT\nscale-start\nscale-create ComPortSetting=PORT2\nscale-start\nscale-weigh\nscale-stop\nscale-remove\nscale-weigh\n");
+            Assert.Contains("weight: 2.500\n", output);
+            Assert.EndsWith(", ModeSetting=TR\nweight: 1.250\nplugin disposed\n", output);
         }
     }
 }

@@ -79,16 +79,17 @@ namespace FrontPlugins.Tests
             return Process.StandardOutput.ReadToEnd();
         }
 
-        /// <summary>Runs a program to its end with the given input and returns its standard output.</summary>
+        /// <summary>Runs a program to its end (two minutes at most) with the given input and returns its standard output.</summary>
         public static string Run(string program, string arguments, string input, IDictionary<string, string> environment = null)
         {
             using (var process = new StandInProcess(program, arguments, environment))
             {
                 process.Process.StandardInput.Write(input);
                 process.Process.StandardInput.Close();
-                string output = process.Process.StandardOutput.ReadToEnd();
-                process.Process.WaitForExit();
-                return output;
+                var output = process.Process.StandardOutput.ReadToEndAsync();
+                if (!process.Process.WaitForExit(120000))
+                    process.Process.Kill(); // a program that hangs fails its test with what it printed
+                return output.Result;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO.Ports;
+using System.Threading;
 using System.Threading.Tasks;
 using Brarovo.Front.Api.Data.Device;
 using Brarovo.Front.Api.EagleScalePlugin.Extension;
@@ -28,8 +29,7 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
         }
 
         /// <summary>
-        /// Every success creates a new port and another reader on the same token. All readers go
-        /// through the static field, so they read the newest port.
+        /// Every success creates a new port and a new reader, cancelling the previous reader.
         /// </summary>
         public bool InitModem(string port)
         {
@@ -52,7 +52,10 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
                     PluginLog.FinishMethod(_log, "Init success");
                     // The reader starts only after the port is open. Passing the token skips the
                     // task if cancellation happened first.
-                    Task.Run(() => getMessage(_source.Token), _source.Token);
+                    _source.Cancel();
+                    _source = new CancellationTokenSource();
+                    var token = _source.Token;
+                    Task.Run(() => getMessage(token), token);
 
                     return true;
                 }

@@ -8,8 +8,8 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
         public void Stop()
         {
             PluginLog.StartMethod(_log);
-            // The reader task is not cancelled here. Its reads fail and are logged on each poll
-            // until the port is reopened.
+            // The reader task is cancelled here; Start begins a new one.
+            _source.Cancel();
             _state = State.Stopped;
             _sp?.Close();
 

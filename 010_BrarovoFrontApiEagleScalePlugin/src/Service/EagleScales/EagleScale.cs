@@ -20,12 +20,11 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
         private readonly IPluginContextWrapper _pluginContext;
         private const string DeviceFriendlyName = GlobalConst.ScaleName;
 
-        private readonly CancellationTokenSource _source = new CancellationTokenSource();
+        private CancellationTokenSource _source = new CancellationTokenSource();
         /// <summary>
-        /// Static, so every EagleScale instance shares it. Opening a port for one scale replaces
-        /// the port seen by all of them.
+        /// This scale's own port; another scale opens its own.
         /// </summary>
-        private static SerialPort? _sp = null;
+        private SerialPort? _sp = null;
         private readonly ILog _log;
 
         /// <summary>
@@ -97,9 +96,10 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
         }
         private bool ParseWeight(string data)
         {
-            // Requires digits, a dot, then digits. For example, "ST 1.250kg" yields 1.250, while
-            // "5kg" never matches.
-            Regex regex = new Regex(@"(?s)([0-9]+\.[0-9]+)");
+            // Requires digits, a dot, then digits, and something after them, so a number cut off
+            // by the end of a chunk waits for the rest. For example, "ST 1.250kg" yields 1.250,
+            // "ST 1.25" nothing yet, while "5kg" never matches.
+            Regex regex = new Regex(@"(?s)([0-9]+\.[0-9]+)(?=[^0-9])");
             if (regex.Match(data).Success)
             {
                 // decimal.Parse uses the current culture, so the dot is swapped first. Under a

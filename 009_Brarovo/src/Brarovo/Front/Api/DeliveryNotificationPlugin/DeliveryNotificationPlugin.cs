@@ -24,6 +24,9 @@ namespace Brarovo.Front.Api.DeliveryNotificationPlugin
 
         private readonly IValidator _validate;
 
+        // Set when this plug-in started its own Application, not while it uses the host's.
+        private static bool _ownDispatcher;
+
         /// <summary>
         /// Any failure here is reported to the user, logged, and ends with PluginContext.Shutdown.
         /// Nothing is rethrown.
@@ -106,6 +109,7 @@ namespace Brarovo.Front.Api.DeliveryNotificationPlugin
                 {
                     ShutdownMode = System.Windows.ShutdownMode.OnExplicitShutdown
                 };
+                _ownDispatcher = true;
 
                 System.Windows.StartupEventHandler onStartup = null;
                 // The handler removes itself, so the signal is set only once.
@@ -130,8 +134,10 @@ namespace Brarovo.Front.Api.DeliveryNotificationPlugin
 
         private static void ShutdownUiDispatcher()
         {
-            // Asynchronous, so it does not wait for the dispatcher to stop.
-            System.Windows.Application.Current.Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Normal);
+            // Asynchronous, so it does not wait for the dispatcher to stop. The host's own
+            // dispatcher is left running.
+            if (_ownDispatcher)
+                System.Windows.Application.Current?.Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Normal);
         }
     }
 }

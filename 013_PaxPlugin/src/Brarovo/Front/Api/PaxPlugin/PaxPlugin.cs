@@ -19,6 +19,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 
 		[NotNull]
 		private static PaxPaymentProcessor paymentSystem;
+		private static bool ownDispatcher; // set when the plug-in started its own Application, not the host's
 		public static IPaymentType PaymentType => PluginContext.Operations.GetActivePaymentTypes(paymentSystem.PaymentSystemName).FirstOrDefault();
 
 		public void Dispose()
@@ -138,6 +139,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 						{
 							ShutdownMode = ShutdownMode.OnExplicitShutdown
 						};
+						ownDispatcher = true;
 
 						StartupEventHandler onStartup = null;
 						onStartup = (s, e) =>
@@ -158,7 +160,8 @@ namespace Brarovo.Front.Api.PaxPlugin
 
 		private static void ShutdownUiDispatcher()
 		{
-			Application.Current.Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Normal);
+			if(ownDispatcher)
+				Application.Current?.Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Normal);
 		}
 	}
 }
