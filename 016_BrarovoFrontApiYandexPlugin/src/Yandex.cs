@@ -66,8 +66,17 @@ namespace Brarovo.Front.Api.YandexPlugin
                 if (errStream != null)
                 {
                     string errStr = new StreamReader(errStream).ReadToEnd();
+                    we.Response.Close();
                     PluginContext.Log.Info(errStr);
-                    return JsonConvert.DeserializeObject<Response>(errStr);
+                    try
+                    {
+                        return JsonConvert.DeserializeObject<Response>(errStr);
+                    }
+                    catch (JsonException)
+                    {
+                        // A body that is not JSON, such as a proxy's error page, gives the ERROR
+                        // response below.
+                    }
                 }
                 return new Response(Status.ERROR, we.Message);
             }

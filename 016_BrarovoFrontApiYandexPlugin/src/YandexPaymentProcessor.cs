@@ -34,8 +34,8 @@ namespace Brarovo.Front.Api.YandexPlugin
         }
 
         /// <summary>
-        /// Sends the whole order with items and add-ons, not the sum argument, so a split payment
-        /// still reports the full order total.
+        /// Sends the whole order with items and add-ons, and the sum argument as the sum to charge,
+        /// so a split payment charges only its part.
         /// </summary>
         public void Pay(
             decimal sum,
@@ -55,7 +55,7 @@ namespace Brarovo.Front.Api.YandexPlugin
 
                 request.order = new Order();
                 request.order.uniqueId = order.Id.ToString();
-                request.order.sum = order.ResultSum;
+                request.order.sum = sum;
                 // Discount is list total minus charged total, e.g. FullSum 1000 and ResultSum 850
                 // give 150.
                 request.order.discount = order.FullSum - order.ResultSum;

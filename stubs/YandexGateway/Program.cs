@@ -1,6 +1,7 @@
 // Stand-in for the Yandex payment gateway the POS plug-in posts to: Basic auth with the user and
 // password it is started with; it keeps the orders paid in the current shift by their unique id, with
-// sums and items, reverses them, and closes the shift. Any failure answers status ERROR with a message.
+// sums (a part of an order may be paid) and items, reverses them, and closes the shift. Any failure
+// answers status ERROR with a message.
 // usage: dotnet YandexGateway.dll --port 8082 --user pos --password secret   (127.0.0.1 only)
 using System;
 using System.Collections.Concurrent;
@@ -33,8 +34,8 @@ app.MapPost("/pg/{product}/pay", (HttpRequest request, JsonObject body) => Handl
     string id = (string)order["uniqueId"];
     decimal sum = (decimal)order["sum"];
     decimal itemsSum = order["items"]?.AsArray().Sum(i => (decimal)i["sum"]) ?? 0;
-    if (sum != itemsSum)
-        return Answer(false, $"order {id}: the sum {sum} is not the items' {itemsSum}");
+    if (sum > itemsSum)
+        return Answer(false, $"order {id}: the sum {sum} is over the items' {itemsSum}");
     if (!paid.TryAdd(id, sum))
         return Answer(false, $"order {id} is paid already");
     return Answer(true, $"order {id} paid: {sum}");

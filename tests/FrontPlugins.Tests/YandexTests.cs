@@ -25,16 +25,17 @@ namespace FrontPlugins.Tests
         {
             using (var gateway = StandInProcess.Server("YandexGateway", 39105, "--user pos --password secret"))
             {
-                using (var s = Start(Order + "pay 1 Yandex 590\nrefund 1\norder 2\nitem 2 Tea 1 100\npay 2 Yandex 100\ncancel 2\nclose-session\n"))
+                using (var s = Start(Order + "pay 1 Yandex 590\nrefund 1\norder 2\nitem 2 Tea 1 100\npay 2 Yandex 100\ncancel 2\nclose-session\norder 3\nitem 3 Soup 1 400\npay 3 Yandex 150\n"))
                 {
                     Assert.Contains("paid 590 by Yandex for order 1", s.Host.Shown);
                     Assert.Contains("returned 590 by Yandex for order 1", s.Host.Shown);
                     Assert.Contains("cancelled 100 by Yandex for order 2", s.Host.Shown);
                     Assert.Contains("[notification] Yandex: Успешное закрытие смены", s.Host.Shown);
-                    // the gateway checked that the items and the modifier add up to the order's sum
+                    // the gateway checked the sum against the items and the modifier
                     string log = gateway.StopAndRead();
                     Assert.Contains($"OK: order {s.Host.FindOrder(1).Id} paid: 590", log);
                     Assert.Contains("OK: shift closed: 0 orders, 0", log);
+                    Assert.Contains($"OK: order {s.Host.FindOrder(3).Id} paid: 150", log); // a part of the order
                 }
             }
         }
