@@ -89,10 +89,10 @@ namespace Brarovo.Front.Api.Zabbix
                         {
                             zabbix.Start();
                         }
-                        // WaitForStatus has no timeout here, so the plugin constructor blocks
-                        // until the service reports Running. This also covers a service that was
-                        // already StartPending when checked.
-                        zabbix.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running);
+                        // The plugin constructor waits up to 30 seconds for the service to report
+                        // Running, then fails with a TimeoutException. This also covers a service
+                        // that was already StartPending when checked.
+                        zabbix.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
                     }
                 }
                 else

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -45,7 +46,7 @@ namespace Brarovo.Front.Api.Zabbix
             using (var service = new ServiceController(ServiceName))
             {
                 service.Start();
-                service.WaitForStatus(ServiceControllerStatus.Running);
+                service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
             }
             PluginContext.Log.Info("Zabbix agent installed and started");
         }
