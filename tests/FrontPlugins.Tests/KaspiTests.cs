@@ -66,6 +66,11 @@ namespace FrontPlugins.Tests
                 Assert.Contains("[keyboard] Ввести адрес терминала в формате http://ip:port [" + Terminal + "]", s.Host.Shown);
                 Assert.Equal(Terminal, Settings["server"]);
             }
+            // a payment made, the address changed: the next payment goes to the new terminal
+            using (StandInProcess.Server("KaspiTerminal", 39104))
+            using (var second = StandInProcess.Server("KaspiTerminal", 39106))
+            using (Start("order 1\nitem 1 Pizza 1 100\npay 1 KaspiSmartPos 100\n" + Menu + "http://127.0.0.1:39106\norder 2\nitem 2 Tea 1 50\npay 2 KaspiSmartPos 50\n"))
+                Assert.Contains("payment of 50: process", second.StopAndRead());
             Settings["use_multiple_terminals"] = true;
             try
             {

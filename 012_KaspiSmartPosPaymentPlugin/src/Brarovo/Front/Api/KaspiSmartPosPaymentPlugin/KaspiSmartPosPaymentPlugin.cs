@@ -67,6 +67,7 @@ namespace Brarovo.Front.Api.KaspiSmartPosPaymentPlugin {
                                     Properties.Settings.Default.Save();
                                 }
                             }
+                            PaymentApiFactory.payment_apis.Clear(); // the next payment reaches the new address
                         }));
 
                 ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None || IsTerminalRequest(sender);
@@ -94,7 +95,7 @@ namespace Brarovo.Front.Api.KaspiSmartPosPaymentPlugin {
     }
 
     public static class PaymentApiFactory {
-        static Dictionary<string, PaymentApi> payment_apis = new Dictionary<string, PaymentApi>();
+        internal static Dictionary<string, PaymentApi> payment_apis = new Dictionary<string, PaymentApi>();
 
         public static PaymentApi GetPaymentApi(string payment_type) {
             if(Properties.Settings.Default.use_multiple_terminals){
