@@ -72,6 +72,7 @@ namespace Brarovo.Front.Api.MotionView.MotionView
 					return;
 
 				ordersChanged.Dispose();
+				ordersExchangeServerService.Stop();
 
 				disposed = true;
 			}

@@ -10,6 +10,7 @@ namespace MiniJson {
         static void Main(string[] args) {
             StreamReader sr = new StreamReader(args[0]);
             String s = sr.ReadToEnd();
+            sr.Close();
             int N = 0;
 
             if (args.Length == 1) {

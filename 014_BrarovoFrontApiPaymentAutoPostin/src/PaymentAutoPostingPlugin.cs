@@ -37,9 +37,9 @@ namespace Brarovo.Front.Api.PaymentAutoPostingPlugin
                 {
                     PluginContext.Log.Info("PaymentAutoPostingPlugin.ctor :: The plugin could be started only on the main terminal");
                     PluginContext.Operations.AddWarningMessage(Resource.ResourceManager.GetString("OnlyMainTerminal", CultureInfo.CurrentCulture), Resource.PaymentAutoPostingPlugin, null);
-                    // Shutdown is requested, but execution goes on and the subscription below is
-                    // still made.
+                    // Shutdown is requested and no subscription is made.
                     PluginContext.Shutdown(null);
+                    return;
                 }
 
                 // Each change notification runs the posting logic on the changed order; the

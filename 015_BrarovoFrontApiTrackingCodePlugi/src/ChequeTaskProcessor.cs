@@ -152,7 +152,7 @@ namespace Brarovo.Front.Api.TrackingCodePlugin
 
             tracking_code = Base36Converter.ConvertTo((num * 10) + check_sum).PadLeft(12, '0').ToLower().Replace("l", "L");
 
-            tracking_code.Substring(tracking_code.Length - 12, 12);
+            tracking_code = tracking_code.Substring(tracking_code.Length - 12, 12);
 
             PluginContext.Log.Info("TrackingCode: " + tracking_code);
 

@@ -15,6 +15,10 @@ namespace Brarovo.Front.Api.MotionView.MotionView.Services
     {
         readonly object mutex = new object();
         readonly IList<Socket> clients = new List<Socket>();
+        Socket server;
+
+        /// <summary>Closes the listening socket, which ends StartListeningNew.</summary>
+        public void Stop() => server?.Close();
 
         public void SendUpdate(IOrder order)
         {
@@ -49,6 +53,7 @@ namespace Brarovo.Front.Api.MotionView.MotionView.Services
                 {
                     PluginContext.Log.Info("remove disconnected socket");
                     clients.Remove(disconnectedClient);
+                    disconnectedClient.Close();
                 }
             }
         }
@@ -68,7 +73,7 @@ namespace Brarovo.Front.Api.MotionView.MotionView.Services
             var serverIpEndPoint = new IPEndPoint(
                 hostAddresses.FirstOrDefault(address => address.AddressFamily == AddressFamily.InterNetwork) ?? hostAddresses[0],
                 MotionViewPluginConfiguration.Instance.MotionViewSocketPort);
-            var server = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            var server = this.server = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             try
             {
@@ -89,6 +94,10 @@ namespace Brarovo.Front.Api.MotionView.MotionView.Services
             catch (Exception e)
             {
                 PluginContext.Log.Error(e.ToString());
+            }
+            finally
+            {
+                server.Close();
             }
 
         }

@@ -62,6 +62,8 @@ namespace Brarovo.Front.Api.ExternalNumberGeneratorPlugin.Service.Project.Infras
         /// </summary>
         private void Subscribe()
         {
+            // Starts from the host terminal's cultures, then follows each change.
+            InitLocalization();
             _subscriptions.Add(_pluginContext.Notification.BeforeDoCheque
                 .Subscribe(_notifications.BeforeDoCheque));
             _subscriptions.Add(_pluginContext.Operation

@@ -46,7 +46,10 @@ namespace Brarovo.Front.Api.ExternalCompanyInfoService
 			// ServiceSettingsToDictionary never returns null, so this is reached only when there
 			// are no settings properties at all.
 			if (ServiceSettings == null)
+			{
 				PluginContext.Shutdown("The problem occurred when launching the plugin. Check the service settings and restart the plugin.");
+				return;
+			}
 			foreach (var parameter in ServiceSettings)
 				PluginContext.Log.Info($"{parameter.Key} set to: {parameter.Value}");
 			PluginContext.Log.Info($"Route set to: {Route}");
