@@ -47,10 +47,18 @@ namespace Json.Tests
             var reader = new JsonTextReader(new System.IO.StringReader("null"));
             reader.Read();
             Assert.Throws<JsonSerializationException>(() => converter.ReadJson(reader, typeof(KeyValuePair<int, int>), null, new JsonSerializer()));
+
+            // types it converts that are not generic dictionaries themselves
+            Assert.Equal("five", JsonConvert.DeserializeObject<Names>("{\"5\":\"five\"}", converter)[5]);
+            Assert.Equal("x", JsonConvert.DeserializeObject<Hashtable>("{\"a\":\"x\"}", converter)["a"]);
         }
+
+        class Names : Dictionary<int, string> { }
 
         class Person
         {
+            [JsonProperty("nick")]
+            public string Nickname { get; set; }
             [LegacyPropertyName("years")]
             public int Age { get; set; }
             public string Name { get; set; }

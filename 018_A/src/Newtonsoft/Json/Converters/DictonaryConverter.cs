@@ -62,9 +62,11 @@ namespace Newtonsoft.Json.Converters
 
             JObject obj = JObject.Load(reader);
 
-            // The type must be generic with at least two arguments, read as key then value; a
-            // non-generic dictionary type fails here with an index error.
-            Type[] dictionaryGenericTypes = objectType.GetGenericArguments();
+            // Key and value types come from the generic dictionary interface the type is or
+            // implements, read as key then value; a non-generic dictionary holds objects.
+            Type dictionaryInterface = objectType.GetInterfaces().Concat(new[] { objectType }).FirstOrDefault(i => i.IsGenericType
+                && (i.GetGenericTypeDefinition() == typeof(IDictionary<,>) || i.GetGenericTypeDefinition() == typeof(IReadOnlyDictionary<,>)));
+            Type[] dictionaryGenericTypes = dictionaryInterface?.GetGenericArguments() ?? new[] { typeof(object), typeof(object) };
             Type keyType = dictionaryGenericTypes[0];
             Type valueType = dictionaryGenericTypes[1];
 

@@ -26,10 +26,9 @@ namespace SolvaLix.Json.Serialization {
                             property = p;
                             return true;
                         } else {
-                            // Reflection uses the JSON name as the CLR property name, so a
-                            // property renamed in JSON makes GetProperty return null and throw
-                            // here.
-                            LegacyPropertyName[] previousNames = t.GetProperty(p.PropertyName).GetCustomAttributes(typeof(LegacyPropertyName), true) as LegacyPropertyName[];
+                            // Reflection looks the member up by its CLR name, which a property
+                            // renamed in JSON keeps; a field is no property and has none.
+                            LegacyPropertyName[] previousNames = t.GetProperty(p.UnderlyingName)?.GetCustomAttributes(typeof(LegacyPropertyName), true) as LegacyPropertyName[];
                             if (previousNames != null) {
                                 foreach (LegacyPropertyName previousName in previousNames) {
                                     if (previousName.PreviousName == propertyName) {
