@@ -60,6 +60,13 @@ namespace Logger
         private static bool IsLogCreate { get; set; }
 
         /// <summary>
+        /// Set while this thread logs a failed write, so a write that fails again is not logged
+        /// once more.
+        /// </summary>
+        [ThreadStatic]
+        private static bool _isLoggingWriteFailure;
+
+        /// <summary>
         /// Singleton instance
         /// </summary>
         private static Logs _instance;
@@ -97,7 +104,14 @@ namespace Logger
         /// </summary>
         private async void CreateFile()
         {
-            await CreateDALogFolder();
+            try
+            {
+                await CreateDALogFolder();
+            }
+            catch (Exception)
+            {
+                // ignoring the exception, as WriteLine does: a write builds the folders again
+            }
         }
 
         #region interface methods
@@ -234,12 +248,20 @@ namespace Logger
                         writeOperationManualResetEventSlim.Reset();
                     }
                 }
-                catch (Exception ex)
+                catch (Exception ex) when (!_isLoggingWriteFailure)
                 {
-                    // A failed write is logged through WriteLine, which comes back here. If the
-                    // file stays unwritable this can repeat, and the catch in WriteLine swallows
-                    // whatever escapes.
-                    WriteLine((int)LogKind.Exception, "WriteMessage Exception: " + ex);
+                    // A failed write is logged through WriteLine, which comes back here once; if
+                    // that write fails too, the failure is dropped, and the catch in WriteLine
+                    // swallows whatever escapes.
+                    _isLoggingWriteFailure = true;
+                    try
+                    {
+                        WriteLine((int)LogKind.Exception, "WriteMessage Exception: " + ex);
+                    }
+                    finally
+                    {
+                        _isLoggingWriteFailure = false;
+                    }
                 }
             }
         }
@@ -280,14 +302,20 @@ namespace Logger
                 var task = _createDALogFolder.CreateFolderAsync(_logFolderName, CreationCollisionOption.OpenIfExists);
 
                 // The handler calls GetResults without checking status, so if creation failed it
-                // throws inside the callback and the event may never be set, leaving Wait blocked.
+                // throws inside the callback; the event is set all the same, so Wait returns.
                 task.Completed = new Windows.Foundation.AsyncOperationCompletedHandler<StorageFolder>((async, asyncStatus) =>
                 {
-                    _createDASubLogFolder = task.GetResults();
-                    // The log file is created inside the completion so it only runs once the sub
-                    // folder is known.
-                    CreateLogFile();
-                    manualResetEvent.Set();
+                    try
+                    {
+                        _createDASubLogFolder = task.GetResults();
+                        // The log file is created inside the completion so it only runs once the
+                        // sub folder is known.
+                        CreateLogFile();
+                    }
+                    finally
+                    {
+                        manualResetEvent.Set();
+                    }
                 });
                 manualResetEvent.Wait();
                 manualResetEvent.Reset();
@@ -306,8 +334,14 @@ namespace Logger
 
                 task.Completed = new Windows.Foundation.AsyncOperationCompletedHandler<StorageFolder>((async, asyncStatus) =>
                 {
-                    _createCABSubFolder = task.GetResults();
-                    manualResetEvent.Set();
+                    try
+                    {
+                        _createCABSubFolder = task.GetResults();
+                    }
+                    finally
+                    {
+                        manualResetEvent.Set();
+                    }
                 });
                 manualResetEvent.Wait();
                 manualResetEvent.Reset();
@@ -329,8 +363,14 @@ namespace Logger
 
                     task.Completed = new Windows.Foundation.AsyncOperationCompletedHandler<StorageFile>((async, asyncStatus) =>
                     {
-                        _storageFile = task.GetResults();
-                        manualResetEvent.Set();
+                        try
+                        {
+                            _storageFile = task.GetResults();
+                        }
+                        finally
+                        {
+                            manualResetEvent.Set();
+                        }
                     });
                     manualResetEvent.Wait();
                     manualResetEvent.Reset();
@@ -350,8 +390,14 @@ namespace Logger
 
                 task.Completed = new Windows.Foundation.AsyncOperationCompletedHandler<StorageFolder>((async, asyncStatus) =>
                 {
-                    _createETWSubFolder = task.GetResults();
-                    manualResetEvent.Set();
+                    try
+                    {
+                        _createETWSubFolder = task.GetResults();
+                    }
+                    finally
+                    {
+                        manualResetEvent.Set();
+                    }
                 });
                 manualResetEvent.Wait();
                 manualResetEvent.Reset();
@@ -369,11 +415,15 @@ namespace Logger
                 // the same tick would get the same name.
                 string _tempLogFile = "LogFile_" + Environment.TickCount + ".txt";
                 // The copy goes into the log sub folder, while the check above tests the root
-                // folder.
-                _storageFile.CopyAsync(_createDASubLogFolder, _tempLogFile).AsTask().Wait();
-                _storageFile.DeleteAsync().AsTask().Wait();
-                // Clearing the file makes the next write create a fresh, empty log file.
-                _storageFile = null;
+                // folder. The write lock keeps entries from landing between the copy and the
+                // delete.
+                lock (_lockInstance)
+                {
+                    _storageFile.CopyAsync(_createDASubLogFolder, _tempLogFile).AsTask().Wait();
+                    _storageFile.DeleteAsync().AsTask().Wait();
+                    // Clearing the file makes the next write create a fresh, empty log file.
+                    _storageFile = null;
+                }
             }
             else
             {
@@ -497,34 +547,52 @@ namespace Logger
                             // stays empty.
                             if (size.Size > LogFileConstant.LOG_FILE_SIZE)
                             {
-                                var task = _storageFile.CopyAsync(_logFolder, _logBackFileName);
-                                // One event serves both the copy and the delete, so it is reset
-                                // between the two waits.
-                                ManualResetEventSlim manualResetEvent = new ManualResetEventSlim(false);
-
-                                task.Completed = new Windows.Foundation.AsyncOperationCompletedHandler<StorageFile>((async, asyncStatus) =>
+                                // The write lock keeps entries from landing between the copy and
+                                // the delete.
+                                lock (_lockInstance)
                                 {
-                                    _storageBackUpFile = task.GetResults();
-                                    manualResetEvent.Set();
-                                });
+                                    var task = _storageFile.CopyAsync(_logFolder, _logBackFileName);
+                                    // One event serves both the copy and the delete, so it is
+                                    // reset between the two waits.
+                                    ManualResetEventSlim manualResetEvent = new ManualResetEventSlim(false);
 
-                                manualResetEvent.Wait();
-                                manualResetEvent.Reset();
+                                    task.Completed = new Windows.Foundation.AsyncOperationCompletedHandler<StorageFile>((async, asyncStatus) =>
+                                    {
+                                        try
+                                        {
+                                            _storageBackUpFile = task.GetResults();
+                                        }
+                                        finally
+                                        {
+                                            manualResetEvent.Set();
+                                        }
+                                    });
 
-                                _filePath = _storageBackUpFile.Path;
+                                    manualResetEvent.Wait();
+                                    manualResetEvent.Reset();
 
-                                var deleteTask = _storageFile.DeleteAsync();
-                                deleteTask.Completed = new Windows.Foundation.AsyncActionCompletedHandler((asyncStatus, async) =>
-                                {
-                                    deleteTask.GetResults();
-                                    // A new, empty log file is opened only after the old one is
-                                    // deleted, so writes go to the restarted file.
-                                    CreateLogFile();
-                                    manualResetEvent.Set();
-                                });
+                                    // A failed copy throws here, before the log is deleted.
+                                    _filePath = task.GetResults().Path;
 
-                                manualResetEvent.Wait();
-                                manualResetEvent.Reset();
+                                    var deleteTask = _storageFile.DeleteAsync();
+                                    deleteTask.Completed = new Windows.Foundation.AsyncActionCompletedHandler((asyncStatus, async) =>
+                                    {
+                                        try
+                                        {
+                                            deleteTask.GetResults();
+                                            // A new, empty log file is opened only after the old
+                                            // one is deleted, so writes go to the restarted file.
+                                            CreateLogFile();
+                                        }
+                                        finally
+                                        {
+                                            manualResetEvent.Set();
+                                        }
+                                    });
+
+                                    manualResetEvent.Wait();
+                                    manualResetEvent.Reset();
+                                }
 
                                 // Logged after the new file exists, so this entry is the first
                                 // line of the restarted log.

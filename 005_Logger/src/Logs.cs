@@ -209,7 +209,9 @@ namespace Logger
             }
             else
             {
-                if (arePathsSame != 0)
+                // A Logs folder beside the assembly folder is used when it exists; else the log
+                // goes through the temporary folder below.
+                if (arePathsSame != 0 && IsPathExists(_folderPath + "\\..\\" + LogFileConstant.LOG_FOLDER_NAME))
                 {
                     path = _folderPath + "\\..\\" + LogFileConstant.LOG_FOLDER_NAME;
                     _ = Windows.Storage.StorageFolder.GetFolderFromPathAsync(path).GetAwaiter().GetResult();
@@ -254,7 +256,8 @@ namespace Logger
                     CreateFileAsync(LogFileConstant.LOG_FILE_NAME, CreationCollisionOption.ReplaceExisting).GetAwaiter().GetResult();
             }
             else
-                sampleFile = StorageFile.GetFileFromPathAsync(path + "/" + LogFileConstant.LOG_FILE_NAME).GetAwaiter().GetResult();
+                sampleFile = StorageFolder.GetFolderFromPathAsync(path).GetAwaiter().GetResult().
+                    CreateFileAsync(LogFileConstant.LOG_FILE_NAME, CreationCollisionOption.OpenIfExists).GetAwaiter().GetResult();
 
             // Log file check is required
             CheckLogFileSize(sampleFile);
@@ -442,9 +445,9 @@ namespace Logger
 
                 try
                 {
-                    // Looks for a file named after the destination folder, "Logs", inside the
-                    // source folder; a missing file ends up in the catch.
-                    var logFile = folder.GetFileAsync(storageFolder.Name).GetAwaiter().GetResult();
+                    // Looks for the log file inside the source folder; a missing file ends up in
+                    // the catch.
+                    var logFile = folder.GetFileAsync(LogFileConstant.LOG_FILE_NAME).GetAwaiter().GetResult();
                     // Not awaited, so copy errors never reach the catch.
                     _ = logFile.CopyAsync(storageFolder).AsTask().ConfigureAwait(false);
                 }
@@ -474,9 +477,8 @@ namespace Logger
                             tempStorageFolder.Path + "\\" + LogFileConstant.LOG_FILE_NAME);
 
                     var contents = await tempStorageFolder.GetFileAsync(LogFileConstant.LOG_FILE_NAME);
-                    // Continues only when GetFileAsync gives null; a missing file throws instead,
-                    // so the copy below runs only on a null result.
-                    if (contents != null) return;
+                    // Continues only when GetFileAsync finds the temporary log file.
+                    if (contents == null) return;
 
                     //copy log file to DA log folder
                     _ = tempLogFile.CopyAsync(file.GetParentAsync().GetAwaiter().GetResult());
@@ -507,17 +509,15 @@ namespace Logger
 
                 try
                 {
-                    var fileProperties = file.GetBasicPropertiesAsync();
-                    // GetResults is read without waiting; if the size query is not finished it
-                    // throws and the catch logs the error.
-                    var currentFileSize = fileProperties.GetResults().Size;
+                    var fileProperties = await file.GetBasicPropertiesAsync();
+                    var currentFileSize = fileProperties.Size;
                     var logFolder = file.GetParentAsync().GetAwaiter().GetResult();
 
                     // check current file size
                     if (currentFileSize <= LogFileConstant.LOG_FILE_SIZE) return;
 
-                    // copy contents to old file
-                    CreateOldFileFromLogFile(logFolder);
+                    // copy contents to old file, before the log file is deleted
+                    await CreateOldFileFromLogFile(logFolder);
 
                     // move file -> remove recently added log files 
                     var array = await logFolder.GetFilesAsync();
@@ -529,14 +529,14 @@ namespace Logger
                         if (item.Name != LogFileConstant.LOG_FILE_NAME) continue;
 
                         // Delete the log file that has size limit exceeded
-                        _ = item.DeleteAsync().AsTask().ConfigureAwait(false);
+                        await item.DeleteAsync().AsTask().ConfigureAwait(false);
 
                         // Create fresh log file
                         var content = ApplicationData.Current.TemporaryFolder.
                             CreateFileAsync(LogFileConstant.LOG_FILE_NAME,
                                CreationCollisionOption.ReplaceExisting).GetAwaiter().GetResult();
-                        // Copies the empty temporary file into the log folder; this fails if the
-                        // delete above has not finished yet.
+                        // Copies the empty temporary file into the log folder, once the delete
+                        // above has finished.
                         _ = await content.CopyAsync(logFolder).AsTask().ConfigureAwait(false);
 
                         isParamChanged = true;
@@ -558,9 +558,9 @@ namespace Logger
             return isParamChanged;
         }
 
-        private void CreateOldFileFromLogFile(StorageFolder logFolder)
+        private Task CreateOldFileFromLogFile(StorageFolder logFolder)
         {
-            _ = Task.Run(async () =>
+            return Task.Run(async () =>
             {
                 var properties = new StatusMessageProperty();
 
@@ -579,7 +579,7 @@ namespace Logger
                     var contents = await FileIO.ReadTextAsync(currentLogFile);
 
                     if (contents != null)
-                        _ = FileIO.WriteTextAsync(logCopyFile, contents);
+                        await FileIO.WriteTextAsync(logCopyFile, contents);
                 }
                 catch (Exception ex)
                 {

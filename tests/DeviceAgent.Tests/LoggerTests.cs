@@ -57,5 +57,32 @@ namespace DeviceAgent.Tests
             Assert.False(File.Exists(LogFile));
             Assert.Contains(Directory.GetFiles(Device.LogFolder, "LogFile_*.txt"), f => File.ReadAllText(f).Contains("copied again"));
         }
+
+        [Fact]
+        public void AnUnwritableLogFolderNeitherHangsNorBreaksTheProcess()
+        {
+            Device.Set("Is_Create_LogFile", true);
+            // the log folder, then the folder above it, stands as a file, with no log open
+            foreach (string folder in new[] { Device.LogFolder, Path.GetDirectoryName(Device.LogFolder) })
+            {
+                Logs.WriteLine(1, "before");
+                Logs.Instance().GetCopiedLogFile().AsTask().Wait();
+                Directory.Move(folder, folder + ".away");
+                File.WriteAllText(folder, "");
+                try
+                {
+                    Logs.WriteLine(1, "nowhere to go");
+                    Logs.Instance().CopyLogFile(); // with no log open, it starts making the folders
+                    System.Threading.Thread.Sleep(500);
+                }
+                finally
+                {
+                    File.Delete(folder);
+                    Directory.Move(folder + ".away", folder);
+                }
+            }
+            Logs.WriteLine(1, "back again");
+            Assert.Contains("back again", Read(LogFile));
+        }
     }
 }
