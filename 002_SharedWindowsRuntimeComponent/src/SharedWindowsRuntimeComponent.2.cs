@@ -26,10 +26,10 @@ namespace SharedWindowsRuntimeComponent
                 try
                 {
                     appData = new List<AppNetworkUsageModel>();
-                    // This writes the instance fields. Concurrent calls on one instance share the
-                    // same window values.
-                    timeDiff = UtilitiesImpl.ConvertStringToTimeSpan(_duration);
-                    currentTime = DateTime.Now;
+                    // The window is this call's own, so concurrent calls on one instance keep
+                    // theirs.
+                    var timeDiff = UtilitiesImpl.ConvertStringToTimeSpan(_duration);
+                    var currentTime = DateTime.Now;
                     IReadOnlyList<ConnectionProfile> connectionProfiles = NetworkInformation.GetConnectionProfiles();
                     foreach (ConnectionProfile profile in connectionProfiles)
                     {             
@@ -78,13 +78,13 @@ namespace SharedWindowsRuntimeComponent
                             }
                         }
                     }
-                    // Grouping keeps only the first record per connection type and does not add
-                    // the rest. For example, two wifi records of 100 and 50 received bytes yield a
-                    // single wifi record of 100.
+                    // Grouping adds up the records per connection type. For example, two wifi
+                    // records of 100 and 50 received bytes yield a single wifi record of 150.
                     if(appData != null && appData.Count>0)
                     {
                         IEnumerable<IGrouping<string, AppNetworkUsageModel>> resultGroup = appData.GroupBy(item => item.connectionType);
-                        appData = resultGroup.Select(group => group.First()).ToList();
+                        appData = resultGroup.Select(group => new AppNetworkUsageModel { AppName = group.First().AppName, connectionType = group.Key,
+                            receivedBytes = group.Sum(item => item.receivedBytes), sentBytes = group.Sum(item => item.sentBytes) }).ToList();
                     }
                    
                 }
@@ -172,10 +172,9 @@ namespace SharedWindowsRuntimeComponent
                 IList<DeviceNetworkUsageModel> deviceNetworkData = new List<DeviceNetworkUsageModel>();
                 try
                 {
-                    // Only the window length comes from the duration. The end time is the
-                    // currentTime field, which this method never updates, so the window ends at
-                    // the time the instance was created or at the last per-app query on it.
-                    timeDiff = UtilitiesImpl.ConvertStringToTimeSpan(_duration);
+                    // The window is the duration up to now, this call's own.
+                    var timeDiff = UtilitiesImpl.ConvertStringToTimeSpan(_duration);
+                    var currentTime = DateTime.Now;
                     IReadOnlyList<ConnectionProfile> connectionProfiles = NetworkInformation.GetConnectionProfiles();
                     if (connectionProfiles == null)
                     {
@@ -264,8 +263,7 @@ namespace SharedWindowsRuntimeComponent
             {
                 try
                 {
-                    // The fresh instance's currentTime is its construction time, which is close to
-                    // now. This gives the device window a current end point.
+                    // The device window ends now.
                     IList<DeviceNetworkUsageModel> uwwpAppNetworkData = await new SharedWindowsRuntimeComponent.AppNetworkUsageManager2().GetDeviceNetworkUsageData(_duration);
                     if(uwwpAppNetworkData != null && uwwpAppNetworkData.Count > 0)
                     {
@@ -284,8 +282,7 @@ namespace SharedWindowsRuntimeComponent
         }
 
         /// <summary>
-        /// These fields are initialised when the instance is created and are updated by the usage
-        /// queries above, so the results depend on which calls came before.
+        /// The usage queries above keep their window in locals of their own, not in these fields.
         /// </summary>
         private DateTime currentTime = DateTime.Now;
         private TimeSpan timeDiff;

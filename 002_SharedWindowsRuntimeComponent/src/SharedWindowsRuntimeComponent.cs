@@ -37,7 +37,7 @@ namespace SharedWindowsRuntimeComponent
         /// <param name="flag">Enables or disables log</param>
         public static void EnableLog(bool flag)
         {
-            logEnabled = true;
+            logEnabled = flag;
             // The flag is also stored in local app settings, so the chosen value outlives the
             // process.
             ApplicationData.Current.LocalSettings.Values["Is_Create_LogFile"] = flag;
@@ -180,21 +180,22 @@ namespace SharedWindowsRuntimeComponent
                                           WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method Error Message :: App Servbice Doesn't respond");
                                           return;
                                       }
-                                      switch (response.Status)
-                                      {
-                                          case AppServiceResponseStatus.Failure:
-                                              WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is Failure");
+                                  }
+                                  // Every status but Success is logged here.
+                                  switch (response.Status)
+                                  {
+                                      case AppServiceResponseStatus.Failure:
+                                          WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is Failure");
 
-                                              break;
-                                          case AppServiceResponseStatus.ResourceLimitsExceeded:
-                                              WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is ResourceLimitsExceeded");
+                                          break;
+                                      case AppServiceResponseStatus.ResourceLimitsExceeded:
+                                          WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is ResourceLimitsExceeded");
 
-                                              break;
-                                          case AppServiceResponseStatus.Unknown:
-                                              WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is Unknown");
+                                          break;
+                                      case AppServiceResponseStatus.Unknown:
+                                          WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is Unknown");
 
-                                              break;
-                                      }
+                                          break;
                                   }
                                   break;
                           }
@@ -331,21 +332,22 @@ namespace SharedWindowsRuntimeComponent
                                     WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method Error Message :: App Servbice Doesn't respond");
                                     return;
                                 }
-                                switch (response.Status)
-                                {
-                                    case AppServiceResponseStatus.Failure:
-                                        WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is Failure");
+                            }
+                            // Every status but Success is logged here.
+                            switch (response.Status)
+                            {
+                                case AppServiceResponseStatus.Failure:
+                                    WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is Failure");
 
-                                        break;
-                                    case AppServiceResponseStatus.ResourceLimitsExceeded:
-                                        WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is ResourceLimitsExceeded");
+                                    break;
+                                case AppServiceResponseStatus.ResourceLimitsExceeded:
+                                    WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is ResourceLimitsExceeded");
 
-                                        break;
-                                    case AppServiceResponseStatus.Unknown:
-                                        WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is Unknown");
+                                    break;
+                                case AppServiceResponseStatus.Unknown:
+                                    WriteLog(PriorityEnum.Medium.GetHashCode(), "In SharedDataModel Class in AppConnect Method response status is Unknown");
 
-                                        break;
-                                }
+                                    break;
                             }
                             break;
                     }

@@ -23,7 +23,8 @@ namespace DeviceAgent.Tests
             var device = DeviceState.Load();
             device.NetworkProfiles = new List<NetworkProfileState>
             {
-                new NetworkProfileState { ProfileName = "Home", BytesSent = 100, BytesReceived = 200, Apps = { new AppUsageState { AttributionId = "x_" + Windows.ApplicationModel.Package.Current.Id.FamilyName, AttributionName = "Agent", BytesSent = 10, BytesReceived = 20 }, new AppUsageState { AttributionId = "other", BytesSent = 1 } } },
+                new NetworkProfileState { ProfileName = "Home", BytesSent = 100, BytesReceived = 200, Apps = { new AppUsageState { AttributionId = "x_" + Windows.ApplicationModel.Package.Current.Id.FamilyName, AttributionName = "Agent", BytesSent = 10, BytesReceived = 20 },
+                    new AppUsageState { AttributionId = "y_" + Windows.ApplicationModel.Package.Current.Id.FamilyName, AttributionName = "Agent", BytesSent = 5, BytesReceived = 7 }, new AppUsageState { AttributionId = "other", BytesSent = 1 } } },
                 new NetworkProfileState { ProfileName = "Cellular", Kind = "Wwan", AccessPointName = "internet.apn", BytesSent = 5, BytesReceived = 6 },
                 new NetworkProfileState { ProfileName = "Bluetooth Network Connection", Kind = "Other", BytesSent = 7, BytesReceived = 8 },
             };
@@ -35,7 +36,7 @@ namespace DeviceAgent.Tests
                     + "{\"provider\":\"internet.apn\",\"connectionType\":\"sim\",\"sentBytes\":5,\"receivedBytes\":6},"
                     + "{\"provider\":\"Bluetooth Network Connection\",\"connectionType\":\"bluetooth\",\"sentBytes\":7,\"receivedBytes\":8}]",
                     manager.GetDeviceNetworkJsonData("0:24:0:0").AsTask().Result);
-                Assert.Equal("[{\"connectionType\":\"wifi\",\"receivedBytes\":20,\"sentBytes\":10}]", manager.GetAppNetworkJsonData("0:24:0:0").AsTask().Result);
+                Assert.Equal("[{\"connectionType\":\"wifi\",\"receivedBytes\":27,\"sentBytes\":15}]", manager.GetAppNetworkJsonData("0:24:0:0").AsTask().Result);
             }
             finally
             {
