@@ -15,10 +15,10 @@ namespace FenneTor
         private bool DEFAULT_IS_SYNC_ALLOWED { get { return true; } }
         private bool DEFAULT_REGISTRATION_STATUS { get { return false; } }
         /// <summary>
-        /// This getter writes false to the log-file setting each time it is read, so
-        /// GetLoggingStatus resets a missing or unparsable value to off as a side effect.
+        /// Like the other defaults, reading it writes nothing, so GetLoggingStatus leaves the
+        /// stored setting as it is.
         /// </summary>
-        private bool DEFAULT_LOG_FILE_GENERATION { get { SetLoggingStatus(false); return false; } }
+        private bool DEFAULT_LOG_FILE_GENERATION { get { return false; } }
         private bool DEFAULT_NOTIFICATION_STATUS { get { return false; } }
         private bool DEFAULT_WIFI_ONLY_STATUS { get { return true; } }
         private bool DEFAULT_LIVE_REPORTING_STATUS { get { return false; } }

@@ -79,7 +79,10 @@ namespace FenneTor
                         }
 
                         obj = null;
+                        key["result"] = "success";
                     }
+                    // Send the result back to the third party app about the registration.
+                    await args.Request.SendResponseAsync(key);
                 }
                 else if (Convert.ToString((key["EventName"])).ToUpper() != "CRASH_OCCURENCE_EVENT")
                 {
@@ -89,9 +92,9 @@ namespace FenneTor
                     EventDataRequestClass objeEventData = new EventDataRequestClass
                     {
                         eventData =
-                            key["EventData"] != null ? Convert.ToString((key["EventData"])) : null,
+                            key.ContainsKey("EventData") && key["EventData"] != null ? Convert.ToString((key["EventData"])) : null,
                         appVersion =
-                            key["AppVersion"] != null ? Convert.ToString((key["AppVersion"])) : null,
+                            key.ContainsKey("AppVersion") && key["AppVersion"] != null ? Convert.ToString((key["AppVersion"])) : null,
                         eventName = Convert.ToString((key["EventName"])),
                         timeStamp = Convert.ToString((key["TimeStamp"])),
                         swBuildVersion = Convert.ToString((key["SwBuildVersion"])),
@@ -115,6 +118,8 @@ namespace FenneTor
             {
                 Logger.PriorityEnum priorityLevel = Logger.PriorityEnum.exception;
                 Logger.Logs.WriteLine(priorityLevel.GetHashCode(), " Exception on AppServiceListener in  OnRequestReceived() " + exception.Message);
+                // The third party app learns of the failure.
+                _ = args.Request.SendResponseAsync(new ValueSet { { "result", "fail" } });
             }
             finally
             {

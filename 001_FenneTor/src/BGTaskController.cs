@@ -106,12 +106,10 @@ namespace FenneTor
                     double timeFirstScreenOn = SCREEN_ON_OFF_EVENT_DATA[0];
                     double totalScreenOnTime = SCREEN_ON_OFF_EVENT_DATA[1];
                     LastBootDetails bootObj = DataBaseHelper.GetLastBootDetails();
-                    // boottime is the current time, not the boot time, so this check matches the
-                    // one that follows but with a 24 h window and a reset.
-                    double boottime = Commons.getCurrentEpochTime();
-                    // Reached when first-on is in the future or more than 86400 s (24 h) old; both
-                    // values are then zeroed.
-                    if ((boottime != 0) && ((boottime < timeFirstScreenOn) || ((boottime - timeFirstScreenOn) > 86400)))
+                    double boottime = Convert.ToDouble(bootObj.LastBootTime);
+                    // Reached when first-on lies before the last boot; both values are then
+                    // zeroed.
+                    if ((boottime != 0) && (timeFirstScreenOn < boottime))
                     {
                         Logs.WriteLine(PriorityEnum.High.GetHashCode(), "!! ERROR Invalid boot time for last reported timestamps!!");
                         Logs.WriteLine(PriorityEnum.High.GetHashCode(), "!! ERROR First Screen ON:" + timeFirstScreenOn + "happened before last captured boot time:" + bootObj.LastBootTime);
@@ -149,6 +147,7 @@ namespace FenneTor
             }
             catch (Exception e)
             {
+                Logs.WriteLine(PriorityEnum.High.GetHashCode(), "Exception in NormaliseScreenOntime ex: " + e);
             }
         }
 

@@ -47,29 +47,38 @@ namespace FenneTor
 
                 _ = Task.Run(async () =>
                 {
+                    try
+                    {
                         // The copied log marker works as a run-once flag for the PC test
                         // controller path.
                         bool isRCAlreadyExecuted = await GetCopiedLogFile();
                         if (isRCAlreadyExecuted == true)
                         {
                             bool didtrytick = await new PCTestControllerDataAccessLayer().PCTestController();
-                        Logs.WriteLine(PriorityEnum.High.GetHashCode(), "Recreate 24hr log because PC test controller was successful");
-                        string fileContent = Debugger.LogFileOuput();                                
-                        // The early return happens only when the temp file is written; if writing
-                        // fails, execution falls through to the battery off-time step.
-                        if (await FilePathHelper.createTempFiles(AppConstants.PC_TEST_DEBUG_LOG, fileContent))
-                        {
-                            await new HPSharedDataOperationLayer().SetCopiedLogFile("24_hour_copied_log.txt");
-                            def.Complete();
-                            // Completes the deferral before returning so the task is not left
-                            // open.
-                            return;  // skip the below stuff because we just overwrote it
+                            Logs.WriteLine(PriorityEnum.High.GetHashCode(), "Recreate 24hr log because PC test controller was successful");
+                            string fileContent = Debugger.LogFileOuput();
+                            // The early return happens only when the temp file is written; if writing
+                            // fails, execution falls through to the battery off-time step.
+                            if (await FilePathHelper.createTempFiles(AppConstants.PC_TEST_DEBUG_LOG, fileContent))
+                            {
+                                await new HPSharedDataOperationLayer().SetCopiedLogFile("24_hour_copied_log.txt");
+                                def.Complete();
+                                // Completes the deferral before returning so the task is not left
+                                // open.
+                                return;  // skip the below stuff because we just overwrote it
+                            }
                         }
-                    }            
-                    await GetDeviceOffTimeStatus();                  
-                    await Task.Delay(20000);
-                    def.Complete();
-                    Logs.WriteLine(PriorityEnum.High.GetHashCode(), "End of Background 24 hrs task");
+                        await GetDeviceOffTimeStatus();
+                        await Task.Delay(20000);
+                        def.Complete();
+                        Logs.WriteLine(PriorityEnum.High.GetHashCode(), "End of Background 24 hrs task");
+                    }
+                    catch (Exception e)
+                    {
+                        // A failure in the work is logged and the deferral completed.
+                        DA_Exception.Log(e, "Background24HrsTask Run");
+                        def.Complete();
+                    }
                 });
             }
             catch (Exception e)

@@ -29,10 +29,21 @@ namespace FenneTor
 
                 _ = Task.Run(async () =>
                 {
-                    await GetDeviceSync();                    
-                    await Task.Delay(20000);                  
-                    def.Complete();
-                    Logs.WriteLine(PriorityEnum.High.GetHashCode(), "End of Background 30 mins task");
+                    try
+                    {
+                        await GetDeviceSync();
+                        await Task.Delay(20000);
+                        def.Complete();
+                        Logs.WriteLine(PriorityEnum.High.GetHashCode(), "End of Background 30 mins task");
+                    }
+                    catch (Exception e)
+                    {
+                        // A failed sync is handled as a failed start is: logged, the device
+                        // registered again, and the deferral completed.
+                        Logs.WriteLine(PriorityEnum.High.GetHashCode(), e.StackTrace);
+                        _ = new AppServiceListner().RegistrationOnAppStartUp();
+                        def.Complete();
+                    }
                 });
             }
             catch (Exception e)

@@ -26,11 +26,20 @@ namespace FenneTor
 
                 _ = Task.Run(async () =>
                 {
-                    await AppCrashOccurence();                    
-                    await Task.Delay(20000);
-                    def.Complete();
-                    Logs.WriteLine(PriorityEnum.High.GetHashCode(), "End of Background 60 mins task");
-                });                  
+                    try
+                    {
+                        await AppCrashOccurence();
+                        await Task.Delay(20000);
+                        def.Complete();
+                        Logs.WriteLine(PriorityEnum.High.GetHashCode(), "End of Background 60 mins task");
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failure in the work is logged and the deferral completed.
+                        Logs.WriteLine(PriorityEnum.High.GetHashCode(), ex.StackTrace);
+                        def.Complete();
+                    }
+                });
             }
             catch (Exception ex)
             {

@@ -288,7 +288,8 @@ namespace FenneTor
                                     break;
                                 }
                                 // An AppName entry appears only when there are at least three
-                                // parts. SendEventDataRequest looks this entry up with First.
+                                // parts. SendEventDataRequest looks this entry up with
+                                // FirstOrDefault.
                                 dicEventList.Add(" AppName: ", _fileArray[i]);
                             }
                             break;
@@ -373,7 +374,9 @@ namespace FenneTor
             {
                 Dto.Event.EventInterface newEvent = null;
 
-                var appName = eventDetailDic.Where(itemKey => itemKey.Key.ToLower().Contains("appname")).Select(itemValue => itemValue.Value).First();
+                // A name of one or two parts has no " AppName: " entry; its event goes with an
+                // empty app name.
+                var appName = eventDetailDic.Where(itemKey => itemKey.Key.ToLower().Contains("appname")).Select(itemValue => itemValue.Value).FirstOrDefault() ?? string.Empty;
                 var appMessage = eventDetailDic.Where(itemKey => itemKey.Key.ToLower().Contains("appmessage")).Select(itemValue => itemValue.Value).First();
 
                 // Item1 is the part at index 1 of the name. APPLICATION is checked before KERNEL,

@@ -17,6 +17,7 @@ namespace FenneTor
         /// Shared by every RecordEvents call in this process to stop overlapping record runs.
         /// </summary>
         private static bool isUploadOngoing = false;
+        private static readonly object recordLock = new object();
 
         /// <summary>
         /// Check if there are jobs and send events to server.
@@ -52,23 +53,33 @@ namespace FenneTor
         {
             return Task.Run(async () =>
             {
-                // The flag is a plain static bool, so it only blocks calls made after an earlier
-                // run has set it; a second call does not wait and simply returns.
-                if (!isUploadOngoing)
+                // The flag is checked and set under one lock, so of two calls that come together
+                // one runs; a second call does not wait and simply returns.
+                bool isFirst;
+                lock (recordLock)
                 {
+                    isFirst = !isUploadOngoing;
                     isUploadOngoing = true;
-                    var eventUploadManager = new EventUploadManager();
-                    // The order runs cleanup before the server poke and event recording.
-                    await eventUploadManager.CleanDatabase();
-                    await eventUploadManager.PokeAll();
-                    await new BootTimeEvent().RecordEvent();
-                    await new BatteryConsumptionEvent().RecordEvent();
-                    await new RAMUsageEvent().RecordEvent();
-                    await new CPUUsageEvent().RecordEvent();
-                    // The flag is reset only when every step completes; an exception in any step
-                    // leaves it true and blocks later calls for the life of the process.
-                    isUploadOngoing = false;
-                    eventUploadManager = null;
+                }
+                if (isFirst)
+                {
+                    try
+                    {
+                        var eventUploadManager = new EventUploadManager();
+                        // The order runs cleanup before the server poke and event recording.
+                        await eventUploadManager.CleanDatabase();
+                        await eventUploadManager.PokeAll();
+                        await new BootTimeEvent().RecordEvent();
+                        await new BatteryConsumptionEvent().RecordEvent();
+                        await new RAMUsageEvent().RecordEvent();
+                        await new CPUUsageEvent().RecordEvent();
+                        eventUploadManager = null;
+                    }
+                    finally
+                    {
+                        // Reset also when a step throws, so later calls are not blocked.
+                        isUploadOngoing = false;
+                    }
                 }
                 else
                     Logs.WriteLine(PriorityEnum.Info.GetHashCode(), "Upload operation invoked multiple times. But current upload process in ongoing. Will block this call");
@@ -181,10 +192,10 @@ namespace FenneTor
             // The setting is stored as a double array; index 0 holds the screen-on epoch time, and
             // 0 means no pending screen-on.
             var screeonoffevent = (double[])localSettings.Values[AppConstants.SCREEN_ON_OFF_EVENT];
-            // A screen-on time whose age exceeds Environment.TickCount (milliseconds since boot)
+            // A screen-on time whose age exceeds Environment.TickCount64 (milliseconds since boot)
             // predates the current boot, so it is cleared. Example: now 1,000,000, stored 400,000,
             // uptime 500,000 gives 600,000 > 500,000, so the entry resets.
-            if (screeonoffevent != null && screeonoffevent[0] > 0 && Commons.getCurrentEpochTime() - screeonoffevent[0] > Environment.TickCount)
+            if (screeonoffevent != null && screeonoffevent[0] > 0 && Commons.getCurrentEpochTime() - screeonoffevent[0] > Environment.TickCount64)
             {
                 var message = "Screen on normalising, " + screeonoffevent[0];
                 Commons.ShowToastNotification(BuildQuality.Low, message);

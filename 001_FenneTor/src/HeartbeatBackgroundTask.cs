@@ -47,8 +47,8 @@ namespace FenneTor
                 _deferral = taskInstance.GetDeferral();
 
                 _taskInstance = taskInstance;
-                // Exceptions thrown after the first await inside this call are not caught by the
-                // surrounding handlers.
+                // Exceptions thrown after the first await inside this call are caught and logged
+                // there, and the deferral completed.
                 HandleHeartbeatEvents();
 
             }
@@ -65,6 +65,7 @@ namespace FenneTor
         private async void HandleHeartbeatEvents()
         {
             // Record the Heartbeat events only if data sync is enabled
+            try
             {
                 var _settingMngr = new AppSettingsManager();
                 bool _toggle = _settingMngr.GetSyncStatus();
@@ -102,6 +103,11 @@ namespace FenneTor
                 }
 
                 // Completed on both the enabled and disabled paths so the system can end the task.
+                _deferral.Complete();
+            }
+            catch (Exception e)
+            {
+                Logs.WriteLine(PriorityEnum.High.GetHashCode(), "[exception in background task]\n" + e);
                 _deferral.Complete();
             }
         }

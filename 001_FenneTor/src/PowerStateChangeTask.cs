@@ -64,18 +64,21 @@ namespace FenneTor
                             localSettingsKeys.Values[AppConstants.TOTAL_PERCENT_ON_BATTERY] = total_percent_on_battery + percent_on_battery;
                             Logs.WriteLine((int)Logger.PriorityEnum.ALWAYS, "At the time of charging but not first time:" + "TOTAL_PERCENT_ON_BATTERY = " + total_percent_on_battery +
                                 " "+ " total_time_on_battery ="+ total_time_on_battery+ "time_on_battery=  " + time_on_battery + "  percent_on_battery= " + percent_on_battery);
+                            // The snapshot is used once; the next discharge takes a new one.
+                            localSettingsKeys.Values.Remove(AppConstants.TIME_WHEN_UNLPUGGED);
+                            localSettingsKeys.Values.Remove(AppConstants.PERCENT_WHEN_UNPLUGGED);
                         }
                         var sendBatteryLifetimeRemainingChargeCounterEvent = new BatteryLifetimeEvent();
                         // This blocks the task until the event is sent, so the task does not end
                         // before the report.
                         sendBatteryLifetimeRemainingChargeCounterEvent.SendEvent().AsAsyncAction().AsTask().Wait();
                     }
-                    else
+                    else if (status == BatteryStatus.Discharging)
                     {
                         Logs.WriteLine((int)Logger.PriorityEnum.ALWAYS, "At the time of discharging Start: TIME_WHEN_UNLPUGGED ="+ localSettingsKeys.Values[AppConstants.TIME_WHEN_UNLPUGGED]+ "At the time of discharging: PERCENT_WHEN_UNPLUGGED ="+ localSettingsKeys.Values[AppConstants.PERCENT_WHEN_UNPLUGGED]);
                         var remainingChargingPercent = new BatteryDetails2();
-                        // Any status other than Charging takes a new snapshot, and the new one
-                        // replaces the last.
+                        // Discharging takes a new snapshot, and the new one replaces the last;
+                        // Idle, plugged in at full charge, takes none.
                         var timeAtTheTimeOfDischarging = Commons.getCurrentEpochTime();
                         var percentAtTheTimeOfDischarging = remainingChargingPercent.GetRemainingChargePercent();
                         localSettingsKeys.Values[AppConstants.TIME_WHEN_UNLPUGGED] = timeAtTheTimeOfDischarging;
@@ -258,7 +261,7 @@ namespace FenneTor
         }
 
         /// <summary>
-        /// Builds up live time from Environment.TickCount, which counts from system start. The
+        /// Builds up live time from Environment.TickCount64, which counts from system start. The
         /// running total is stored in local settings.
         /// </summary>
         internal static double GetDeviceLiveDuration()
@@ -268,23 +271,26 @@ namespace FenneTor
             var localSettings = ApplicationData.Current.LocalSettings;
             if (!string.IsNullOrEmpty(Convert.ToString(localSettings.Values[AppConstants.DEVICE_LIVE_DURATION])) && Convert.ToInt64(localSettings.Values[AppConstants.DEVICE_LIVE_DURATION]) > 0)
             {
-                // A tick count larger than the stored total replaces it outright, with no adding.
-                if (Convert.ToInt64(Environment.TickCount) > Convert.ToInt64(localSettings.Values[AppConstants.DEVICE_LIVE_DURATION]))
+                // A tick count below the previous reading means the device started again; the
+                // ticks of this start are added to the total.
+                if (Environment.TickCount64 < Convert.ToInt64(localSettings.Values[AppConstants.PREVIOUS_TICK_COUNT]))
                 {
-                    localSettings.Values[AppConstants.DEVICE_LIVE_DURATION] = Environment.TickCount;
+                    localSettings.Values[AppConstants.DEVICE_LIVE_DURATION] = Convert.ToInt64(localSettings.Values[AppConstants.DEVICE_LIVE_DURATION]) + Environment.TickCount64;
+                    localSettings.Values[AppConstants.PREVIOUS_TICK_COUNT] = Environment.TickCount64;
                 }
                 else
                 {
                     // Otherwise the ticks since the previous reading are added, so time from
                     // earlier boots is kept in the total.
-                    localSettings.Values[AppConstants.DEVICE_LIVE_DURATION] = Convert.ToInt64(localSettings.Values[AppConstants.DEVICE_LIVE_DURATION]) - Convert.ToInt64(localSettings.Values[AppConstants.PREVIOUS_TICK_COUNT]) + Environment.TickCount;
-                    localSettings.Values[AppConstants.PREVIOUS_TICK_COUNT] = Environment.TickCount;
+                    localSettings.Values[AppConstants.DEVICE_LIVE_DURATION] = Convert.ToInt64(localSettings.Values[AppConstants.DEVICE_LIVE_DURATION]) - Convert.ToInt64(localSettings.Values[AppConstants.PREVIOUS_TICK_COUNT]) + Environment.TickCount64;
+                    localSettings.Values[AppConstants.PREVIOUS_TICK_COUNT] = Environment.TickCount64;
                 }
             }
             else
             {
-                // A missing or zero total starts from the current tick count.
-                localSettings.Values[AppConstants.DEVICE_LIVE_DURATION] = Environment.TickCount;
+                // A missing or zero total starts from the current tick count, the previous reading.
+                localSettings.Values[AppConstants.DEVICE_LIVE_DURATION] = Environment.TickCount64;
+                localSettings.Values[AppConstants.PREVIOUS_TICK_COUNT] = Environment.TickCount64;
             }
             DeviceCallDuration = Convert.ToDouble(localSettings.Values[AppConstants.DEVICE_LIVE_DURATION]);
             Logs.WriteLine((int)Logger.PriorityEnum.DEBUG, "DeviceLiveDuration: " + DeviceCallDuration + " / " + Commons.convertToHHMMSS(DeviceCallDuration));

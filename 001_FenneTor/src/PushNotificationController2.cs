@@ -110,8 +110,8 @@ namespace FenneTor
         }
 
         /// <summary>
-        /// This is async void, so callers cannot await it, and exceptions from ProcessJobs do not
-        /// reach whoever raised the event.
+        /// This is async void, so callers cannot await it; a raw notification's failures are
+        /// logged here and do not reach whoever raised the event.
         /// </summary>
         public async void Channel_PushNotificationReceived(PushNotificationChannel sender, PushNotificationReceivedEventArgs args)
         {
@@ -130,18 +130,25 @@ namespace FenneTor
                     string toastXml = args.ToastNotification.Content.GetXml();
                     break;
                 case PushNotificationType.Raw:
-                    // Raw content must be XML. LoadXml throws on any other text, and this handler
-                    // has no catch around it.
-                    if (!string.IsNullOrEmpty(args.RawNotification.Content))
+                    // Raw content must be XML. LoadXml throws on any other text, which is caught
+                    // and logged here, as a failure of the jobs is.
+                    try
                     {
-                        XmlDocument xmlDoc = new XmlDocument();
-                        xmlDoc.LoadXml(args.RawNotification.Content);
-                        // The payload only acts as a trigger. Jobs run when the XML has any text,
-                        // and none of its content is passed on.
-                        if (!string.IsNullOrEmpty(xmlDoc.InnerText))
+                        if (!string.IsNullOrEmpty(args.RawNotification.Content))
                         {
-                            await BackgroundTaskController.ProcessJobs();
+                            XmlDocument xmlDoc = new XmlDocument();
+                            xmlDoc.LoadXml(args.RawNotification.Content);
+                            // The payload only acts as a trigger. Jobs run when the XML has any
+                            // text, and none of its content is passed on.
+                            if (!string.IsNullOrEmpty(xmlDoc.InnerText))
+                            {
+                                await BackgroundTaskController.ProcessJobs();
+                            }
                         }
+                    }
+                    catch (Exception exp)
+                    {
+                        Logs.WriteLine((int)Logger.PriorityEnum.ERROR, "Exception in PushNotificationController.Channel_PushNotificationReceived() ex: " + exp.Message);
                     }
                     break;
             }

@@ -50,6 +50,7 @@ namespace FenneTor
                 // method; it is completed in the finally block so every path, including a failed
                 // XML load, releases it.
                 _deferral = taskInstance.GetDeferral();
+                taskInstance.Canceled += OnCanceled;
 
                 // get Raw Notification message from Trigger details
                 var details = (RawNotification)taskInstance.TriggerDetails;

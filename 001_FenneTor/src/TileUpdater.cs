@@ -91,15 +91,12 @@ namespace FenneTor
                         Result += GetLastSyncTime();
                         break;
                     case LiveTileEnum.APPCRASH:
-                        // The APPCRASH tile shows the fixed device crash text and the DEVICECRASH
-                        // tile shows the app crash count; keep this pairing in mind before
-                        // renaming either helper.
-                        Result += GetDeviceCrashCount();
+                        Result += GetAppCrashCount();
                         Result += "\n";
                         Result += GetLastSyncTime();
                         break;
                     case LiveTileEnum.DEVICECRASH:
-                        Result += GetAppCrashCount();
+                        Result += GetDeviceCrashCount();
                         Result += "\n";
                         Result += GetLastSyncTime();
                         break;
@@ -172,9 +169,8 @@ namespace FenneTor
                     {
                         // Capitalises the first letter of the feature name, so "camera" with
                         // average 4 becomes "Camera Rating: 4/" followed by the scale constant. An
-                        // empty feature name makes First() throw. Entries are appended with no
-                        // separator.
-                        result += (char.ToUpper(item.featureName.First()) + String.Join("", item.featureName.Skip(1)) + " Rating: " + item.avgBuildRating + "/" + AppConstants.BUILD_RATING_OUT_OFF);
+                        // empty feature name makes First() throw. Each entry ends its line.
+                        result += (char.ToUpper(item.featureName.First()) + String.Join("", item.featureName.Skip(1)) + " Rating: " + item.avgBuildRating + "/" + AppConstants.BUILD_RATING_OUT_OFF) + "\n";
                     }
                 }
                 else

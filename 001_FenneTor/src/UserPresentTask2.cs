@@ -38,9 +38,9 @@ namespace FenneTor
         {
             try
             {
-                // Environment.TickCount is milliseconds since boot, so the extraction only runs
+                // Environment.TickCount64 is milliseconds since boot, so the extraction only runs
                 // during the first few minutes after startup.
-                if (Environment.TickCount <= AppConstants.FIVE_MINTUES)
+                if (Environment.TickCount64 <= AppConstants.FIVE_MINTUES)
                 {
                     new Background30MinsTask2().GetOemNativeCabAndIni();
                 }

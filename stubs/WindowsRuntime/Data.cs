@@ -1,11 +1,9 @@
-// Stand-in for Windows.Data.Json and Windows.Data.Xml.Dom, over .NET's own JSON and XML DOM. A JSON
-// object is also readable by Json.NET, as the agent deserialises lists of them.
+// Stand-in for Windows.Data.Json and Windows.Data.Xml.Dom, over .NET's own JSON and XML DOM.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
-using Newtonsoft.Json;
 using DomDocument = System.Xml.XmlDocument;
 using DomNodeList = System.Xml.XmlNodeList;
 using NodeArray = System.Text.Json.Nodes.JsonArray;
@@ -55,7 +53,6 @@ namespace Windows.Data.Json
         public override string ToString() => Stringify();
     }
 
-    [Newtonsoft.Json.JsonConverter(typeof(JsonObjectReader))]
     public sealed class JsonObject : JsonValue
     {
         internal JsonObject(NodeObject node) : base(node) { }
@@ -78,17 +75,6 @@ namespace Windows.Data.Json
 
         public IEnumerator<IJsonValue> GetEnumerator() => ((NodeArray)Node).Select(n => Of(n) ?? new JsonValue(null)).GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    /// <summary>Lets Json.NET read a JSON object into a JsonObject.</summary>
-    internal sealed class JsonObjectReader : JsonConverter
-    {
-        public override bool CanConvert(Type objectType) => objectType == typeof(JsonObject);
-
-        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
-            => JsonObject.Parse(Newtonsoft.Json.Linq.JToken.Load(reader).ToString(Formatting.None));
-
-        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => writer.WriteRawValue(((JsonObject)value).Stringify());
     }
 }
 

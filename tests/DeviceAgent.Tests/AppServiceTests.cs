@@ -49,13 +49,28 @@ namespace DeviceAgent.Tests
             Assert.Equal("success", answer["result"]);
             var stored = Device.StoredEvents().Single(e => e.eventName == "SCREEN_EVENT");
             Assert.Equal(("on", "App", "1700000000000", "m", "1.2"), (stored.eventData, stored.packageName, stored.timeStamp, stored.message, stored.appVersion));
+
+            // EventData and AppVersion may be left out
+            Assert.Equal("success", Answer("EventName=PLAIN_EVENT", "PackageName=App", "TimeStamp=1", "ProcessId=7", "SwBuildVersion=10.0", "EventType=info", "LogUrl=", "Message=m")["result"]);
+            Assert.Contains(Device.StoredEvents(), e => e.eventName == "PLAIN_EVENT");
         }
 
         [Fact]
-        public void ACrashEventOrAMessageWithNeitherKeyGetsNoAnswer()
+        public void TheMaskedWifiMacIsNoDeviceId()
+        {
+            // a device with no IMEI falls back to the Wi-Fi MAC, which the platform gives masked
+            var details = typeof(FenneTor.AppSettingsManager).Assembly.GetType("FenneTor.Dto.DeviceDetails2");
+            object device = System.Activator.CreateInstance(details);
+            string mac = ((string)details.GetMethod("GetWIFIMACId").Invoke(device, null)).Replace("-", "");
+            Assert.False((bool)details.GetMethod("IsVlaidUniqueID").Invoke(device, new object[] { mac }));
+            Assert.True((bool)details.GetMethod("IsVlaidUniqueID").Invoke(device, new object[] { "356938035643809" }));
+        }
+
+        [Fact]
+        public void ACrashEventGetsNoAnswerAndAMessageWithNeitherKeyAFailure()
         {
             Assert.Empty(Answer("EventName=crash_occurence_event", "EventData=x"));
-            Assert.Empty(Answer("Something=else"));
+            Assert.Equal("fail", Answer("Something=else")["result"]);
             Assert.DoesNotContain(Device.StoredEvents(), e => e.eventName.ToUpper() == "CRASH_OCCURENCE_EVENT");
         }
     }

@@ -32,6 +32,7 @@ namespace DeviceAgent.Tests
 
             // the next run reports app crashes from the log folder, then the one after sends the stored events
             Directory.CreateDirectory(Device.LogFolder);
+            File.WriteAllText(Path.Combine(Device.LogFolder, "WindowsPhone8Crash_Phone.ini"), "crash metadata"); // two parts: no app name
             File.WriteAllText(Path.Combine(Device.LogFolder, "WindowsPhone8MoAppCrash_Maps_20261213.ini"), "crash metadata");
             File.WriteAllText(Path.Combine(Device.LogFolder, "dump.cab"), "crash dump");
             Device.Run("DABackgroundTask");
@@ -93,6 +94,16 @@ namespace DeviceAgent.Tests
             Device.Run("PowerStateChangeStatus");
             Assert.Equal("Charging", Device.Setting("PowerStatus"));
             Assert.Equal(before + 1, AnalyticsServer.Events("BATTERY_LIFETIME_EVENT").Length);
+
+            // plugged in at full charge (Idle), then charging again: no time on battery in between
+            device.BatteryPercent = 100;
+            device.Save();
+            Device.Run("PowerStateChangeStatus");
+            Assert.Equal("Idle", Device.Setting("PowerStatus"));
+            device.BatteryPercent = 95;
+            device.Save();
+            Device.Run("PowerStateChangeStatus");
+            Assert.Equal(before + 1, AnalyticsServer.Events("BATTERY_LIFETIME_EVENT").Length);
             new DeviceState().Save();
         }
         [Fact]
@@ -126,11 +137,14 @@ namespace DeviceAgent.Tests
             var db = new SQLite.SQLiteConnection(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, "Job.db"));
             db.CreateTable<LiveTileTable>();
             db.InsertOrReplace(new LiveTileTable { LiveTileID = (int)FenneTor.Enum.LiveTileEnum.STORAGE, LiveTileChecked = true });
+            db.InsertOrReplace(new LiveTileTable { LiveTileID = (int)FenneTor.Enum.LiveTileEnum.APPCRASH, LiveTileChecked = true });
             Device.Set("NetworkUploadUpdateTime", "");
             Device.Set("OemNativeForCabAndIniCall", true);
             string oem = Device.Real(@"C:\Data\SharedData\OEM\Public\IXVEVO\DA");
             Directory.CreateDirectory(oem);
             File.WriteAllText(Path.Combine(oem, "driver.json"), "[{\"EventName\":\"DRIVER_EVENT\",\"EventData\":\"42\",\"Timestamp\":\"1\",\"PackageName\":\"Driver\",\"Message\":\"m\",\"AppVersion\":\"3\"}");
+            File.SetLastWriteTimeUtc(Path.Combine(oem, "driver.json"), DateTime.UtcNow.AddMinutes(-5));
+            File.WriteAllText(Path.Combine(oem, "a-newer.json"), "[{\"EventName\":\"NEWER_DRIVER_EVENT\",\"EventData\":\"7\",\"Timestamp\":\"2\",\"PackageName\":\"Driver\",\"Message\":\"m\",\"AppVersion\":\"3\"}]");
             int syncs = AnalyticsServer.Syncs();
 
             Device.Run("Background30MinsTask");
@@ -140,11 +154,13 @@ namespace DeviceAgent.Tests
             Assert.DoesNotContain("DRIVER_EVENT", names); // this run asked the native service for crash logs
             Assert.Equal(syncs + 1, AnalyticsServer.Syncs());
             Assert.Contains("Available Internal Storage: ", File.ReadAllText(Path.Combine(Device.Root, "shell.log")));
+            Assert.Contains("App Crash Count: ", File.ReadAllText(Path.Combine(Device.Root, "shell.log")));
 
             Device.Run("Background30MinsTask");
             names = Device.StoredEvents().Select(e => e.eventName).ToList();
             Assert.Equal("42", Device.StoredEvents().Single(e => e.eventName == "DRIVER_EVENT").eventData);
-            Assert.False(File.Exists(Path.Combine(oem, "driver.json")));
+            Assert.False(File.Exists(Path.Combine(oem, "driver.json"))); // read though a newer file came first
+            Assert.Contains(Device.StoredEvents(), e => e.eventName == "NEWER_DRIVER_EVENT");
             Assert.Single(names, "DEVICE_NETWORK_USAGE_EVENT"); // once in 24 hours
         }
 
@@ -176,6 +192,8 @@ namespace DeviceAgent.Tests
             Device.Run("Background24HrsTask");
             var ratings = new DatabaseController().GetBuildRatingList().GetAwaiter().GetResult();
             Assert.Equal(new[] { ("Camera", 3.8), ("Overall Build Experience", 4.2) }, ratings.Select(r => (r.featureName, r.avgBuildRating)).OrderBy(r => r));
+            Device.Set("RatingIndex", 5); // past the end, as after the list shrank
+            Assert.Equal(2, ((System.Collections.ICollection)FenneTor.BackgroundTaskController.GetBuildRatingsData().AsTask().Result).Count);
         }
     }
 }

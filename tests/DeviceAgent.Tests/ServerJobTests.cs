@@ -29,7 +29,7 @@ namespace DeviceAgent.Tests
 
             Device.Run("PushNotificationTask", new RawNotification("<wns>jobs</wns>"));
             Assert.All(Enumerable.Range(101, 8), id => Assert.NotNull(Result(id)));
-            Assert.All(new[] { 101, 102, 103, 107, 108 }, id => Assert.Equal(("COMPLETED", "SUCCESS"), ((string)Result(id)["status"], (string)Result(id)["response"]["status"])));
+            Assert.All(new[] { 101, 102, 103, 105, 107, 108 }, id => Assert.Equal(("COMPLETED", "SUCCESS"), ((string)Result(id)["status"], (string)Result(id)["response"]["status"])));
             Assert.Equal(false, Device.Setting("IS_SYNC_ALLOWED"));
             Assert.Equal(false, Device.Setting("Is_Create_LogFile"));
             Assert.Equal(File.ReadAllText(Path.Combine(StandInData, "files", "RateBuild.json")), File.ReadAllText(Path.Combine(ApplicationData.Current.LocalFolder.Path, "RateBuildJson.txt")));
@@ -51,6 +51,7 @@ namespace DeviceAgent.Tests
             Device.Run("PushNotificationTask", new RawNotification("<wns>jobs</wns>"));
             Assert.Equal(true, Device.Setting("IS_SYNC_ALLOWED"));
             Assert.Equal(true, Device.Setting("Is_Create_LogFile"));
+            Assert.True(new FenneTor.AppSettingsManager().GetLoggingStatus()); // as the app's page reads it
             Assert.Equal(true, Device.Setting("IS_DEVICE_REGISTERED"));
             Assert.NotEqual(authKey, Device.Setting("AUTH_ID"));
             Assert.Equal("SUCCESS", (string)Result(110)["response"]["status"]);
@@ -102,6 +103,16 @@ namespace DeviceAgent.Tests
             var uploads = AnalyticsServer.State()["uploads"].AsObject().Select(u => (string)u.Value).ToList();
             Assert.Contains(uploads, u => u.Contains("sent now"));
             Assert.Contains("backed up", uploads);
+
+            // with no server the log event stays and the upload ends; it goes when the server is back
+            string waiting = Path.Combine(Device.LogFolder, "LogFile_Backup_2.txt");
+            File.WriteAllText(waiting, "waited");
+            new DatabaseController().InsertEventsAsync(new() { new Events { eventName = "WIN_DA_DEBUG_REPORT_EVENT", eventData = "", logUrl = waiting, timeStamp = "2" } }).Wait();
+            Device.Set("DA_SERVER_URL", "http://127.0.0.1:1");
+            Assert.True(FenneTor.BackgroundTaskController.PokeLogEvents().AsTask().Wait(60000));
+            AnalyticsServer.Use();
+            FenneTor.BackgroundTaskController.PokeLogEvents().AsTask().Wait();
+            Assert.Contains("waited", AnalyticsServer.State()["uploads"].AsObject().Select(u => (string)u.Value));
         }
 
         [Fact]

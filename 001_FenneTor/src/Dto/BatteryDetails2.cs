@@ -118,9 +118,8 @@ namespace FenneTor.Dto
             BatteryConsumptionDto batteryConsumption = new BatteryConsumptionDto();
             batteryConsumption.chargeLevel = batteryDetails.GetRemainingChargePercent();
             batteryConsumption.status = batteryDetails.GetChargeStatus();
-            // TickCount in milliseconds becomes whole minutes: 185000 ms gives 3. TickCount is an
-            // int, so it wraps after about 24.9 days of uptime.
-            batteryConsumption.upTime = Environment.TickCount / 1000 / 60;
+            // TickCount64 in milliseconds becomes whole minutes: 185000 ms gives 3.
+            batteryConsumption.upTime = Environment.TickCount64 / 1000 / 60;
             BatteryConsumptionBaseDto batteryConsumptionBase = new BatteryConsumptionBaseDto();
             batteryConsumptionBase.batteryStatus = batteryConsumption;
             EventDataRequestClass eventData = new EventDataRequestClass();

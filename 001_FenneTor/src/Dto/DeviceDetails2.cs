@@ -335,7 +335,7 @@ namespace FenneTor.Dto
 				deviceInfo.simOperator = GetOperatorName();
 				deviceInfo.isRoaming = GetRoamingStatus();
 				deviceInfo.configuredAccounts = await GetConfiguredAccounts();
-				deviceInfo.upTime = Commons.convertToHHMMSS(Environment.TickCount);
+				deviceInfo.upTime = Commons.convertToHHMMSS(Environment.TickCount64);
 				deviceInfo.manufacturer = GetDeviceManufacturerName();
 				deviceInfo.eliteX3SerialNumber = await GetEliteX3SerialNumberFromOEMDirectory();
 				return true;
@@ -744,10 +744,9 @@ namespace FenneTor.Dto
 			return Task.Run<EventDataRequestClass>(() =>
 			{
 	            EventDataRequestClass deviceBootUpTimeEvent = new EventDataRequestClass();
-	            int bootTime = 0;
-				// Environment.TickCount is milliseconds since start-up and wraps to negative after
-				// about 24.9 days.
-				bootTime = Environment.TickCount;
+	            long bootTime = 0;
+				// Environment.TickCount64 is milliseconds since start-up.
+				bootTime = Environment.TickCount64;
 				deviceBootUpTimeEvent.eventData = Convert.ToString(bootTime);
 				deviceBootUpTimeEvent.eventName = AppConstants.BOOT_TIME_EVENT;
 				deviceBootUpTimeEvent.swBuildVersion = GetDeviceFirmVersion();
@@ -996,15 +995,15 @@ namespace FenneTor.Dto
 		public bool IsVlaidUniqueID(string id)
 		{
 			// Sentinel values and "00" are treated as empty; otherwise the ID is valid only if it
-			// has at least one character other than '0', so "000000" is rejected and "0001" is
-			// accepted.
+			// has at least one character other than '0' or the mask 'X', so "000000" and the
+			// masked MAC "XXXXXXXXXXXX" are rejected and "0001" is accepted.
 			id = (id == AppConstants.SIM_UNAVAILABLE || id == AppConstants.WIFI_UNAVAILABLE || id == "00") ? string.Empty : id;
 			if (string.IsNullOrEmpty(id)) return false;
 
 			bool isValidUniqueID = false;
 			for (int i = 0; i < id.Length; i++)
 			{
-				if (id[i] == '0')
+				if (id[i] == '0' || id[i] == 'X')
 				{
 					isValidUniqueID = false;
 				}
@@ -1044,7 +1043,8 @@ namespace FenneTor.Dto
 
 
 				// GetWIFIMACId only ever returns an empty string or the masked
-				// "XX-XX-XX-XX-XX-XX", so the processed value here is "XXXXXXXXXXXX".
+				// "XX-XX-XX-XX-XX-XX", so the processed value here is "XXXXXXXXXXXX", which is
+				// not unique and fails the check.
 				string computerMacId = deviceDetails.GetWIFIMACId();
 				if (!string.IsNullOrEmpty(computerMacId))
 				{

@@ -40,8 +40,8 @@ namespace FenneTor.Etw
             if (!string.IsNullOrEmpty(choice))
             {
                 // The choice digits are tested independently with Contains, so "123" starts all
-                // three sessions. A "4" or "0" in the same string clears the fields again after
-                // they are started, so those sessions are never stopped through stopTracing.
+                // three sessions. A "4" or "0" in the same string stops the running sessions and
+                // clears the fields.
                 if (choice.Contains("1"))
                 {
                     sPowerManagementEWTLogs = new PowerManagementEWTLogs();
@@ -59,6 +59,9 @@ namespace FenneTor.Etw
                 }
                 if (choice.Contains("4"))
                 {
+                    sPowerManagementEWTLogs?.StopETWtracing();
+                    sAppPerformanceETWLogs?.StopETWtracing();
+                    sCellulerETWLogs?.StopETWtracing();
                     sPowerManagementEWTLogs = null;
                     sAppPerformanceETWLogs = null;
                     sCellulerETWLogs = null;
@@ -66,6 +69,9 @@ namespace FenneTor.Etw
                 if (choice.Contains("0"))
                 {
                     flag = 1;
+                    sPowerManagementEWTLogs?.StopETWtracing();
+                    sAppPerformanceETWLogs?.StopETWtracing();
+                    sCellulerETWLogs?.StopETWtracing();
                     sPowerManagementEWTLogs = null;
                     sAppPerformanceETWLogs = null;
                     sCellulerETWLogs = null;
@@ -203,8 +209,8 @@ namespace FenneTor.Etw
                         double _freespace = await GetFreeSpace();
                       
                         // The event is sent only when the free mebibytes exceed the UI minimum.
-                        // Otherwise the user is asked to free space and the folder is still
-                        // deleted.
+                        // Otherwise the user is asked to free space, and the folder is kept for a
+                        // later report.
                         if (_freespace > UiConstants.UI_FREE_MINIMUM_SPACE_REQUIRED)
                         {
                             
@@ -220,11 +226,10 @@ namespace FenneTor.Etw
                         else
                         {
                             Commons.FreeSomeSpace();
+                            return false;
                         }
 
-                        // The trace folder is deleted on every path that reaches this line,
-                        // including the low-space branch, so the logs are gone whether or not they
-                        // were sent.
+                        // The trace folder is deleted once its zip has been made.
                         await trace_log_folder.DeleteAsync();
                         flag = true;
                         trace_log_folder = null;
@@ -270,12 +275,13 @@ namespace FenneTor.Etw
                             break;
                     }
                     // For an enum value not in the switch, _crashEvent stays null and this call
-                    // throws, which the empty catch swallows, returning false. When a send fails
-                    // after a matched case, result is already true.
+                    // throws; the catch logs it and returns false.
                     await _crashEvent.SendEvent();
                 }
                 catch (Exception ex)
                 {
+                    result = false;
+                    Logger.Logs.WriteLine(Logger.PriorityEnum.Low.GetHashCode(), "Exception in SendEventDataRequest" + ex);
                 }
                 return result;
             }).AsAsyncOperation<bool>();

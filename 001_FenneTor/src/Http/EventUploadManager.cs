@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -27,11 +28,13 @@ namespace FenneTor.Http
     sealed class EventUploadManager : HttpHandler
     {
         /// <summary>
-        /// Shared by every instance, this flag lets only one upload pass run at a time. It is set
-        /// before the first await and cleared after the last one, so a second call made while a
-        /// pass is running only logs and returns.
+        /// Shared by every instance, this flag lets only one upload pass run at a time. It is
+        /// checked and set under uploadLock before the first await and cleared when the pass ends,
+        /// even by an exception, so a second call made while a pass is running only logs and
+        /// returns.
         /// </summary>
         private static bool isUploadOngoing = false;
+        private static readonly object uploadLock = new object();
         /// <summary>
         /// EVENT data type
         /// </summary>
@@ -72,14 +75,19 @@ namespace FenneTor.Http
                 // When sync is disabled, nothing is uploaded and the network is not checked.
                 if (_settingManager.GetSyncStatus())
                 {
-                if (!isUploadOngoing && Util.Commons.IsNetworkPresent())
+                if (Util.Commons.IsNetworkPresent() && StartUpload())
                     {
-                        isUploadOngoing = true;
-                        // Plain events are uploaded before log events. Each call is awaited, so
-                        // the two passes never overlap.
-                        await poke(EventUploadManager.EVENTS);
-                        await poke(EventUploadManager.LOG_EVENTS);
-                        isUploadOngoing = false;
+                        try
+                        {
+                            // Plain events are uploaded before log events. Each call is awaited,
+                            // so the two passes never overlap.
+                            await poke(EventUploadManager.EVENTS);
+                            await poke(EventUploadManager.LOG_EVENTS);
+                        }
+                        finally
+                        {
+                            isUploadOngoing = false;
+                        }
                     }
                     else
                     {
@@ -109,13 +117,18 @@ namespace FenneTor.Http
                     int eventType = Convert.ToInt16(type);
                     if (_settingManager.GetSyncStatus())
                     {
-                        if (!isUploadOngoing && Util.Commons.IsNetworkPresent())
+                        if (Util.Commons.IsNetworkPresent() && StartUpload())
                         {
-                            isUploadOngoing = true;
-                            // Only the one requested data type is uploaded here. The other types
-                            // stay in the store until a later call.
-                            await poke(eventType);
-                            isUploadOngoing = false;
+                            try
+                            {
+                                // Only the one requested data type is uploaded here. The other
+                                // types stay in the store until a later call.
+                                await poke(eventType);
+                            }
+                            finally
+                            {
+                                isUploadOngoing = false;
+                            }
                         }
                         else
                         {
@@ -136,6 +149,20 @@ namespace FenneTor.Http
 
 
 
+
+        /// <summary>
+        /// Sets the flag unless a pass is running; true when this call may start one.
+        /// </summary>
+        private static bool StartUpload()
+        {
+            lock (uploadLock)
+            {
+                if (isUploadOngoing)
+                    return false;
+                isUploadOngoing = true;
+                return true;
+            }
+        }
 
         /// <summary>
         /// This method reads the events of the given data type from the database and uploads them.
@@ -166,16 +193,17 @@ namespace FenneTor.Http
                     {
 
                         // Reads at most 5 log events at a time. After each chunk is uploaded, the
-                        // method calls itself again, and the loop ends only when the store returns
-                        // an empty list.
+                        // method calls itself again, and the loop ends when the store returns an
+                        // empty list or the chunk's first event stays in it.
                         list = await dbController.GetLogEvents(5);
                         if (list.Count > 0)
                         {
                             await UploadLogEvents(list);
-                            // The recursion depends on the events just read being removed from the
-                            // store by UploadEvents or DeleteEventAsync. Events that stay in the
-                            // store are read again on the next call.
-                            await this.poke(EventUploadManager.LOG_EVENTS);
+                            // The recursion goes on only when the first event just read was
+                            // removed from the store by UploadEvents or DeleteEventAsync. Events
+                            // that stay in the store end the loop until a later call.
+                            if ((await dbController.GetLogEvents(1)).FirstOrDefault()?.id != list[0].id)
+                                await this.poke(EventUploadManager.LOG_EVENTS);
                         }
 
                         break;
@@ -189,7 +217,8 @@ namespace FenneTor.Http
                         if (list.Count > 0)
                         {
                             await UploadEvents(list);
-                            await this.poke(EventUploadManager.THIRD_PARTY_EVENTS);
+                            if ((await dbController.GetEventsWithAppVersionAsync(1)).FirstOrDefault()?.id != list[0].id)
+                                await this.poke(EventUploadManager.THIRD_PARTY_EVENTS);
                         }
 
                         break;
@@ -315,8 +344,8 @@ namespace FenneTor.Http
                 string fileName = file.Name;
                 //S3 does not allow space, replace with " _ "
                 fileName = fileName.Replace(" ", "_");
-                Stream fileStream = await file.OpenStreamForReadAsync();
-                StreamContent fileContent = new StreamContent(fileStream);
+                using Stream fileStream = await file.OpenStreamForReadAsync();
+                using StreamContent fileContent = new StreamContent(fileStream);
 
                 FileUploaderUtility fileUploaderUtility = new FileUploaderUtility(file);
                 // The digest and length computed here are signed by the server and must describe
@@ -366,7 +395,7 @@ namespace FenneTor.Http
 
 
                 //Generate Header
-                IDictionary<String, String> header = GetHeaderAWSAuth(Convert.ToString(fileContent), contentHash, awsAuthRes);
+                IDictionary<String, String> header = GetHeaderAWSAuth(Convert.ToString(contentLength), contentHash, awsAuthRes);
 
                 //API to upload file
                 var log_url = "https://" + localSettings.Values[AppConstants.LOG_URL_KEY] + "/" + fileName;

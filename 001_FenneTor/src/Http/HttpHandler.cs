@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -50,8 +51,8 @@ namespace FenneTor.Http
                     var values = ApplicationData.Current.LocalSettings;
 
                     httpClient = new HttpClient();
-                    Stream fileStream = await file.OpenStreamForReadAsync();
-                    StreamContent content = new StreamContent(fileStream);
+                    using Stream fileStream = await file.OpenStreamForReadAsync();
+                    using StreamContent content = new StreamContent(fileStream);
 
                     var authKeyValue = values.Values[AppConstants.AUTH_KEY];
 
@@ -77,7 +78,8 @@ namespace FenneTor.Http
                         var key = AppConstants.AUTH_KEY;
                         object value = await this.GetAuthKeyToken();
                         valuesProps[key] = value;
-                        await this.DoPutLogs(address, file, retry, headers);
+                        // The retry's answer is the one returned.
+                        response = await this.DoPutLogs(address, file, retry, headers);
                     }
                     return response;
                 }
@@ -595,7 +597,8 @@ namespace FenneTor.Http
                    JsonFlattener.ObjectToJson(JsonObject.Parse(Encoding.UTF8.GetString(contentArray, 0, contentArray.Length)), jsonObject);
 
                    // This will be the JSON data content element.
-                   var jobsData = JsonConvert.DeserializeObject<List<JsonObject>>(jsonObject["data"].GetArray().ToString());
+                   // Each job is read with the platform's own JSON objects, which Json.NET cannot build.
+                   var jobsData = jsonObject["data"].GetArray().Select(job => job.GetObject()).ToList();
                    foreach (JsonObject jsonObj in jobsData)
                    {
                        Job jb = new Job();

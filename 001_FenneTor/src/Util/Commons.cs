@@ -846,8 +846,8 @@ namespace FenneTor.Util
                     {
                         ApplicationData.Current.LocalSettings.Values[AppConstants.RATING_INDEX_KEY] = ratingIndex;
                     }
-                    //If already shown last index then go from start.
-                    if (ratingIndex != (lstBuildRating.Count - 1))
+                    //If already shown last index (or one past the list, which has shrunk) then go from start.
+                    if (ratingIndex < (lstBuildRating.Count - 1))
                     {
                         ++ratingIndex;
                     }

@@ -39,6 +39,9 @@ namespace FenneTor.Util
                     {
 
                         IReadOnlyList<StorageFile> fileList = await directory.GetFilesAsync();
+                        // The date of the files processed before this pass, whatever order the
+                        // files of this pass come in.
+                        long lastProcessedDate = Convert.ToInt64(_localSettings.Values[AppConstants.DRIVER_FILE_MODIFIED_DATE]);
 
                         foreach (var item in fileList)
                         {
@@ -49,7 +52,7 @@ namespace FenneTor.Util
                                 long convertedFileDate = Commons.ConvertDateTimeOffsetToEpoch(fileModifiedDate);
 
                                 // Only files modified after the last processed date are read
-                                if (convertedFileDate > Convert.ToInt64(_localSettings.Values[AppConstants.DRIVER_FILE_MODIFIED_DATE]))
+                                if (convertedFileDate > lastProcessedDate)
                                 {
                                     string isString = await FileIO.ReadTextAsync(item);
 
@@ -70,9 +73,10 @@ namespace FenneTor.Util
                                             await genDataEvent.RecordEvent();
                                         }
 
-                                        // The date is saved before the delete. If the delete
-                                        // fails, the file stays but is skipped on later runs.
-                                        _localSettings.Values[AppConstants.DRIVER_FILE_MODIFIED_DATE] = convertedFileDate;
+                                        // The newest date processed is saved before the delete. If
+                                        // the delete fails, the file stays but is skipped on later
+                                        // runs.
+                                        _localSettings.Values[AppConstants.DRIVER_FILE_MODIFIED_DATE] = Math.Max(convertedFileDate, Convert.ToInt64(_localSettings.Values[AppConstants.DRIVER_FILE_MODIFIED_DATE]));
                                         await item.DeleteAsync();
                                     }
                                     catch(Exception ex)

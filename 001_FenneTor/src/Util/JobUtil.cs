@@ -167,6 +167,7 @@ namespace FenneTor.Util
                         HostInformation hostInformation = new HostInformation();
                         hostInformation.ipAddress = GetIpAddress();
                         job.response.data = hostInformation;
+                        job.response.status = AppConstants.SUCCESS;
                         job.status = AppConstants.COMPLETED;
                         _ = await PutJobAsync();
                         break;
@@ -187,9 +188,8 @@ namespace FenneTor.Util
                         }
                         devicePortalStatus.ipAddress = GetIpAddress();
                         job.response.data = devicePortalStatus;
-                        // This case sets job.response.status to the completed constant and leaves
-                        // job.status as it was.
-                        job.response.status = AppConstants.COMPLETED;
+                        job.response.status = AppConstants.SUCCESS;
+                        job.status = AppConstants.COMPLETED;
                         _ = await PutJobAsync();
                         break;
                     case "enable-logging":

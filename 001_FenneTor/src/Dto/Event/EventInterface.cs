@@ -26,8 +26,8 @@ namespace FenneTor.Dto.Event
         }
 
         /// <summary>
-        /// Uploads the event when syncing is enabled; when syncing is disabled or any step throws,
-        /// the event is stored locally instead.
+        /// Uploads the event when syncing is enabled; when syncing is disabled, the upload is
+        /// refused or any step throws, the event is stored locally instead.
         /// </summary>
         public async Task SendEvent()
         {
@@ -68,6 +68,11 @@ namespace FenneTor.Dto.Event
                         {
                             // Runs only after a successful upload.
                             Commons.SetApplicationCrashCount(sent, request);
+                        }
+                        else
+                        {
+                            // An upload the server refused is kept locally, as a failed one is.
+                            await RecordEvent();
                         }
                     }
                 }

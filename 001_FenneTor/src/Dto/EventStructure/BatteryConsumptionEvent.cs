@@ -23,9 +23,9 @@ namespace FenneTor.Dto.EventStructure
                 BatteryConsumptionDto status = new BatteryConsumptionDto();
                 status.chargeLevel = batteryDetails.GetRemainingChargePercent();
                 status.status = batteryDetails.GetChargeStatus();
-                // Environment.TickCount is in milliseconds since startup, so 5,400,000 ms becomes
+                // Environment.TickCount64 is in milliseconds since startup, so 5,400,000 ms becomes
                 // 90 minutes; integer division drops partial minutes.
-                status.upTime = Environment.TickCount / 1000 / 60;
+                status.upTime = Environment.TickCount64 / 1000 / 60;
                 BatteryConsumptionBaseDto baseDto = new BatteryConsumptionBaseDto();
                 // If the charge level could not be read, batteryStatus stays unset and the event
                 // is suppressed by clearing condition.

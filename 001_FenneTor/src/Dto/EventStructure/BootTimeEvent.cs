@@ -16,9 +16,8 @@ namespace FenneTor.Dto.EventStructure
 
         public override string eventData
         {
-            // Milliseconds since startup as a 32-bit int; it wraps to negative after about 24.9
-            // days of uptime.
-            get { return Convert.ToString(Environment.TickCount); }
+            // Milliseconds since startup.
+            get { return Convert.ToString(Environment.TickCount64); }
         }
 
         public override string eventName
