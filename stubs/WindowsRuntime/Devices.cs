@@ -88,6 +88,11 @@ namespace Windows.Devices.Geolocation
     }
 }
 
+namespace Windows.Devices.Bluetooth
+{
+    public enum BluetoothError { Success, RadioNotAvailable }
+}
+
 namespace Windows.Devices.Bluetooth.Advertisement
 {
     public enum BluetoothLEScanningMode { Passive, Active }
@@ -98,22 +103,36 @@ namespace Windows.Devices.Bluetooth.Advertisement
 
     public sealed class BluetoothLEAdvertisementWatcherStoppedEventArgs
     {
+        internal BluetoothLEAdvertisementWatcherStoppedEventArgs(Bluetooth.BluetoothError error) { Error = error; }
+
+        public Bluetooth.BluetoothError Error { get; }
     }
 
-    /// <summary>Starts only while the stand-in device's Bluetooth is on; no advertisement arrives.</summary>
+    /// <summary>
+    /// Starts only while the stand-in device's Bluetooth is on; with it off, it stops at once with
+    /// RadioNotAvailable, as the platform's does. No advertisement arrives.
+    /// </summary>
     public sealed class BluetoothLEAdvertisementWatcher
     {
+        private bool started;
+
         public BluetoothLEScanningMode ScanningMode { get; set; }
         public event TypedEventHandler<BluetoothLEAdvertisementWatcher, BluetoothLEAdvertisementReceivedEventArgs> Received;
         public event TypedEventHandler<BluetoothLEAdvertisementWatcher, BluetoothLEAdvertisementWatcherStoppedEventArgs> Stopped;
 
         public void Start()
         {
-            if (!DeviceState.Load().BluetoothOn)
-                throw new InvalidOperationException("the Bluetooth radio is off");
+            started = DeviceState.Load().BluetoothOn;
+            if (!started)
+                Stopped?.Invoke(this, new BluetoothLEAdvertisementWatcherStoppedEventArgs(Bluetooth.BluetoothError.RadioNotAvailable));
         }
 
-        public void Stop() => Stopped?.Invoke(this, new BluetoothLEAdvertisementWatcherStoppedEventArgs());
+        public void Stop()
+        {
+            if (started)
+                Stopped?.Invoke(this, new BluetoothLEAdvertisementWatcherStoppedEventArgs(Bluetooth.BluetoothError.Success));
+            started = false;
+        }
     }
 }
 

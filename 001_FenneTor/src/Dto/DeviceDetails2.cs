@@ -641,12 +641,19 @@ namespace FenneTor.Dto
 				{
 					var watcher = new BluetoothLEAdvertisementWatcher();
 					watcher.ScanningMode = BluetoothLEScanningMode.Active;
-					// Bluetooth is judged only by whether the watcher can start; the scan is
-					// stopped at once, and a thrown exception is read as the radio being off.
+					// Bluetooth is judged by how the watcher stops: with the radio off it does not
+					// start and stops with RadioNotAvailable; else the scan is stopped at once. A
+					// thrown exception is read as the radio being off too.
+					var stopError = new TaskCompletionSource<Windows.Devices.Bluetooth.BluetoothError>();
 					watcher.Received += OnAdvertisementReceived;
 					watcher.Stopped += OnAdvertisementWatcherStopped;
+					watcher.Stopped += (sender, args) => stopError.TrySetResult(args.Error);
 					watcher.Start();
 					watcher.Stop();
+					if (await stopError.Task == Windows.Devices.Bluetooth.BluetoothError.RadioNotAvailable)
+					{
+						return "OFF";
+					}
 				}
 				catch (Exception)
 				{
