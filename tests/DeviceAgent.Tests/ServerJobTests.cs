@@ -81,6 +81,11 @@ namespace DeviceAgent.Tests
             Assert.False(DeviceHost.Program.BugReport("0", "Attach no logs", "no logs", "d").Result.Reported);
             Assert.True(string.IsNullOrEmpty((string)AnalyticsServer.Events("BUG_REPORT_EVENT").Last()["logFile"]));
             Assert.Equal(bugs + 1, Convert.ToInt32(Device.Setting("bug_report")));
+
+            // a choice with a "4" stops the sessions it started before it drops them
+            int traces = Directory.GetFiles(ApplicationData.Current.LocalFolder.Path, "PowerManagement_*.etl").Length;
+            DeviceHost.Program.BugReport("14", "Attach no logs", "dropped", "d").Wait();
+            Assert.Equal(traces + 1, Directory.GetFiles(ApplicationData.Current.LocalFolder.Path, "PowerManagement_*.etl").Length);
         }
 
         [Fact]
