@@ -558,21 +558,15 @@ namespace Logger
 
                                     task.Completed = new Windows.Foundation.AsyncOperationCompletedHandler<StorageFile>((async, asyncStatus) =>
                                     {
-                                        try
-                                        {
-                                            _storageBackUpFile = task.GetResults();
-                                        }
-                                        finally
-                                        {
-                                            manualResetEvent.Set();
-                                        }
+                                        manualResetEvent.Set();
                                     });
 
                                     manualResetEvent.Wait();
                                     manualResetEvent.Reset();
 
                                     // A failed copy throws here, before the log is deleted.
-                                    _filePath = task.GetResults().Path;
+                                    _storageBackUpFile = task.GetResults();
+                                    _filePath = _storageBackUpFile.Path;
 
                                     var deleteTask = _storageFile.DeleteAsync();
                                     deleteTask.Completed = new Windows.Foundation.AsyncActionCompletedHandler((asyncStatus, async) =>
