@@ -52,8 +52,7 @@ namespace MiniJson {
                 }
 
                 // If parsing fails, nothing is printed.
-                bool b = int.TryParse(t, out N);
-                if (b) {
+                if (int.TryParse(t, out N)) {
                     Console.WriteLine("\r\nNumber of Records= {0}\r\n", N);
                 }
                 return;
