@@ -31,7 +31,7 @@ namespace Brarovo.Front.Api.MotionView.MotionView
 			ordersChanged = PluginContext.Notifications.OrderChanged.Subscribe(OnOrderChanged);
             if (MotionViewPluginConfiguration.Instance.PluginMode == MotionViewPluginMode.Server)
             {
-                Task.Factory.StartNew(ordersExchangeServerService.StartListeningNew);
+                Task.Factory.StartNew(ordersExchangeServerService.StartListening);
             }
         }
 

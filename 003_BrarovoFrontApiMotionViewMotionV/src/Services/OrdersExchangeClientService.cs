@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using System.Runtime.Remoting.Messaging;
 using Newtonsoft.Json;
 using Brarovo.Front.Api.Data.Orders;
 using Brarovo.Front.Api.MotionView.MotionView.Data;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.Remoting.Messaging;
 using Newtonsoft.Json;
 using Brarovo.Front.Api.Data.Orders;
 using Brarovo.Front.Api.MotionView.MotionView.Configuration;
@@ -17,7 +16,7 @@ namespace Brarovo.Front.Api.MotionView.MotionView.Services
         readonly IList<Socket> clients = new List<Socket>();
         Socket server;
 
-        /// <summary>Closes the listening socket, which ends StartListeningNew.</summary>
+        /// <summary>Closes the listening socket, which ends StartListening.</summary>
         public void Stop() => server?.Close();
 
         public void SendUpdate(IOrder order)
@@ -43,7 +42,6 @@ namespace Brarovo.Front.Api.MotionView.MotionView.Services
                 catch
                 {
                     disconnectedClients.Add(client);
-                    continue;
                 }
             }
 
@@ -67,7 +65,7 @@ namespace Brarovo.Front.Api.MotionView.MotionView.Services
             catch (SocketException) { return false; }
         }
 
-        public void StartListeningNew()
+        public void StartListening()
         {
             var hostAddresses = Dns.GetHostEntry(Dns.GetHostName()).AddressList;
             var serverIpEndPoint = new IPEndPoint(
