@@ -22,7 +22,7 @@ namespace Brarovo.Front.Api.DeliveryNotificationPlugin
 
         private readonly IServiceProvider _serviceProvider;
 
-        private readonly IValidator _validate;
+        private readonly IValidator _validator;
 
         // Set when this plug-in started its own Application, not while it uses the host's.
         private static bool _ownDispatcher;
@@ -42,7 +42,7 @@ namespace Brarovo.Front.Api.DeliveryNotificationPlugin
                 // added to _subscriptions so Dispose releases it.
                 var di = new DIContainer();
                 _serviceProvider = di.Services;
-                _validate = _serviceProvider.GetRequiredService<IValidator>();
+                _validator = _serviceProvider.GetRequiredService<IValidator>();
                 _subscriptions.Add(di);
 
                 if (!LicenseValidator.IsLicenseValid())
@@ -50,7 +50,7 @@ namespace Brarovo.Front.Api.DeliveryNotificationPlugin
                     throw new PluginSettingsException(Language.DeveloperLicenseIsNotSupported);
                 }
 
-                if (!_validate.IsValidConfig(out string error))
+                if (!_validator.IsValidConfig(out string error))
                 {
                     throw new PluginSettingsException(error);
                 }

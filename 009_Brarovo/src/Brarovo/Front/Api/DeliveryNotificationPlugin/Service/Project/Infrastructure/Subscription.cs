@@ -23,10 +23,10 @@ namespace Brarovo.Front.Api.DeliveryNotificationPlugin.Service.Project.Infrastru
     private IOrderNotification _orderNotification;
 
     public Subscription(IPluginContextWrapper pluginContext,
-                        IDeliveryService deliveryValidate,
+                        IDeliveryService deliveryService,
                         IOrderNotification orderNotification)
     {
-      _deliveryService = deliveryValidate;
+      _deliveryService = deliveryService;
       _orderNotification = orderNotification;
 
       _subscriptions = new CompositeDisposable();
