@@ -43,7 +43,7 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.ScaleFactories
 
         public void Update(DeviceSettings settings)
         {
-            _pluginContext.Log.StartMethod($"settings is", settings);
+            _pluginContext.Log.StartMethod("settings is", settings);
             // Replaces the whole reference. If a setting is missing from the new object, the
             // matching property returns null.
             DeviceSettings = settings;

@@ -41,21 +41,21 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
                     if (_weight != 0)
                     {
                         PluginLog.FinishMethod(_log, "Measure Weight: ", _weight);
-                        return new ScaleWeightResult((_weight));
+                        return new ScaleWeightResult(_weight);
                     }
                 }
 
                 PluginLog.FinishMethod(_log, "No answer");
-                PluginContext.Operations.AddWarningMessage(Language.ErrorText, ("MAS"));
+                PluginContext.Operations.AddWarningMessage(Language.ErrorText, "MAS");
                 // Still returns the stored value, which may be zero or null.
-                return new ScaleWeightResult((_weight));
+                return new ScaleWeightResult(_weight);
             }
             catch (Exception ex)
             {
                 PluginLog.DebugError(_log, ex);
                 // Any failure gives a null weight, including when no port has been created yet.
                 decimal? a = null;
-                return new ScaleWeightResult((a));
+                return new ScaleWeightResult(a);
             }
         }
     }

@@ -33,7 +33,7 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
         /// </summary>
         public bool InitModem(string port)
         {
-            PluginLog.StartMethod(_log, $"port is", port);
+            PluginLog.StartMethod(_log, "port is", port);
 
             try
             {

@@ -20,7 +20,7 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
                 Settings = _scaleSettings.DeviceSettings
             };
 
-            PluginLog.FinishMethod(_log, $"deviceInfo is", deviceInfo);
+            PluginLog.FinishMethod(_log, "deviceInfo is", deviceInfo);
             return deviceInfo;
         }
     }
