@@ -19,7 +19,7 @@ namespace Brarovo.Front.Api.KaspiSmartPosPaymentPlugin {
 
     [PluginLicenseModuleId(21016318)]
     public class KaspiSmartPosPaymentPlugin : IFrontPlugin, IDisposable {
-        static KaspiSmartPosPaymentProcessor paymentProcessor1;
+        static KaspiSmartPosPaymentProcessor paymentProcessor;
 
         // Контейнер для хранения всех подписок плагина
         private readonly Stack<IDisposable> subscriptions;
@@ -42,9 +42,9 @@ namespace Brarovo.Front.Api.KaspiSmartPosPaymentPlugin {
 
                 subscriptions = new Stack<IDisposable>();
 
-                paymentProcessor1 = new KaspiSmartPosPaymentProcessor();
+                paymentProcessor = new KaspiSmartPosPaymentProcessor();
                 // Регистрация паймент-процессора
-                subscriptions.Push(PluginContext.Operations.RegisterPaymentSystem(paymentProcessor1));
+                subscriptions.Push(PluginContext.Operations.RegisterPaymentSystem(paymentProcessor));
 
                 subscriptions.Push(
                     PluginContext.Operations.AddButtonToPluginsMenu("KaspiSmartPos: задать адрес терминала",
