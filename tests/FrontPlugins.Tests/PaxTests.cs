@@ -23,8 +23,8 @@ namespace FrontPlugins.Tests
         private static InMemoryHost Connect(int port, string tid, string pairCode)
         {
             // as the plug-in's constructor does: the terminal's own certificate is accepted
-            System.Net.ServicePointManager.ServerCertificateValidationCallback = (a, b, c, d) => d == System.Net.Security.SslPolicyErrors.None
-                || string.Equals((a as System.Net.HttpWebRequest)?.RequestUri.Authority, (string)Settings["server"], System.StringComparison.OrdinalIgnoreCase);
+            System.Net.ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == System.Net.Security.SslPolicyErrors.None
+                || string.Equals((sender as System.Net.HttpWebRequest)?.RequestUri.Authority, (string)Settings["server"], System.StringComparison.OrdinalIgnoreCase);
             var host = new InMemoryHost(new HostSettings(), new StringWriter(), new StringWriter(), new StringReader($"127.0.0.1:{port}\n{tid}\n{pairCode}\n"));
             PaxPlugin.Connect(host);
             return host;

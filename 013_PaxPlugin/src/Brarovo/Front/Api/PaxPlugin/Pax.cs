@@ -57,7 +57,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 		public static Report Report(string report)
 		{
 			string url = $"https://{Properties.Settings.Default.server}/POSitiveWebLink/1.0.0/rest/reports";
-			var query = $"tid={Properties.Settings.Default.terminal}&reportType={report}&disablePrinting={"false"}";
+			var query = $"tid={Properties.Settings.Default.terminal}&reportType={report}&disablePrinting=false";
 			var result = Get(url, query);
 			if(string.IsNullOrEmpty(result)) return null;
 			return JsonConvert.DeserializeObject<Report>(result);

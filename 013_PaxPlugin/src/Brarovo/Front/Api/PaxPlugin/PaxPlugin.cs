@@ -35,8 +35,8 @@ namespace Brarovo.Front.Api.PaxPlugin
 		public PaxPlugin()
 		{
 			InitializeUiDispatcher();
-			System.Net.ServicePointManager.ServerCertificateValidationCallback = (a, b, c, d) => d == System.Net.Security.SslPolicyErrors.None
-				|| string.Equals((a as System.Net.HttpWebRequest)?.RequestUri.Authority, Properties.Settings.Default.server, StringComparison.OrdinalIgnoreCase);
+			System.Net.ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == System.Net.Security.SslPolicyErrors.None
+				|| string.Equals((sender as System.Net.HttpWebRequest)?.RequestUri.Authority, Properties.Settings.Default.server, StringComparison.OrdinalIgnoreCase);
 			subscriptions = new Stack<IDisposable>();
 			//регистрируем платежную систему при инициализации плагина
 			paymentSystem = new PaxPaymentProcessor();
@@ -84,7 +84,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 							ctx.Item1.Print(new ReceiptSlip() { Doc = doc });
 						}
 					}
-					Storage.RemoveAllata();
+					Storage.RemoveAllData();
 					Storage.Save();
 				}));
 

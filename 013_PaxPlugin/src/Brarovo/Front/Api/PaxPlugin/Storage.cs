@@ -43,7 +43,7 @@ namespace Brarovo.Front.Api.PaxPlugin
 
 		internal static TransctionState GetData(Guid OrderId, Guid transaction) => data.LastOrDefault(a => a.orderId == OrderId && a.transaction == transaction);
 
-		internal static void RemoveAllata() => data = new List<TransctionState>();
+		internal static void RemoveAllData() => data = new List<TransctionState>();
 	}
 
 
