@@ -59,11 +59,11 @@ namespace Brarovo.Front.Api.PaymentAutoPostingPlugin
         {
             bool isShowMessage = false;
             bool isSuccess = false;
-            int currentRetrie = 0;
+            int currentRetry = 0;
 
             // Every try starts over with the same entity snapshot, so once its revision is stale
             // the first check below ends the loop.
-            while (!isSuccess && currentRetrie <= DefaultRetryCount)
+            while (!isSuccess && currentRetry <= DefaultRetryCount)
             {
                 try
                 {
@@ -141,7 +141,7 @@ namespace Brarovo.Front.Api.PaymentAutoPostingPlugin
                         PluginContext.Operations.AddWarningMessage(Resource.ResourceManager.GetString("OrderIsAlreadyInUse", CultureInfo.CurrentCulture), Resource.PaymentAutoPostingPlugin, TimeSpan.FromSeconds(15));
                         isShowMessage = true;
                     }
-                    currentRetrie++;
+                    currentRetry++;
                     // The sleep blocks the thread that delivered the notification, so a busy order
                     // can hold it for up to about 12 seconds.
                     Thread.Sleep(3000);
@@ -150,14 +150,14 @@ namespace Brarovo.Front.Api.PaymentAutoPostingPlugin
                 {
                     PluginContext.Log.Error(
                         $"PostingPaymentToDelivery order :: {entity.Id} :: Exception: {ex.Message}. StackTrace: {ex.StackTrace}");
-                    currentRetrie++;
+                    currentRetry++;
                     Thread.Sleep(3000);
                 }
                 catch (EntityUsingException ex)
                 {
                     PluginContext.Log.Error(
                         $"PostingPaymentToDelivery order :: {entity.Id} :: Exception: {ex.Message}. StackTrace: {ex.StackTrace}");
-                    currentRetrie++;
+                    currentRetry++;
                     Thread.Sleep(3000);
                 }
                 catch (Exception ex)
@@ -165,7 +165,7 @@ namespace Brarovo.Front.Api.PaymentAutoPostingPlugin
                     // Any other failure is retried as well, counting toward the same limit as the
                     // conflict exceptions.
                     PluginContext.Log.Error($"Error while PostingPaymentToDelivery for order {entity.Id}: {ex.Message}. StackTrace: {ex.StackTrace}");
-                    currentRetrie++;
+                    currentRetry++;
                     Thread.Sleep(3000);
                 }
             }
