@@ -161,7 +161,7 @@ namespace Brarovo.Front.Api.TrackingCodePlugin
             XElement tracking_code_markup = new XElement("doc");
 
             tracking_code_markup.Add(new XElement("left", ""));
-            foreach (var t in Brarovo.Front.Api.TrackingCodePlugin.Properties.Settings.Default.text)
+            foreach (var t in Properties.Settings.Default.text)
             {
                 tracking_code_markup.Add(new XElement("center", t.Trim()));
             }
@@ -216,7 +216,7 @@ namespace Brarovo.Front.Api.TrackingCodePlugin
                 result = Chars[(int)(value % Base)] + result;
                 value /= Base;
             }
-            PluginContext.Log.Info("Result: " + result.ToString());
+            PluginContext.Log.Info("Result: " + result);
 
             return result;
         }

@@ -117,7 +117,7 @@ namespace Brarovo.Front.Api.TrackingCodePlugin
             try
             {
                 var user = PluginContext.Operations.AuthenticateByPin("<SERVICE_USER_PIN>");
-                date_time = PluginContext.Operations.GetCashRegisterStatus(cash_register, new List<CashRegisterStatusField> { global::Brarovo.Front.Api.Data.Device.Tasks.CashRegisterStatusField.RegisterDateTime }, user).RegisterDateTime.Value;
+                date_time = PluginContext.Operations.GetCashRegisterStatus(cash_register, new List<CashRegisterStatusField> { CashRegisterStatusField.RegisterDateTime }, user).RegisterDateTime.Value;
             }
             catch (Exception ex)
             {
