@@ -106,8 +106,7 @@ namespace Brarovo.Front.Api.YandexPlugin
                 byte[] byteArray =  asciiEncoding.GetBytes(str);
                 var sha1CryptoService = new System.Security.Cryptography.SHA1CryptoServiceProvider();
                 var byte_Hashcode =  sha1CryptoService.ComputeHash(byteArray);
-                var HashCode =   System.BitConverter.ToString(byte_Hashcode).Replace("-", "");
-                return HashCode;
+                return System.BitConverter.ToString(byte_Hashcode).Replace("-", "");
             }
             catch (Exception ex)
             {

@@ -44,7 +44,7 @@ namespace Brarovo.Front.Api.YandexPlugin
             Guid transactionId,
             IPointOfSale pointOfSale,
             IUser cashier,
-            IOperationService opertaions,
+            IOperationService operations,
             IReceiptPrinter printer,
             IViewManager viewManager,
             IPaymentDataContext context)
