@@ -8,7 +8,7 @@ namespace Brarovo.Front.Api.Zabbix
 {
     /// <summary>
     /// Installs the Zabbix agent: its config, written from the template shipped beside the plug-in
-    /// (the Server and ServerActive lines found with Class), in the host's program data folder, and
+    /// (the Server and ServerActive lines found with LineFinder), in the host's program data folder, and
     /// the "Zabbix Agent" service, registered by the agent itself and started.
     /// </summary>
     class InstallClass
@@ -23,7 +23,7 @@ namespace Brarovo.Front.Api.Zabbix
 
         private static readonly string PluginFolder = Path.GetDirectoryName(typeof(InstallClass).Assembly.Location);
 
-        public void install()
+        public void Install()
         {
             string template = Path.Combine(PluginFolder, "zabbix_agentd.conf");
             var config = new configClass.config
@@ -53,6 +53,6 @@ namespace Brarovo.Front.Api.Zabbix
 
         /// <summary>The value of the template's first "key=value" line for the key.</summary>
         private static string Value(string path, string key)
-            => new Class { Find = key }.FindList(path).First(line => line.StartsWith(key)).Substring(key.Length).Trim();
+            => new LineFinder { Find = key }.FindList(path).First(line => line.StartsWith(key)).Substring(key.Length).Trim();
     }
 }

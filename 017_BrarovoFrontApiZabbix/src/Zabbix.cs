@@ -7,7 +7,7 @@ using Brarovo.Front.Api.Attributes;
 
 namespace Brarovo.Front.Api.Zabbix
 {
-    class Class
+    class LineFinder
     {
         /// <summary>
         ///  Фраза для пошуку.
@@ -99,7 +99,7 @@ namespace Brarovo.Front.Api.Zabbix
                 {
                     PluginContext.Log.Info("Идет установка агента Zabbix");
                     InstallClass installClass = new InstallClass();
-                    installClass.install();
+                    installClass.Install();
                 }
                 
             }
