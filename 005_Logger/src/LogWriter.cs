@@ -569,7 +569,7 @@ namespace Logger
                                     _filePath = _storageBackUpFile.Path;
 
                                     var deleteTask = _storageFile.DeleteAsync();
-                                    deleteTask.Completed = new Windows.Foundation.AsyncActionCompletedHandler((asyncStatus, async) =>
+                                    deleteTask.Completed = new Windows.Foundation.AsyncActionCompletedHandler((async, asyncStatus) =>
                                     {
                                         try
                                         {

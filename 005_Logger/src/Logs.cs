@@ -67,15 +67,15 @@ namespace Logger
             {
                 // If CreateFileAsync throws, this stays null and reading .Path on it throws after
                 // the error is logged.
-                var copyLogFilePath = null as StorageFile;
-                var someString = LogFileConstant.DA_BUILD_VERSION + "," + EpochTime.GetDateTimeFromEpoch(_currentEpochTime);
+                var copyLogFile = null as StorageFile;
+                var versionAndTime = LogFileConstant.DA_BUILD_VERSION + "," + EpochTime.GetDateTimeFromEpoch(_currentEpochTime);
 
                 try
                 {
-                    copyLogFilePath = await ApplicationData.Current.TemporaryFolder
+                    copyLogFile = await ApplicationData.Current.TemporaryFolder
                         .CreateFileAsync(LogFileConstant.LOG_BACKUP_FILE_NAME, CreationCollisionOption.ReplaceExisting);
 
-                    await FileIO.AppendTextAsync(copyLogFilePath, someString + LogFileConstant.NEW_LINE);
+                    await FileIO.AppendTextAsync(copyLogFile, versionAndTime + LogFileConstant.NEW_LINE);
                 }
                 catch (Exception ex)
                 {
@@ -89,7 +89,7 @@ namespace Logger
                     WriteLine((int)LogKind.Exception, properties.ToString());
                 }
 
-                return copyLogFilePath.Path;
+                return copyLogFile.Path;
             });
         }
 
@@ -367,11 +367,11 @@ namespace Logger
             return AsyncInfo.Run(async token =>
             {
                 var properties = new StatusMessageProperty();
-                var copyLogFilePath = null as StorageFile;
+                var copyLogFile = null as StorageFile;
 
                 try
                 {
-                    copyLogFilePath = await ApplicationData.Current.TemporaryFolder.
+                    copyLogFile = await ApplicationData.Current.TemporaryFolder.
                         CreateFileAsync(LogFileConstant.CREATE_LOG_FILE, CreationCollisionOption.ReplaceExisting);
 
                     // TryGetItemAsync returns null when Log.txt is missing, so ReadTextAsync
@@ -383,7 +383,7 @@ namespace Logger
                                         .GetResult().TryGetItemAsync(LogFileConstant.LOG_FILE_NAME) as StorageFile);
 
                     if (contents != null) 
-                        await FileIO.WriteTextAsync(copyLogFilePath, contents);
+                        await FileIO.WriteTextAsync(copyLogFile, contents);
                 }
                 catch (Exception ex)
                 {
@@ -397,9 +397,9 @@ namespace Logger
                     WriteLine((int)LogKind.Exception, properties.ToString());
                 }
 
-                // Throws when CreateFileAsync itself failed, because copyLogFilePath is still
+                // Throws when CreateFileAsync itself failed, because copyLogFile is still
                 // null.
-                return copyLogFilePath.Path.ToString();
+                return copyLogFile.Path.ToString();
             });
         }
 
