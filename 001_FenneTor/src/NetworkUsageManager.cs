@@ -20,10 +20,10 @@ namespace FenneTor {
             return Task.Run(async() => {
                 // Device usage is recorded before app usage, and both cover the same
                 // AppConstants.NETWORK_USAGE_DURATION.
-                string deviceJson = await new AppNetworkUsageManager2().GetDeviceNetworkJsonData(AppConstants.NETWORK_USAGE_DURATION);
+                string deviceJson = await new AppNetworkUsageManager().GetDeviceNetworkJsonData(AppConstants.NETWORK_USAGE_DURATION);
                 DeviceNetworksageEvent deviceNetworksageEvent = new DeviceNetworksageEvent(deviceJson);
                 await deviceNetworksageEvent.RecordEvent();
-                string appJson = await new AppNetworkUsageManager2().GetAppNetworkJsonData(AppConstants.NETWORK_USAGE_DURATION);
+                string appJson = await new AppNetworkUsageManager().GetAppNetworkJsonData(AppConstants.NETWORK_USAGE_DURATION);
                 AppNetworksageEvent appNetworksageEvent = new AppNetworksageEvent(appJson);
                 await appNetworksageEvent.RecordEvent();
             }).AsAsyncAction();

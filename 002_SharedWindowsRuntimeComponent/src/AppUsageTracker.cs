@@ -17,7 +17,7 @@ namespace SharedWindowsRuntimeComponent
         /// </summary>
         public static async void RegisterLaunchEvent()
         {
-            SharedDataModel2 sharedDataModel = new SharedDataModel2
+            SharedDataModel sharedDataModel = new SharedDataModel
             {
                 PackageName = Package.Current.DisplayName,
                 EventName = "APP_LAUNCH_EVENT",
@@ -111,7 +111,7 @@ namespace SharedWindowsRuntimeComponent
                         double totalAppSessionTimeValue = GetAppSessionTime();
                         if (totalAppSessionTimeValue > 0)
                         {
-                            SharedDataModel2 sharedDataModel = new SharedDataModel2
+                            SharedDataModel sharedDataModel = new SharedDataModel
                             {
                                 PackageName = Package.Current.DisplayName,
                                 EventName = "APP_USAGE_EVENT",

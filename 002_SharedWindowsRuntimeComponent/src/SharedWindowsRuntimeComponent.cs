@@ -58,8 +58,8 @@ namespace SharedWindowsRuntimeComponent
         /// <summary>      
         /// Method is used to Record Shared Data from shared component
         /// </summary>  
-        /// <param name="sharedData">SharedDataModel2 object with data for the analytics app</param>
-        public static void RecordSharedData(SharedDataModel2 sharedData)
+        /// <param name="sharedData">SharedDataModel object with data for the analytics app</param>
+        public static void RecordSharedData(SharedDataModel sharedData)
         {
             // Events that fail the check are dropped without a log entry.
             if (CheckNullValue(sharedData))
@@ -116,13 +116,13 @@ namespace SharedWindowsRuntimeComponent
                                       case "APP_RAM_USAGE_EVENT":
                                           // Writes back to the caller's object, so the caller sees
                                           // the replaced data after the send.
-                                          sharedData.EventData = Convert.ToString((new RamUsageManager()).GetRamMemoryEventData());
+                                          sharedData.EventData = Convert.ToString((new AppRAMUsageManager()).GetRamMemoryEventData());
                                           break;
                                       case "APP_CPU_USAGE_EVENT":
-                                          sharedData.EventData = (new AppCpuUsageManager()).GetJsonAppCpuUsage();
+                                          sharedData.EventData = (new AppCPUUsageManager()).GetJsonAppCpuUsage();
                                           break;
                                       case "APP_NETWORK_USAGE_EVENT":
-                                          sharedData.EventData = await new AppNetworkUsageManager2().GetAppNetworkJsonData(eventData);
+                                          sharedData.EventData = await new AppNetworkUsageManager().GetAppNetworkJsonData(eventData);
                                           break;
                                       default:
                                           break;
@@ -218,10 +218,10 @@ namespace SharedWindowsRuntimeComponent
         /// <summary>
         /// AppConnect method to send Async Data from one App to another App
         /// </summary>
-        /// <param name="sharedData">SharedDataModel2 object contains Data to be Log</param>
+        /// <param name="sharedData">SharedDataModel object contains Data to be Log</param>
         /// <returns>IAsyncAction object containing result of connect functionality</returns>
         /// <remarks>As background task is returning void,Task should be return as IAsyncAction</remarks>
-        public static IAsyncAction RecordSharedDataAsync(SharedDataModel2 sharedData)
+        public static IAsyncAction RecordSharedDataAsync(SharedDataModel sharedData)
         {
             // A Windows Runtime component cannot expose a Task, so the work is wrapped as an
             // IAsyncAction. Unlike RecordSharedData, this lets the caller await the whole send.
@@ -273,13 +273,13 @@ namespace SharedWindowsRuntimeComponent
                             switch (sharedData.EventName)
                             {
                                 case "APP_RAM_USAGE_EVENT":
-                                    sharedData.EventData = Convert.ToString((new RamUsageManager()).GetRamMemoryEventData());
+                                    sharedData.EventData = Convert.ToString((new AppRAMUsageManager()).GetRamMemoryEventData());
                                     break;
                                 case "APP_CPU_USAGE_EVENT":
-                                    sharedData.EventData = (new AppCpuUsageManager()).GetJsonAppCpuUsage();
+                                    sharedData.EventData = (new AppCPUUsageManager()).GetJsonAppCpuUsage();
                                     break;
                                 case "APP_NETWORK_USAGE_EVENT":
-                                    sharedData.EventData = await new AppNetworkUsageManager2().GetAppNetworkJsonData(eventData);
+                                    sharedData.EventData = await new AppNetworkUsageManager().GetAppNetworkJsonData(eventData);
                                     break;
                                 default:
                                     break;
@@ -369,7 +369,7 @@ namespace SharedWindowsRuntimeComponent
         /// </summary>
         /// <param name="objSharedDataModel">sharedData Object</param>
         /// <returns>Boolean Value depend on null values check</returns>
-        private static bool CheckNullValue(SharedDataModel2 objSharedDataModel)
+        private static bool CheckNullValue(SharedDataModel objSharedDataModel)
         {
             // Every event must have a name. An empty name rejects the event.
             if (string.IsNullOrEmpty(objSharedDataModel.EventName))
@@ -393,7 +393,7 @@ namespace SharedWindowsRuntimeComponent
     /// Reports how much processor time the current process has used so far, split into kernel and
     /// user time.
     /// </summary>
-    public sealed class AppCpuUsageManager
+    public sealed class AppCPUUsageManager
     {
         /// <summary>
         /// Get Kenel time and User time of application

@@ -22,7 +22,7 @@ namespace ThirdPartyApp
             while (Equals(settings["appStartTime"], started)) // stamped once the agent has the launch
                 await Task.Delay(100);
             Console.WriteLine("launch recorded: APP_LAUNCH_EVENT");
-            SharedDataRecorder.RecordSharedData(new SharedDataModel2 { EventName = "FEATURE_USED_EVENT", EventData = "search", ProcessId = Environment.ProcessId.ToString() });
+            SharedDataRecorder.RecordSharedData(new SharedDataModel { EventName = "FEATURE_USED_EVENT", EventData = "search", ProcessId = Environment.ProcessId.ToString() });
             Console.WriteLine("event sent: FEATURE_USED_EVENT search");
 
             await Task.Delay(2000); // the app in use

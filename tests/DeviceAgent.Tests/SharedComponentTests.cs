@@ -14,11 +14,11 @@ namespace DeviceAgent.Tests
         [Fact]
         public void UsageManagersGiveTheProcessAndNetworkFigures()
         {
-            var cpu = JObject.Parse(new AppCpuUsageManager().GetJsonAppCpuUsage());
+            var cpu = JObject.Parse(new AppCPUUsageManager().GetJsonAppCpuUsage());
             long user = (long)cpu["userTime"];
             Assert.InRange(user, 1, (long)System.Diagnostics.Process.GetCurrentProcess().UserProcessorTime.TotalMilliseconds + 1);
             Assert.True((long)cpu["kernelTime"] >= 0);
-            Assert.True(new RamUsageManager().GetRamMemoryEventData() > 1_000_000);
+            Assert.True(new AppRAMUsageManager().GetRamMemoryEventData() > 1_000_000);
 
             var device = DeviceState.Load();
             device.NetworkProfiles = new List<NetworkProfileState>
@@ -31,7 +31,7 @@ namespace DeviceAgent.Tests
             device.Save();
             try
             {
-                var manager = new AppNetworkUsageManager2();
+                var manager = new AppNetworkUsageManager();
                 Assert.Equal("[{\"provider\":\"Home\",\"connectionType\":\"wifi\",\"sentBytes\":100,\"receivedBytes\":200},"
                     + "{\"provider\":\"internet.apn\",\"connectionType\":\"sim\",\"sentBytes\":5,\"receivedBytes\":6},"
                     + "{\"provider\":\"Bluetooth Network Connection\",\"connectionType\":\"bluetooth\",\"sentBytes\":7,\"receivedBytes\":8}]",
@@ -48,14 +48,14 @@ namespace DeviceAgent.Tests
         public void RecordSharedDataFillsTheFiguresAndSendsThemToTheAgent()
         {
             int before = Device.StoredEvents().Count(e => e.eventName == "APP_RAM_USAGE_EVENT");
-            SharedDataRecorder.RecordSharedData(new SharedDataModel2 { EventName = "APP_RAM_USAGE_EVENT", EventData = "", ProcessId = "42" });
+            SharedDataRecorder.RecordSharedData(new SharedDataModel { EventName = "APP_RAM_USAGE_EVENT", EventData = "", ProcessId = "42" });
             Device.Eventually(() => Device.StoredEvents().Count(e => e.eventName == "APP_RAM_USAGE_EVENT") > before);
             var stored = Device.StoredEvents().Last(e => e.eventName == "APP_RAM_USAGE_EVENT");
             Assert.True(long.Parse(stored.eventData) > 1_000_000);
             Assert.Equal(("FenneTor", "2.0.0.45"), (stored.packageName, stored.appVersion));
 
             // an event with no data is dropped before anything is sent
-            SharedDataRecorder.RecordSharedDataAsync(new SharedDataModel2 { EventName = "CUSTOM_EVENT" }).AsTask().Wait();
+            SharedDataRecorder.RecordSharedDataAsync(new SharedDataModel { EventName = "CUSTOM_EVENT" }).AsTask().Wait();
             Assert.DoesNotContain(Device.StoredEvents(), e => e.eventName == "CUSTOM_EVENT");
         }
 

@@ -17,7 +17,7 @@ namespace FenneTor.Dto.EventStructure
         {
             get
             {
-                SharedWindowsRuntimeComponent.AppCpuUsageManager _appCPUUsageManager = new SharedWindowsRuntimeComponent.AppCpuUsageManager();
+                SharedWindowsRuntimeComponent.AppCPUUsageManager _appCPUUsageManager = new SharedWindowsRuntimeComponent.AppCPUUsageManager();
                 return _appCPUUsageManager.GetJsonAppCpuUsage();
             }
         }

@@ -23,7 +23,7 @@ namespace FenneTor.Dto.EventStructure
         {
             get
             {
-                SharedWindowsRuntimeComponent.RamUsageManager _appRamUsageManager = new SharedWindowsRuntimeComponent.RamUsageManager();
+                SharedWindowsRuntimeComponent.AppRAMUsageManager _appRamUsageManager = new SharedWindowsRuntimeComponent.AppRAMUsageManager();
                 return Convert.ToString(_appRamUsageManager.GetRamMemoryEventData());
             }
         }

@@ -13,7 +13,7 @@ namespace SharedWindowsRuntimeComponent
     [global::Windows.Foundation.Metadata.Threading(global::Windows.Foundation.Metadata.ThreadingModel.Both)]
     [global::Windows.Foundation.Metadata.Version(16777216u)]
     [global::Windows.Foundation.Metadata.Activatable(16777216u)]
-    public sealed class AppNetworkUsageManager2 : global::SharedWindowsRuntimeComponent.IAppNetworkUsageManagerClass
+    public sealed class AppNetworkUsageManager : global::SharedWindowsRuntimeComponent.IAppNetworkUsageManagerClass
     {
         public global::Windows.Foundation.IAsyncOperation<global::System.Collections.Generic.IList<global::SharedWindowsRuntimeComponent.AppNetworkUsageModel>> GetCurrentAppNetworkUage(string _duration)
         {
@@ -244,8 +244,8 @@ namespace SharedWindowsRuntimeComponent
                 try
                 {
                     // A new instance is used, so its window fields are independent of this one's.
-                    IList<AppNetworkUsageModel> uwwpAppNetworkData = await new SharedWindowsRuntimeComponent.AppNetworkUsageManager2().GetCurrentAppNetworkUage(_duration);
-                    _jsonNetworkUsageData = Newtonsoft.Json.JsonConvert.SerializeObject(uwwpAppNetworkData);
+                    IList<AppNetworkUsageModel> appNetworkData = await new SharedWindowsRuntimeComponent.AppNetworkUsageManager().GetCurrentAppNetworkUage(_duration);
+                    _jsonNetworkUsageData = Newtonsoft.Json.JsonConvert.SerializeObject(appNetworkData);
                 }
                 catch (Exception e)
                 {
@@ -264,14 +264,14 @@ namespace SharedWindowsRuntimeComponent
                 try
                 {
                     // The device window ends now.
-                    IList<DeviceNetworkUsageModel> uwwpAppNetworkData = await new SharedWindowsRuntimeComponent.AppNetworkUsageManager2().GetDeviceNetworkUsageData(_duration);
-                    if(uwwpAppNetworkData != null && uwwpAppNetworkData.Count > 0)
+                    IList<DeviceNetworkUsageModel> deviceNetworkData = await new SharedWindowsRuntimeComponent.AppNetworkUsageManager().GetDeviceNetworkUsageData(_duration);
+                    if(deviceNetworkData != null && deviceNetworkData.Count > 0)
                     {
                         // Profiles that share a provider name are collapsed, and the first one's
                         // counts are kept, not the sum.
-                        uwwpAppNetworkData = uwwpAppNetworkData.GroupBy(customer => customer.provider).Select(group => group.First()).ToList();
+                        deviceNetworkData = deviceNetworkData.GroupBy(usage => usage.provider).Select(group => group.First()).ToList();
                     }                   
-                    _jsonNetworkUsageData = Newtonsoft.Json.JsonConvert.SerializeObject(uwwpAppNetworkData);
+                    _jsonNetworkUsageData = Newtonsoft.Json.JsonConvert.SerializeObject(deviceNetworkData);
                 }
                 catch (Exception e)
                 {
@@ -297,23 +297,21 @@ namespace SharedWindowsRuntimeComponent
     [global::Windows.Foundation.Metadata.Threading(global::Windows.Foundation.Metadata.ThreadingModel.Both)]
     [global::Windows.Foundation.Metadata.Version(16777216u)]
     [global::Windows.Foundation.Metadata.Activatable(16777216u)]
-    public sealed class RamUsageManager : global::SharedWindowsRuntimeComponent.IAppRAMUsageManagerClass
+    public sealed class AppRAMUsageManager : global::SharedWindowsRuntimeComponent.IAppRAMUsageManagerClass
     {
         /// <summary>
         /// The formatted text comes from UtilitiesImpl.SizeSuffix applied to the raw byte count.
         /// </summary>
         public string GetMemoryUsage()
         {
-            return Convert.ToString(UtilitiesImpl.SizeSuffix(GetRamMemoryEventData()));
+            return UtilitiesImpl.SizeSuffix(GetRamMemoryEventData());
         }
 
         public long GetRamMemoryEventData()
         {
-            long memoryUsage = 0;
             // AppMemoryUsage is an unsigned byte count. It is cast to long so that it fits the
             // signed return type.
-            memoryUsage = (long)global::Windows.System.MemoryManager.AppMemoryUsage;
-            return memoryUsage;
+            return (long)global::Windows.System.MemoryManager.AppMemoryUsage;
         }
     }
 }

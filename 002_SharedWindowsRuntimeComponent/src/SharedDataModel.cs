@@ -3,7 +3,7 @@ namespace SharedWindowsRuntimeComponent
     /// <summary>
     /// Payload type that AppUsageTracker passes to SharedDataRecorder for launch and usage events.
     /// </summary>
-    public sealed class SharedDataModel2 : ISharedDataModelClass
+    public sealed class SharedDataModel : ISharedDataModelClass
     {
         public string PackageName { get; set; }
         public string EventName { get; set; }
