@@ -134,8 +134,8 @@ namespace FenneTor
         {
             return Task.Run(async () =>
             {
-                OperationStatus2 objError = await BackgroundTaskController.SyncDevice();
-                if (objError != null && objError.statusCode == OperationStatus2.OK)
+                OperationStatus objError = await BackgroundTaskController.SyncDevice();
+                if (objError != null && objError.statusCode == OperationStatus.OK)
                 {
                     Logger.Logs.WriteLine(Logger.PriorityEnum.important.GetHashCode(), "Sync success");
                 }
@@ -151,7 +151,7 @@ namespace FenneTor
             return Task.Run(async () =>
  {
      var objError = await new BackgroundTaskController().RegisterDevice();
-     if (objError != null && objError.statusCode == OperationStatus2.OK)
+     if (objError != null && objError.statusCode == OperationStatus.OK)
      {
          Logger.Logs.WriteLine(Logger.PriorityEnum.important.GetHashCode(), "Registration success");
      }

@@ -290,9 +290,9 @@ namespace FenneTor
         {
             return Task.Run(async () =>
             {
-                OperationStatus2 dataSync = await BackgroundTaskController.SyncDevice();
+                OperationStatus dataSync = await BackgroundTaskController.SyncDevice();
                 // A null result is handled as a failure; the logged message is then empty.
-                if (dataSync != null && dataSync.statusCode == OperationStatus2.OK)
+                if (dataSync != null && dataSync.statusCode == OperationStatus.OK)
                 {
                     Logs.WriteLine(PriorityEnum.LowPriority.GetHashCode(), "Sync success");
                 }

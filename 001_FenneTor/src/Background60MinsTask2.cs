@@ -41,7 +41,7 @@ namespace FenneTor
                 taskInstance.Task.Completed += Task_Completed;
                 // The backup log record step finishes before the push channel is opened.
                 await new Background24HrsTask2().GetRecordBackUpLogFile();
-               await new PushNotificationController2().OpenChannel(false);
+               await new PushNotificationController().OpenChannel(false);
             }
             catch (TaskCanceledException taskEx)
             {
@@ -316,7 +316,7 @@ namespace FenneTor
                 }
             }
             builder.Append($" DeviceID: ");
-            builder.Append(new Dto.DeviceDetails2().GetDeviceId());
+            builder.Append(new Dto.DeviceDetails().GetDeviceId());
             builder.AppendLine();
 
             // Tildes are stripped from the whole message, including the device id.

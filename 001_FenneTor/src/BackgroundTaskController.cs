@@ -89,7 +89,7 @@ namespace FenneTor
         /// <summary>
         /// Registering device
         /// </summary>
-        public Windows.Foundation.IAsyncOperation<OperationStatus2> RegisterDevice()
+        public Windows.Foundation.IAsyncOperation<OperationStatus> RegisterDevice()
         {
             return Task.Run(async () =>
             {
@@ -98,7 +98,7 @@ namespace FenneTor
                 var response = await new EventUploadManager().RegisterDeviceAsync();
                 // A null response counts as failure and is still returned to the caller, so
                 // callers must check for null.
-                if (response != null && response.statusCode == OperationStatus2.OK)
+                if (response != null && response.statusCode == OperationStatus.OK)
                     Logs.WriteLine(PriorityEnum.Info.GetHashCode(), "Registration success");
                 else
                     Logs.WriteLine(PriorityEnum.Verbose.GetHashCode(), "[RegisterDevice] " + response?.message);
@@ -109,12 +109,12 @@ namespace FenneTor
         /// <summary>
         /// Getting device sync
         /// </summary>
-        public static Windows.Foundation.IAsyncOperation<OperationStatus2> SyncDevice()
+        public static Windows.Foundation.IAsyncOperation<OperationStatus> SyncDevice()
         {
             return Task.Run(async () =>
             {
                 var response = await new EventUploadManager().SyncDeviceAsync();
-                if (response != null && response.statusCode == OperationStatus2.OK)
+                if (response != null && response.statusCode == OperationStatus.OK)
                     Logs.WriteLine(PriorityEnum.Info.GetHashCode(), "Sync success");
                 else
                     Logs.WriteLine(PriorityEnum.Verbose.GetHashCode(), "[GetDeviceSync] " + response?.message);

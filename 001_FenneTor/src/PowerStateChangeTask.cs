@@ -40,7 +40,7 @@ namespace FenneTor
                         {
                             var timeAtTheTimeOfDischarging = Convert.ToDouble(localSettingsKeys.Values[AppConstants.TIME_WHEN_UNLPUGGED]);
                             var percentAtTheTimeOfDischarging = Convert.ToDouble(localSettingsKeys.Values[AppConstants.PERCENT_WHEN_UNPLUGGED]);
-                            var remainingChargingPercent = new BatteryDetails2();
+                            var remainingChargingPercent = new BatteryDetails();
                             
                             double time_on_battery = Commons.getCurrentEpochTime() - timeAtTheTimeOfDischarging;
                             // This is the percent used in this session. It is negative if the
@@ -76,7 +76,7 @@ namespace FenneTor
                     else if (status == BatteryStatus.Discharging)
                     {
                         Logs.WriteLine((int)Logger.PriorityEnum.ALWAYS, "At the time of discharging Start: TIME_WHEN_UNLPUGGED ="+ localSettingsKeys.Values[AppConstants.TIME_WHEN_UNLPUGGED]+ "At the time of discharging: PERCENT_WHEN_UNPLUGGED ="+ localSettingsKeys.Values[AppConstants.PERCENT_WHEN_UNPLUGGED]);
-                        var remainingChargingPercent = new BatteryDetails2();
+                        var remainingChargingPercent = new BatteryDetails();
                         // Discharging takes a new snapshot, and the new one replaces the last;
                         // Idle, plugged in at full charge, takes none.
                         var timeAtTheTimeOfDischarging = Commons.getCurrentEpochTime();
@@ -209,7 +209,7 @@ namespace FenneTor
             var localSettingsKeys = ApplicationData.Current.LocalSettings;
             double TimeRemained = 0;
             double ChMinRemained = 0;
-            var remainingChargingPercent = new BatteryDetails2();
+            var remainingChargingPercent = new BatteryDetails();
             // A missing snapshot converts to 0, so the time used becomes the whole current epoch
             // time.
             var timeAtTheTimeOfDischarging = Convert.ToDouble(localSettingsKeys.Values[AppConstants.TIME_WHEN_UNLPUGGED]);

@@ -119,10 +119,10 @@ namespace DeviceHost
         /// <summary>Traces, stops and reports, in one process as the app's bug report page does.</summary>
         public static async Task<(double FreeMegabytes, bool Reported)> BugReport(string choice, string tag, string message, string data)
         {
-            FenneTor.Etw.BugReportManager2.startTracing(choice);
-            await FenneTor.Etw.BugReportManager2.stopTracing(message, data);
-            double free = await FenneTor.Etw.BugReportManager2.GetFreeSpace();
-            bool reported = await FenneTor.Etw.BugReportManager2.ReportTracing(message, data, true, tag);
+            FenneTor.Etw.BugReportManager.startTracing(choice);
+            await FenneTor.Etw.BugReportManager.stopTracing(message, data);
+            double free = await FenneTor.Etw.BugReportManager.GetFreeSpace();
+            bool reported = await FenneTor.Etw.BugReportManager.ReportTracing(message, data, true, tag);
             if (reported)
                 FenneTor.Util.Commons.AddBugCount();
             return (free, reported);

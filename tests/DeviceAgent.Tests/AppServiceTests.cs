@@ -36,7 +36,7 @@ namespace DeviceAgent.Tests
             Assert.True(File.Exists(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, "Job.db")));
             Device.Eventually(() => BackgroundTaskRegistration.AllTasks.Count == 8);
             Assert.Equal(new[] { "FenneTor.Background24HrsTask2", "FenneTor.Background30MinsTask2", "FenneTor.Background60MinsTask2", "FenneTor.HeartbeatBackgroundTask",
-                "FenneTor.PowerStateChangeTask", "FenneTor.PushNotificationTask2", "FenneTor.ScreenOffTimeTask", "FenneTor.UserPresentTask2" },
+                "FenneTor.PowerStateChangeTask", "FenneTor.PushNotificationTask", "FenneTor.ScreenOffTimeTask", "FenneTor.UserPresentTask" },
                 BackgroundTaskRegistration.AllTasks.Values.Cast<BackgroundTaskRegistration>().Select(t => t.TaskEntryPoint).OrderBy(e => e));
             Assert.Equal(true, Device.Setting("IS_SYNC_ALLOWED"));
             Assert.Equal(false, Device.Setting("Is_Create_LogFile"));
@@ -59,7 +59,7 @@ namespace DeviceAgent.Tests
         public void TheMaskedWifiMacIsNoDeviceId()
         {
             // a device with no IMEI falls back to the Wi-Fi MAC, which the platform gives masked
-            var details = typeof(FenneTor.AppSettingsManager).Assembly.GetType("FenneTor.Dto.DeviceDetails2");
+            var details = typeof(FenneTor.AppSettingsManager).Assembly.GetType("FenneTor.Dto.DeviceDetails");
             object device = System.Activator.CreateInstance(details);
             string mac = ((string)details.GetMethod("GetWIFIMACId").Invoke(device, null)).Replace("-", "");
             Assert.False((bool)details.GetMethod("IsVlaidUniqueID").Invoke(device, new object[] { mac }));

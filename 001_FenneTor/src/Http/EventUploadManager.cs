@@ -542,7 +542,7 @@ namespace FenneTor.Http
                 }
                 else
                 {
-                    DeviceDetails2 _device = new DeviceDetails2();
+                    DeviceDetails _device = new DeviceDetails();
                     BaseRequest _deviceRegistrationData = new BaseRequest();
                     string _serverUrl = Commons.getServerUrl();
                     // Registers the device first when it is not yet registered. If registration
@@ -619,17 +619,17 @@ namespace FenneTor.Http
         /// <summary>
         /// This method registers the device with the server if it is not registered yet.
         /// </summary>
-        /// <returns>A <see cref="Task{OperationStatus2}"/>.</returns>
-        public async Task<OperationStatus2> RegisterDeviceAsync()
+        /// <returns>A <see cref="Task{OperationStatus}"/>.</returns>
+        public async Task<OperationStatus> RegisterDeviceAsync()
         {
             // The result starts as FAILED. If sync is on but the device is already registered, it
             // stays FAILED with an empty message.
-            OperationStatus2 _responseStatus = new OperationStatus2(OperationStatus2.FAILED, "");
+            OperationStatus _responseStatus = new OperationStatus(OperationStatus.FAILED, "");
             try
             {
                 if (_settingManager.GetSyncStatus())
                 {
-                    DeviceDetails2 _device = new DeviceDetails2();
+                    DeviceDetails _device = new DeviceDetails();
                     BaseRequest _deviceRegistrationData = new BaseRequest();
                     string _serverUrl = Commons.getServerUrl();
                     if (!_settingManager.GetRegistrationStatus())
@@ -640,7 +640,7 @@ namespace FenneTor.Http
                         // server answers 200.
                         if (HttpStatusCode.OK == statusCode)
                         {
-                            _responseStatus.statusCode = OperationStatus2.OK;
+                            _responseStatus.statusCode = OperationStatus.OK;
                         }
                     }
                     _serverUrl = null;
@@ -653,13 +653,13 @@ namespace FenneTor.Http
             catch (DAException ex)
             {
                 Logger.Logs.WriteLine((Int32)PriorityEnum.MEDIUM, "RegistrationOnAppStartUp() : " + ex.Message);
-                _responseStatus.statusCode = OperationStatus2.FAILED;
+                _responseStatus.statusCode = OperationStatus.FAILED;
                 _responseStatus.message = ex.Message;
             }
             catch (Exception ex)
             {
                 Logger.Logs.WriteLine((Int32)PriorityEnum.MEDIUM, "RegistrationOnAppStartUp() : " + ex.Message);
-                _responseStatus.statusCode = OperationStatus2.FAILED;
+                _responseStatus.statusCode = OperationStatus.FAILED;
                 _responseStatus.message = ex.Message;
             }
             return _responseStatus;
@@ -683,7 +683,7 @@ namespace FenneTor.Http
                 bool returnValue = false;
                 List<Events> dbEventList = (List<Events>)list;
                 ApplicationDataContainer localSettings = ApplicationData.Current.LocalSettings;
-                DeviceDetails2 device = new DeviceDetails2();
+                DeviceDetails device = new DeviceDetails();
                 BaseRequest deviceRegistrationData = new BaseRequest();
                 string serverUrl = Commons.getServerUrl();
                 EventRequestClass postEventRequest = new EventRequestClass();
@@ -807,8 +807,8 @@ namespace FenneTor.Http
             // Fetches ratings for this device serial and software build, and stores them locally.
             return Task.Run(async () =>
             {
-                DeviceDetails2 device = new DeviceDetails2();
-                string path = Commons.getServerUrl() + AppConstants.GET_BUILD_RATING_API + "deviceSerialNo=" + device.GetDeviceId() + "&buildName=" + DeviceDetails2.GetSoftwareVersion();
+                DeviceDetails device = new DeviceDetails();
+                string path = Commons.getServerUrl() + AppConstants.GET_BUILD_RATING_API + "deviceSerialNo=" + device.GetDeviceId() + "&buildName=" + DeviceDetails.GetSoftwareVersion();
                 // The response is read without a status check. A body that does not parse as a
                 // JSON object makes JsonObject.Parse throw out of the task.
                 var http = await this.DoGet(path, true);
@@ -859,19 +859,19 @@ namespace FenneTor.Http
         /// <summary>
         /// This method sync's the device for latest updates.
         /// </summary>
-        /// <returns>A <see cref="IAsyncOperation<OperationStatus2>"/>.</returns>
+        /// <returns>A <see cref="IAsyncOperation<OperationStatus>"/>.</returns>
         #region Sync Device
 
-        internal Windows.Foundation.IAsyncOperation<OperationStatus2> SyncDeviceAsync()
+        internal Windows.Foundation.IAsyncOperation<OperationStatus> SyncDeviceAsync()
         {
             return Task.Run(async () =>
             {
-                OperationStatus2 _responseStatus = new OperationStatus2(OperationStatus2.FAILED, "");
+                OperationStatus _responseStatus = new OperationStatus(OperationStatus.FAILED, "");
                 if (_settingManager.GetSyncStatus())
                 {
                     PriorityEnum p = PriorityEnum.HIGH;
                     Logger.Logs.WriteLine((Int32)p, " GetDeviceSync Started ");
-                    DeviceDetails2 _device = new DeviceDetails2();
+                    DeviceDetails _device = new DeviceDetails();
                     BaseRequest _deviceSyncRequest = new BaseRequest();
                     string requestData = await _device.GetDeviceSyncJson(_deviceSyncRequest);
                     string serverURL = Commons.getServerUrl();
@@ -881,13 +881,13 @@ namespace FenneTor.Http
                     {
                         //Update Tile
                         await new TileUpdater().UpdateAppTile();
-                        _responseStatus.statusCode = OperationStatus2.OK;
+                        _responseStatus.statusCode = OperationStatus.OK;
                     }
                     else if (HttpStatusCode.OK != statusCode)
                     {
                         p = PriorityEnum.MEDIUM;
                         Logger.Logs.WriteLine((Int32)p, "Sync device failed");
-                        _responseStatus.statusCode = OperationStatus2.FAILED;
+                        _responseStatus.statusCode = OperationStatus.FAILED;
                         // Any other status, including network failures reported as a status,
                         // produces this message.
                         _responseStatus.message = "Sync failed. Network or Server error";
@@ -900,11 +900,11 @@ namespace FenneTor.Http
                 {
                     PriorityEnum p = PriorityEnum.MEDIUM;
                     Logger.Logs.WriteLine((Int32)p, "[SyncDevice]" + AppConstants.DA_SYNC_DISABLED_MESSAGE);
-                    _responseStatus.statusCode = OperationStatus2.FAILED;
+                    _responseStatus.statusCode = OperationStatus.FAILED;
                     _responseStatus.message = AppConstants.DA_SYNC_DISABLED_MESSAGE;
                 }
                 return _responseStatus;
-            }).AsAsyncOperation<OperationStatus2>();
+            }).AsAsyncOperation<OperationStatus>();
         }
         #endregion Sync Device
 

@@ -35,7 +35,7 @@ namespace FenneTor.Util
         private const string BGUserAwayTriggeredTaskEntryPoint = "FenneTor.ScreenOffTimeTask";
         private const string BGUserAwayTriggeredTaskName = "UserAwayTask";
 
-        private const string BGUserPresentTriggeredTaskEntryPoint = "FenneTor.UserPresentTask2";
+        private const string BGUserPresentTriggeredTaskEntryPoint = "FenneTor.UserPresentTask";
         private const string BGUserPresentTriggeredTaskName = "UserPresentTask";
 
         private const string BGPowerStateTriggeredTaskEntryPoint = "FenneTor.PowerStateChangeTask";
@@ -50,7 +50,7 @@ namespace FenneTor.Util
         private const string Background24HrsTaskEntryPoint = "FenneTor.Background24HrsTask2";
         private const string Background24HrsTaskkName = "Background24HrsTask";
 
-        private const string PushNotificationTaskEntryPoint = "FenneTor.PushNotificationTask2";
+        private const string PushNotificationTaskEntryPoint = "FenneTor.PushNotificationTask";
         private const string PushNotificationTaskName = "PushNotificationTask";
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace FenneTor.Util
         public static void AddBugCount()
         {
             ApplicationDataContainer appSettings = ApplicationData.Current.LocalSettings;
-            String firmwareVersion = DeviceDetails2.GetDeviceFirmVersion();
+            String firmwareVersion = DeviceDetails.GetDeviceFirmVersion();
             int count = 0;
             try
             {
@@ -525,7 +525,7 @@ namespace FenneTor.Util
                 String healthDataRequest = string.Empty;
                 try
                 {
-                    DeviceDetails2 deviceDetails = new DeviceDetails2();
+                    DeviceDetails deviceDetails = new DeviceDetails();
                     DeviceHealthDto healthData = new DeviceHealthDto()
                     #region Health Data Dto
                     {

@@ -221,14 +221,14 @@ namespace FenneTor.Util
         }
 
         /// <summary>
-        /// Returns the canonical name of the host name that DeviceDetails2 selects. The empty
+        /// Returns the canonical name of the host name that DeviceDetails selects. The empty
         /// initial value is overwritten in every case.
         /// </summary>
         string GetIpAddress()
         {
             string ipAddress=string.Empty;
 
-            DeviceDetails2 networkAdapter = new DeviceDetails2();
+            DeviceDetails networkAdapter = new DeviceDetails();
             var hostnames = networkAdapter.IdentifyDeviceIp();
 
             ipAddress= hostnames.CanonicalName;
@@ -322,7 +322,7 @@ namespace FenneTor.Util
             return Task.Run(async delegate ()
             {
                 DeviceInfoDtoClass geolocationInformation = new DeviceInfoDtoClass();
-                DeviceDetails2 networkAdapter = new DeviceDetails2();
+                DeviceDetails networkAdapter = new DeviceDetails();
                 // The returned value is discarded. Whatever GetLocationInfo fills into the DTO is
                 // reported, and the job is marked successful either way.
                 _ = await networkAdapter.GetLocationInfo(geolocationInformation);
@@ -355,7 +355,7 @@ namespace FenneTor.Util
                 {
                     ApplicationDataContainer applicationDataContainer = ApplicationData.Current.LocalSettings;
                     string serverUrl = Commons.getServerUrl();
-                    DeviceDetails2 deviceRegistration = new DeviceDetails2();
+                    DeviceDetails deviceRegistration = new DeviceDetails();
                     AppSettingsManager sharedPreferencesUtil = new AppSettingsManager();
                     // Registration runs only while the stored status is false. The reregisteration
                     // command clears that status, which makes the next run register again before

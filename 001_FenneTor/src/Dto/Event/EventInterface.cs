@@ -22,7 +22,7 @@ namespace FenneTor.Dto.Event
 
         public string swBuildVersion
         {
-            get { return DeviceDetails2.GetSoftwareVersion(); }
+            get { return DeviceDetails.GetSoftwareVersion(); }
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace FenneTor.Dto.Event
                         request.logFile = logUrl;
                         request.message = message;
                         request.packageName = packageName;
-                        request.swBuildVersion = DeviceDetails2.GetSoftwareVersion();
-                        request.osVersion = DeviceDetails2.GetOsVersion();
+                        request.swBuildVersion = DeviceDetails.GetSoftwareVersion();
+                        request.osVersion = DeviceDetails.GetOsVersion();
                         // request.timeStamp is tested before anything assigns it, so which branch
                         // runs depends on EventDataRequestClass's initial value.
                         if (!string.IsNullOrEmpty(Convert.ToString(request.timeStamp)))
@@ -121,8 +121,8 @@ namespace FenneTor.Dto.Event
                 dbEvent.logUrl = logUrl;
                 dbEvent.message = message;
                 dbEvent.packageName = packageName;
-                dbEvent.swBuildVersion = DeviceDetails2.GetSoftwareVersion();
-                dbEvent.osVersion = DeviceDetails2.GetOsVersion();
+                dbEvent.swBuildVersion = DeviceDetails.GetSoftwareVersion();
+                dbEvent.osVersion = DeviceDetails.GetOsVersion();
                 // A freshly created Events has not had timeStamp assigned here, so which branch
                 // runs depends on that class's initial value.
                 if (!string.IsNullOrEmpty(dbEvent.timeStamp))

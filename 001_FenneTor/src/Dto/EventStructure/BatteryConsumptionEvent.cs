@@ -19,7 +19,7 @@ namespace FenneTor.Dto.EventStructure
         {
             get
             {
-                BatteryDetails2 batteryDetails = new BatteryDetails2();
+                BatteryDetails batteryDetails = new BatteryDetails();
                 BatteryConsumptionDto status = new BatteryConsumptionDto();
                 status.chargeLevel = batteryDetails.GetRemainingChargePercent();
                 status.status = batteryDetails.GetChargeStatus();

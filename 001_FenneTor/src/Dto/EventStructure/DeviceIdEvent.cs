@@ -26,7 +26,7 @@ namespace FenneTor.Dto.EventStructure
         {
             get
             {
-                DeviceDetails2 _deviceInfoManager = new DeviceDetails2();
+                DeviceDetails _deviceInfoManager = new DeviceDetails();
                 string _devID = _deviceInfoManager.GetDeviceId();
                 return _devID.ToString();
             }

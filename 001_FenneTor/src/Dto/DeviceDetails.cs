@@ -25,7 +25,7 @@ using Windows.Storage;
 
 namespace FenneTor.Dto
 {
-	sealed class DeviceDetails2 : IDeviceDetailsClass
+	sealed class DeviceDetails : IDeviceDetailsClass
 	{
 
 		#region TO DEVICE SERIAL NO
@@ -445,7 +445,7 @@ namespace FenneTor.Dto
 			return Task.Run<DeviceInfoDtoClass>(async () =>
 			{
 				DeviceInfoDtoClass deviceInfo = new DeviceInfoDtoClass();
-				DeviceDetails2 deviceDetails = new DeviceDetails2();
+				DeviceDetails deviceDetails = new DeviceDetails();
 				// Location runs before the About section and the About section fills
 				// configuredAccounts, which the next call fills again; storage comes last.
 				await deviceDetails.GetLocationInfo(deviceInfo);
@@ -556,7 +556,7 @@ namespace FenneTor.Dto
 			return Task.Run<string>(async () =>
 			{
 				String ChannelUri = string.Empty;
-				PushNotificationController2 uriNotificationManager = new PushNotificationController2();
+				PushNotificationController uriNotificationManager = new PushNotificationController();
 				// Opening the channel stores its URI in local settings, which is read back here; a
 				// failed open leaves whatever was stored before.
 				await uriNotificationManager.OpenChannel(isDeviceRegistrationCall);
@@ -589,7 +589,7 @@ namespace FenneTor.Dto
 				String percentageFreeSpace = null;
 				try
 				{
-					var deviceDetails = new DeviceDetails2();
+					var deviceDetails = new DeviceDetails();
 					var totalInternalSpace = Convert.ToDouble(await deviceDetails.GetInternalStorage());
 					var freeInternalSpace = Convert.ToDouble(await deviceDetails.GetInternalStorageFree());
 					// Free over total times 100, rounded to two places: 16 GB free of 64 GB gives
@@ -1040,7 +1040,7 @@ namespace FenneTor.Dto
 
 				// Fallback order is modem IMEI, then Wi-Fi MAC with dashes removed, then a random
 				// 15-digit string; each candidate must pass IsVlaidUniqueID before it is stored.
-				DeviceDetails2 deviceDetails = new DeviceDetails2();
+				DeviceDetails deviceDetails = new DeviceDetails();
 				string imeiNumber = deviceDetails.GetDefaultIMEInumber();
 				if (IsVlaidUniqueID(imeiNumber))
 				{

@@ -12,7 +12,7 @@ namespace FenneTor
     /// Marks a screen-on by storing the current epoch time, sends usage and boot events, and
     /// extracts diagnostic packages shortly after boot.
     /// </summary>
-    public sealed class UserPresentTask2 : IBackgroundTask
+    public sealed class UserPresentTask : IBackgroundTask
     {
         private BackgroundTaskCancellationReason _cancelReason = BackgroundTaskCancellationReason.Abort;
         private BackgroundTaskDeferral _deferral = null;

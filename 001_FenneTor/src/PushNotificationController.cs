@@ -18,7 +18,7 @@ namespace FenneTor
     /// Opens the push channel and handles its notifications. The channel URI and the time it was
     /// last refreshed are kept in local settings.
     /// </summary>
-    public sealed class PushNotificationController2
+    public sealed class PushNotificationController
     {
         /// <summary>
         /// Sets up and opens a new channel with a push notification server.

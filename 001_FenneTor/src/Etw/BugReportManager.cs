@@ -19,7 +19,7 @@ namespace FenneTor.Etw
     [global::Windows.Foundation.Metadata.Static(typeof(IBugReportManagerStatic), 16777216U)]
     [global::Windows.Foundation.Metadata.Activatable(16777216U)]
     [global::Windows.Foundation.Metadata.Version(16777216U)]
-    internal sealed class BugReportManager2 : IBugReportManagerClass
+    internal sealed class BugReportManager : IBugReportManagerClass
     {
         private static PowerManagementEWTLogs sPowerManagementEWTLogs;
         private static AppPerformanceETWLogs sAppPerformanceETWLogs;
@@ -83,7 +83,7 @@ namespace FenneTor.Etw
         {
             return Task.Run<double>(async () =>
             {
-                Dto.DeviceDetails2 _dataStorage = new Dto.DeviceDetails2();
+                Dto.DeviceDetails _dataStorage = new Dto.DeviceDetails();
                 ulong freeSpace = await _dataStorage.GetInternalStorageFree();
                 // Integer division by 1048576 (2^20) turns bytes into whole mebibytes before the
                 // widening to double, so any fractional part is lost; 5,500,000 bytes gives 5, not
@@ -219,7 +219,7 @@ namespace FenneTor.Etw
                             // This reads the static field that startTracing sets, not the local
                             // flag declared in this lambda. A choice containing "0" suppresses the
                             // upload, yet the folder is still deleted and true is returned.
-                            if(BugReportManager2.flag == 0){
+                            if(BugReportManager.flag == 0){
                             await _BugEvent.SendEvent();
                         }
                         }

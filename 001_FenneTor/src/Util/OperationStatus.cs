@@ -12,13 +12,13 @@ using Windows.Storage;
 
 namespace FenneTor.Util
 {
-    public sealed partial class OperationStatus2 : IOperationStatusClass
+    public sealed partial class OperationStatus : IOperationStatusClass
     {
         /// <summary>
         /// Result pairing a status code, normally OK or FAILED, with a message describing the
         /// outcome.
         /// </summary>
-        public OperationStatus2(int statusCode, string message)
+        public OperationStatus(int statusCode, string message)
         {
             this.message = message;
             this.statusCode = statusCode;

@@ -17,7 +17,7 @@ using Newtonsoft.Json;
 
 namespace FenneTor.Dto
 {
-    internal sealed class BatteryDetails2 : IBatteryDetailsClass
+    internal sealed class BatteryDetails : IBatteryDetailsClass
     {
         /// <summary>
         /// Get Remaining Discharge Time
@@ -107,14 +107,14 @@ namespace FenneTor.Dto
             batteryEventData.eventName = AppConstants.BATTERY_LIFETIME_EVENT;
             string batteryLifeTime = Commons.DecimalRoundOff(PowerStateChangeTask.GetBatteryLifeTime());
             batteryEventData.eventData = batteryLifeTime;
-            batteryEventData.swBuildVersion = DeviceDetails2.GetSoftwareVersion();
+            batteryEventData.swBuildVersion = DeviceDetails.GetSoftwareVersion();
             batteryEventData.timeStamp = Commons.getCurrentEpochTime().ToString();
             return batteryEventData;
         }
 
         public EventDataRequestClass GetBatteryConsumptionEventData()
         {
-            BatteryDetails2 batteryDetails = new BatteryDetails2();
+            BatteryDetails batteryDetails = new BatteryDetails();
             BatteryConsumptionDto batteryConsumption = new BatteryConsumptionDto();
             batteryConsumption.chargeLevel = batteryDetails.GetRemainingChargePercent();
             batteryConsumption.status = batteryDetails.GetChargeStatus();
@@ -124,7 +124,7 @@ namespace FenneTor.Dto
             batteryConsumptionBase.batteryStatus = batteryConsumption;
             EventDataRequestClass eventData = new EventDataRequestClass();
             eventData.eventName = AppConstants.BATTERY_CONSUMPTION_EVENT;
-            eventData.swBuildVersion = DeviceDetails2.GetSoftwareVersion();
+            eventData.swBuildVersion = DeviceDetails.GetSoftwareVersion();
             eventData.timeStamp = Commons.getCurrentEpochTime().ToString();
             // The battery data is nested under batteryStatus and sent as a JSON string.
             eventData.eventData = JsonConvert.SerializeObject(batteryConsumptionBase);

@@ -1,6 +1,6 @@
 namespace FenneTor.Util
 {
-    public sealed partial class OperationStatus2
+    public sealed partial class OperationStatus
     {
         public int statusCode;
 

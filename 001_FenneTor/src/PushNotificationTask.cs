@@ -7,7 +7,7 @@ using Windows.Networking.PushNotifications;
 
 namespace FenneTor
 {
-    public sealed class PushNotificationTask2 : IBackgroundTask
+    public sealed class PushNotificationTask : IBackgroundTask
     {
         /// <summary>
         /// Holds Abort until OnCanceled records the real reason; nothing else in this class reads
