@@ -44,13 +44,13 @@ namespace FenneTor
                 if (_settingManager.GetSyncStatus())
                 {
                     // The three jobs run in parallel and share nothing except local settings.
-                    var t = Task.Run(async delegate
+                    var networkUsageTask = Task.Run(async delegate
                     {
                         await NetworkUsageManager.GetAppNetworkInformation();
                     });
 
 
-                    var s = Task.Run(async delegate
+                    var oemNativeTask = Task.Run(async delegate
                     {
                         await OemNativeServiceCall();
                     });
@@ -63,7 +63,7 @@ namespace FenneTor
                     // Blocks this thread until all three jobs finish; a failure in any of them
                     // surfaces here as an AggregateException and is logged by the general catch
                     // below.
-                    Task.WaitAll(t, s, syncTask);
+                    Task.WaitAll(networkUsageTask, oemNativeTask, syncTask);
                 }
             }
             catch (System.Threading.Tasks.TaskCanceledException ex)

@@ -71,7 +71,7 @@ namespace FenneTor.Http
 
                     response = await httpClient.PutAsync(address, content);
 
-                    if ((int)response.StatusCode == 401 && retry < 2)
+                    if (response.StatusCode == HttpStatusCode.Unauthorized && retry < 2)
                     {
                         retry = retry + 1;
                         var valuesProps = values.Values;
@@ -139,9 +139,9 @@ namespace FenneTor.Http
                    
                     // Display the result.
                     DisplayTextResult(response);
-                    if (Convert.ToInt32(response.StatusCode) != 200)
+                    if (response.StatusCode != HttpStatusCode.OK)
                     {
-                        if (Convert.ToInt32(response.StatusCode) == 500)
+                        if (response.StatusCode == HttpStatusCode.InternalServerError)
                             throw new DAException(Convert.ToInt32(response.StatusCode), "Server Internal Error");
                         else
                             throw new DAException(Convert.ToInt32(response.StatusCode), "Unexception Error");
@@ -192,9 +192,9 @@ namespace FenneTor.Http
 
                     // Display the result.                   
                     DisplayTextResult(response);
-                    if (Convert.ToInt32(response.StatusCode) != 200)
+                    if (response.StatusCode != HttpStatusCode.OK)
                     {
-                        if (Convert.ToInt32(response.StatusCode) == 500)
+                        if (response.StatusCode == HttpStatusCode.InternalServerError)
                         {
 
                             throw new DAException(Convert.ToInt32(response.StatusCode), "Server Internal Error");
@@ -278,9 +278,9 @@ namespace FenneTor.Http
 
                     // Display the result.
                     DisplayTextResult(response);
-                    if (Convert.ToInt32(response.StatusCode) != 200)
+                    if (response.StatusCode != HttpStatusCode.OK)
                     {
-                        if (Convert.ToInt32(response.StatusCode) == 500)
+                        if (response.StatusCode == HttpStatusCode.InternalServerError)
                         {
                             throw new DAException(Convert.ToInt32(response.StatusCode), "Server Internal Error");
                         }
@@ -366,7 +366,7 @@ namespace FenneTor.Http
                             awsAuthHeaders.Add("x-amz-date", awsAuthorization.data.date);
                             awsAuthHeaders.Add("x-amz-content-sha256", AppConstants.CHECKSUM_SHA256_OF_EMPTY_STRING);
                             httpResponseMessage = await DoGetFile(url, awsAuthHeaders, false);
-                            if ((int)httpResponseMessage.StatusCode == 200)
+                            if (httpResponseMessage.StatusCode == HttpStatusCode.OK)
                             {
                                 Commons.ShowToastNotification(BuildQuality.Production, UiConstants.UI_DOWNLOADED_JOB_SUCCESSFULLY);
 
@@ -414,9 +414,9 @@ namespace FenneTor.Http
 
                     response = await httpClient.GetAsync(address);
 
-                    if (Convert.ToInt32(response.StatusCode) != 200)
+                    if (response.StatusCode != HttpStatusCode.OK)
                     {
-                        if (Convert.ToInt32(response.StatusCode) == 500)
+                        if (response.StatusCode == HttpStatusCode.InternalServerError)
                         {
                             throw new DAException(Convert.ToInt32(response.StatusCode), "Server Internal Error");
                         }
@@ -506,7 +506,7 @@ namespace FenneTor.Http
 
                         values.Values[AppConstants.LOG_URL_KEY] = jsonObject["logURL"].GetString();
 
-                        if ((int)httpStatusCode != (int)200)
+                        if (httpStatusCode != HttpStatusCode.OK)
                         {
                             Commons.ShowToastNotification(BuildQuality.Low, "Device registration failed");
                         }
@@ -558,7 +558,7 @@ namespace FenneTor.Http
                     Logger.Logs.WriteLine((int)Logger.PriorityEnum.DEBUG, "SyncDevice: " + response.StatusCode);
                     httpStatusCode = response.StatusCode;
 
-                    if ((int)httpStatusCode == (int)200)
+                    if (httpStatusCode == HttpStatusCode.OK)
                     {
                         Commons.ShowToastNotification(BuildQuality.Low, "Device sync successfully");
                     }
@@ -662,7 +662,7 @@ namespace FenneTor.Http
                     var httpResponseMessageJsonContent = await response.Content.ReadAsByteArrayAsync();
                     JsonFlattener.ObjectToJson(JsonObject.Parse(Encoding.UTF8.GetString(httpResponseMessageJsonContent, 0, httpResponseMessageJsonContent.Length)), jsonObject);
                     var authValue = jsonObject[AppConstants.AUTH_KEY];
-                    authKeyValue = ((object)authValue).ToString().Replace("\"", "");
+                    authKeyValue = authValue.ToString().Replace("\"", "");
                     jsonObject = null;
                 }
                 catch (DAException e)

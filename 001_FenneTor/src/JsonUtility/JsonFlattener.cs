@@ -12,26 +12,26 @@ namespace FenneTor.JsonUtility
         /// </summary>
         public static IDictionary<string, Windows.Data.Json.IJsonValue> ObjectToJson(Windows.Data.Json.JsonObject jObj, IDictionary<string, Windows.Data.Json.IJsonValue> result)
         {
-            foreach (var temp in jObj.Keys)
+            foreach (var key in jObj.Keys)
             {
-                if (jObj[temp].ValueType == Windows.Data.Json.JsonValueType.Object)
+                if (jObj[key].ValueType == Windows.Data.Json.JsonValueType.Object)
                 {
-                    ObjectToJson(jObj[temp].GetObject(), result);
+                    ObjectToJson(jObj[key].GetObject(), result);
                 }
-                else if (jObj[temp].ValueType == Windows.Data.Json.JsonValueType.Array)
+                else if (jObj[key].ValueType == Windows.Data.Json.JsonValueType.Array)
                 {
                     // First value wins: a key already present, from an earlier or outer object, is
                     // kept and later duplicates are skipped.
-                    if (!result.ContainsKey(temp))
+                    if (!result.ContainsKey(key))
                     {
-                        result.Add(temp, jObj[temp]);
+                        result.Add(key, jObj[key]);
                     }
                 }
-                else if(jObj[temp].ValueType != Windows.Data.Json.JsonValueType.Null)
+                else if(jObj[key].ValueType != Windows.Data.Json.JsonValueType.Null)
                 {
-                    if (!result.ContainsKey(temp))
+                    if (!result.ContainsKey(key))
                     {
-                        result.Add(temp, jObj[temp]);
+                        result.Add(key, jObj[key]);
                     }
                 }
             }
