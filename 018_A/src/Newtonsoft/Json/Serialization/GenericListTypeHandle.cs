@@ -1,0 +1,25 @@
+namespace Newtonsoft.Json.Serialization
+{
+	using System;
+	using Newtonsoft.Json.Linq;
+	using System.Collections.Generic;
+	using Newtonsoft.Json.Utilities;
+	using Newtonsoft.Json;
+	using System.Linq.Expressions;
+
+	internal sealed class GenericListTypeHandle
+	{
+		/// <summary>
+		/// The open generic List&lt;&gt; definition, meant for matching against generic type
+		/// definitions.
+		/// </summary>
+		internal static RuntimeTypeHandle Get()
+		{
+			return typeof(List<>).TypeHandle;
+		}
+
+		public GenericListTypeHandle()
+		{
+		}
+	}
+}
