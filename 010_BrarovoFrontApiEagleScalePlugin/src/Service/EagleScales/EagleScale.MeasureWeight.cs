@@ -54,8 +54,8 @@ namespace Brarovo.Front.Api.EagleScalePlugin.Service.EagleScales
             {
                 PluginLog.DebugError(_log, ex);
                 // Any failure gives a null weight, including when no port has been created yet.
-                decimal? a = null;
-                return new ScaleWeightResult(a);
+                decimal? noWeight = null;
+                return new ScaleWeightResult(noWeight);
             }
         }
     }
