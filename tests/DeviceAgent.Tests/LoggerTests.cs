@@ -66,6 +66,8 @@ namespace DeviceAgent.Tests
             foreach (string folder in new[] { Device.LogFolder, Path.GetDirectoryName(Device.LogFolder) })
             {
                 Logs.WriteLine(1, "before");
+                int tick = Environment.TickCount; // copies are named by the tick: not the one of the copy before
+                Device.Eventually(() => Environment.TickCount != tick);
                 Logs.Instance().GetCopiedLogFile().AsTask().Wait();
                 Directory.Move(folder, folder + ".away");
                 File.WriteAllText(folder, "");
